@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.GroupPerks
+{
+    [Serializable]
+    public class SpreadingTheSign : PerkDefinition
+    {
+        [SerializeField]
+        private int positiveInteractionOutcomeChanceIncrease = 9000;
+
+        public override PerkType Type => PerkType.SpreadingTheSign;
+
+        public override void Apply(
+            PerkId perkId,
+            Modifiers modifiers,
+            Func<int> ticksActive,
+            int[] agentIdRestrictions,
+            PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions,
+            QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield break;
+        }
+
+        public float StartingValue =>
+            this.positiveInteractionOutcomeChanceIncrease;
+    }
+}

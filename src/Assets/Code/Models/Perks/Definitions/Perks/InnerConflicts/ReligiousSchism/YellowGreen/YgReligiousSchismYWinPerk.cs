@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.InnerConflicts.ReligiousSchism.YellowGreen
+{
+    [Serializable]
+    public class YgReligiousSchismYWinPerk : PerkDefinition
+    {
+        public override PerkType Type => PerkType.YgReligiousSchismYellowFight;
+
+
+        public override void Apply(
+            PerkId perkId,
+            Modifiers modifiers,
+            Func<int> ticksActive,
+            int[] agentIdRestrictions,
+            PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions,
+            QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield break;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.AutoPlay
+{
+    public class NoopAutoPlayService : IAutoPlayService
+    {
+        public void Tick()
+        {
+        }
+    }
+}

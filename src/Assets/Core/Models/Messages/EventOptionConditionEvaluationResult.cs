@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Messages
+{
+    public enum EventOptionConditionEvaluationResult
+    {
+        Normal,
+        Blue,
+        GrayedOut,
+        Hidden
+    }
+}

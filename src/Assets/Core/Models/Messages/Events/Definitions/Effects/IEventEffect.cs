@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
+{
+    public interface IEventEffect
+    {
+        string Description { get; }
+    }
+}

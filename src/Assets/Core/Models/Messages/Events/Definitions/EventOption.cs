@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions
+{
+    public enum EventOption
+    {
+        One = 1,
+        Two,
+        Three,
+        Four
+    }
+}

@@ -1,0 +1,12 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions
+{
+    public enum EventType
+    {
+        Regular,
+        Triggered,
+        Panic,
+        Riot,
+        Disaster,
+        InnerConflict
+    }
+}

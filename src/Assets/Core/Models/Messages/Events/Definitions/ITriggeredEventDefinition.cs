@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions
+{
+    public interface ITriggeredEventDefinition : IEventDefinition
+    {
+        void TriggeredBy(IMessageTriggers triggers, IMessageContext context);
+    }
+}

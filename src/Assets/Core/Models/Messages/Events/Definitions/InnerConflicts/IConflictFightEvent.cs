@@ -1,0 +1,9 @@
+using RALVALOR.Core.Models.Factions;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.InnerConflicts
+{
+    public interface IConflictFightEvent
+    {
+        FactionType WinningFaction { get; }
+    }
+}

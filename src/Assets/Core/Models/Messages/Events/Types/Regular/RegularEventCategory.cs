@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.Messages.Events.Types.Regular
+{
+    public enum RegularEventCategory
+    {
+        Common,
+        Rare
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core
+{
+    public enum Directory
+    {
+        CheatsSaveGames = 0,
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.Death
+{
+    [Serializable]
+    public class WaterDeathFearIncrease : PerkDefinition, IDecayablePerkDefinition
+    {
+        public override PerkType Type => PerkType.WaterDeathFearIncrease;
+        
+        [SerializeField]
+        private int agentFearOffset = 5;
+        
+        [SerializeField]
+        private int decayTimeInTicks = 480;
+        
+        [SerializeField]
+        private float decayPerTimeUnit = 5 / 7f;
+
+        public override void Apply(PerkId perkId,
+            Modifiers modifiers,
+            Func<int> ticksActive,
+            int[] agentIdRestrictions,
+            PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions,
+            QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+            modifiers.Agent.Fear.FearOffsetModifications.Add(
+                perkId,
+                () => agentFearOffset - this.Decay(ticksActive.Invoke()),
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+        
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Agent.Fear.FearOffsetModifications;
+        }
+
+        public float StartingValue => agentFearOffset;
+        
+        public float DecayPerTimeUnit => decayPerTimeUnit;
+        
+        public int DecayTimeInTicks => decayTimeInTicks;
+    }
+}

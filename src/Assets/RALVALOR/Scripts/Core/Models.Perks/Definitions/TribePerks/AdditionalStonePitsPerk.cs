@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.TribePerks
+{
+    [Serializable]
+    public class AdditionalStonePits : PerkDefinition
+    {
+        public override PerkType Type => PerkType.AdditionalStonePits;
+        
+        [SerializeField]
+        private float medicineProducedPerPercentOfProgress = 1;
+        
+        public override void Apply(PerkId perkId,
+            Modifiers modifiers,
+            Func<int> ticksActive,
+            int[] agentIdRestrictions,
+            PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions,
+            QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+            modifiers.Buildings.Excavation.MedicineProducedPerPercentProgressModifications.Add(
+                perkId,
+                () => medicineProducedPerPercentOfProgress);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Buildings.Excavation.MedicineProducedPerPercentProgressModifications;
+        }
+    }
+}

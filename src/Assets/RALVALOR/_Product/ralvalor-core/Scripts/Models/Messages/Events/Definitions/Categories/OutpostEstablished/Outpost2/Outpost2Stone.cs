@@ -1,0 +1,22 @@
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Perks.Definitions;
+using RALVALOR.Core.Models.ResourceStorages;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OutpostEstablished.Outpost2
+{
+    [System.Serializable]
+    public class Outpost2Stone : NthOutpostWithResourceInQuadrant
+    {
+        public override EventId Id => EventId.Outpost2Stone;
+
+        protected override ResourceType QuadrantResourceType => ResourceType.Stone;
+        protected override int NthOutpost => 2;
+
+        public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context,
+            IEventEffects effects, IEventChainContext eventChainContext)
+        {
+            effects.AddPerk(PerkType.OurFlameGrows);
+            effects.AddPerk(PerkType.ConqueringTheDarkness, context.QuadrantId);
+        }
+    }
+}

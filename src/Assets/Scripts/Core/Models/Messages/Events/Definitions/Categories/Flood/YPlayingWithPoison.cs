@@ -1,0 +1,45 @@
+using System.Collections.Generic;
+using System.Linq;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Messages.Events.Effects;
+using RALVALOR.Core.Models.SpiritualUpgrades;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Flood
+{
+    [System.Serializable]
+    public class YPlayingWithPoison : WeightedEventDefinition
+    {
+        [Header("Spiritual Progress Gained")] [SerializeField]
+        private int spiritualProgress = 75;
+
+        [Header("Conditions")] [SerializeField]
+        private int minimumAgents = 2;
+
+        public override EventId Id => EventId.YPlayingWithPoison;
+        public override EventType Type => EventType.Regular;
+        public override EventChainId EventChainId => EventChainId.YBlessedByTheRain;
+
+        public override IEnumerable<EventOption> AvailableOptions { get; } = new[] { EventOption.One };
+
+        public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context,
+            IEventChainContext eventChainContext)
+        {
+            if (!environment.EventWasShown(EventId.YBlessedByTheRain, EventOption.Two, 1440) ||
+                environment.Agents.Count() < minimumAgents ||
+                !environment.Agents.Any(agent => agent.IsAssignedTo(BuildingType.SpiritLodge)))
+            {
+                return false;
+            }
+
+            return true;
+        }
+
+        public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context,
+            IEventEffects effects, IEventChainContext eventChainContext)
+        {
+            effects.IncrementSpiritualUpgradeProgress(SpiritualUpgradeTreeType.Yellow, spiritualProgress);
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Messages.Notifications.Definitions
+{
+    public interface ITriggeredNotificationDefinition
+    {
+        void TriggeredBy(IMessageTriggers triggers, IMessageContext context);
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Messages.Notifications.Definitions
+{
+    public enum NotificationSeverity
+    {
+        Info,
+        Warning,
+        Error
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Monument.Districts.Constructs
+{
+    public enum MonumentDistrictConstructShapeCategory
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

@@ -1,0 +1,11 @@
+namespace RALVALOR.Core.Models.Monument.Districts
+{
+    public enum MonumentDistrictType
+    {
+        Wood,
+        Stone,
+        Food,
+        Copper,
+        Relic
+    }
+}

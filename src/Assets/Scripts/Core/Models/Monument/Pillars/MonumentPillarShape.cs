@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Monument.Pillars
+{
+    public enum MonumentPillarShape
+    {
+        PillarSmall,
+        PillarMedium,
+        PillarLarge,
+    }
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Monument.Sacrificing
+{
+    public enum MonumentSacrificeState
+    {
+        None,
+        Waiting,
+        MovingSacrificeToAltar,
+        InProgress,
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Monument.Scaffolds
+{
+    public enum MonumentScaffoldVariation
+    {
+        Small,
+        Medium,
+        Large
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.NightHorn
+{
+    public delegate void NightHornAutomationChangedHandler();
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.NightHorn
+{
+    public enum NightHornMode
+    {
+        Manual,
+        Auto,
+        Restore,
+        Initial
+    }
+}

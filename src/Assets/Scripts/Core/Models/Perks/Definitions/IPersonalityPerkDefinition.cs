@@ -1,0 +1,9 @@
+using RALVALOR.Core.Attributes;
+
+namespace RALVALOR.Core.Models.Perks.Definitions
+{
+    public interface IPersonalityPerkDefinition : IPerkDefinition
+    {
+        bool Matches(IBasicTraits basicTraits);
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Perks.Definitions
+{
+    public interface ITimeablePerkDefinition
+    {
+        int TimeInTicks { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using RALVALOR.Core.Models.Perks;
+using RALVALOR.Core.Modifications;
+using UnityEngine.UIElements;
+
+namespace RALVALOR.Core.Models.Perks
+{
+    public interface IGroupedPerk : IPerk, IModifiable
+    {
+        int Count { get; }
+    }
+}

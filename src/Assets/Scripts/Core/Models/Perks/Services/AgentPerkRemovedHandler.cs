@@ -1,0 +1,9 @@
+using RALVALOR.Core.Models.Perks.Definitions;
+
+namespace RALVALOR.Core.Models.Perks.Services
+{
+    public delegate void AgentPerkRemovedHandler(
+        int agentId,
+        PerkType perkType
+    );
+}

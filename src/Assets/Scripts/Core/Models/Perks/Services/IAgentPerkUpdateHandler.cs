@@ -1,0 +1,11 @@
+using RALVALOR.Core.Models.Agents;
+
+namespace RALVALOR.Core.Models.Perks.Services
+{
+    public interface IAgentPerkUpdateHandler
+    {
+        void Update(
+            Agent agent
+        );
+    }
+}

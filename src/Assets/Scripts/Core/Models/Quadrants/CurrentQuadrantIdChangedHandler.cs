@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Quadrants
+{
+    public delegate void CurrentQuadrantIdChangedHandler(QuadrantId quadrantId);
+}

@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+
+using RALVALOR.Core.Attributes;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Modifications;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.LocustPerks
+{
+    [Serializable]
+    public class CostOfLeniency : PerkDefinition, ITimeablePerkDefinition
+    {
+        [SerializeField] 
+        private float discontentIncrease = 25f;
+        
+        [SerializeField]
+        private int timeInTicks = 3360;
+
+        public override PerkType Type => PerkType.CostOfLeniency;
+
+        public override void Apply(PerkId perkId,
+                                   Modifiers modifiers,
+                                   Func<int> ticksActive,
+                                   int[] agentIdRestrictions,
+                                   PhilosophyType[] philosophicalGroupRestrictions,
+                                   BuildingType[] assignedBuildingRestrictions,
+                                   QuadrantId[] quadrantRestrictions,
+                                   FactionType[] factionRestrictions)
+        {
+            modifiers.Agent.Discontent.Modifications
+                     .Add(perkId,
+                          () => discontentIncrease,
+                          agentIdRestrictions,
+                          philosophicalGroupRestrictions,
+                          assignedBuildingRestrictions,
+                          quadrantRestrictions,
+                          factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Agent.Discontent.Modifications;
+        }
+
+        public int TimeInTicks => timeInTicks;
+    }
+}

@@ -1,0 +1,18 @@
+using System;
+using UniRx;
+using UnityEngine;
+using UnityEngine.Events;
+
+namespace RALVALOR.Core.Models.StayOutOfWater;
+
+public static class StayOutOfWaterServiceExtensions
+{
+    public static IObservable<Tuple<StayOutOfWaterStatus, StayOutOfWaterMode>> OnStayOutOfWaterStatusChangedAsObservable(
+        this IStayOutOfWaterService service)
+    {
+        return Observable.FromEvent<StayOutOfWaterStatusChangedHandler, Tuple<StayOutOfWaterStatus, StayOutOfWaterMode>>(
+            handler => (status, mode) => handler(Tuple.Create(status, mode)),
+            h => service.OnStayOutOfWaterStatusChanged += h,
+            h => service.OnStayOutOfWaterStatusChanged -= h);
+    }
+}

@@ -1,0 +1,40 @@
+using RALVALOR.Core.Models;
+using RALVALOR.Core.Models.TradeRoutes;
+using RALVALOR.Core.Util.UniRx;
+using UniRx;
+using Zenject;
+
+namespace RALVALOR.Core.UI
+{
+    public class SelectedTradeRouteUIInitializer : IInitializable
+    {
+        private readonly ISelectedTradeRouteService _selectedBuildingService;
+        private readonly IUIElementService _uiElementService;
+
+        [Inject]
+        public SelectedTradeRouteUIInitializer(ISelectedTradeRouteService selectedBuildingService, IUIElementService uiElementService)
+        {
+            _selectedBuildingService = selectedBuildingService;
+            _uiElementService = uiElementService;
+        }
+
+        public void Initialize()
+        {
+            _selectedBuildingService.OnSelectionChangedAsObservable()
+                .SmartObserveOnMainThread()
+                .Subscribe(value => {
+                    if (value.Item2 != null) {
+                        _uiElementService.ShowUiElement(UIElementId.TradeRouteSelectedWindow);
+                    } else {
+                        _uiElementService.HideUiElement(UIElementId.TradeRouteSelectedWindow);
+                    }
+                }).AddToScene();
+
+            _uiElementService.OnUIElementHiddenAsObservable()
+                .Where(id => id == UIElementId.TradeRouteSelectedWindow)
+                .Subscribe(_ => {
+                    _selectedBuildingService.ClearSelection();
+                }).AddToScene();
+        }
+    }
+}

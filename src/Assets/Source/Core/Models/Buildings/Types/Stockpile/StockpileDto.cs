@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using System.Linq;
+using RALVALOR.Core.Models.Quadrants;
+
+namespace RALVALOR.Core.Models.Buildings.Types
+{
+    [System.Serializable]
+    public class StockpileDto : BuildingDto
+    {
+        [UnityEngine.SerializeField] private List<int> workers;
+
+        public StockpileDto(
+            int id,
+            int[] center,
+            QuadrantId quadrantId,
+            bool active,
+            int placedAtTick,
+            IEnumerable<int> workers
+        ) : base(id, center, quadrantId, active, placedAtTick) { this.workers = workers.ToList(); }
+
+        public StockpileDto()
+        {
+        }
+
+        public List<int> Workers => workers;
+    }
+}

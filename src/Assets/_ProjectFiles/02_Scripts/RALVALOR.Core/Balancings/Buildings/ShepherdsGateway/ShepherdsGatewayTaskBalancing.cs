@@ -1,0 +1,9 @@
+using System;
+
+namespace RALVALOR.Core.Balancings.Buildings.ShepherdsGateway
+{
+    [Serializable] public class ShepherdsGatewayTaskBalancing
+    {
+        
+    }
+}

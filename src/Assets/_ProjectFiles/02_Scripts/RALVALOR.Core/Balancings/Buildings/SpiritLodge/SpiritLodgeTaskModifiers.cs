@@ -1,0 +1,12 @@
+using RALVALOR.Core.Models.Buildings;
+
+namespace RALVALOR.Core.Balancings.Buildings.SpiritLodge
+{
+    [System.Serializable]
+    public class SpiritLodgeTaskModifiers : TaskModifiers
+    {
+        public SpiritLodgeTaskModifiers() : base(BuildingType.SpiritLodge)
+        {
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Modifications;
+using RALVALOR.Core.Models.Quadrants;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.BuildingPerks
+{
+    [Serializable]
+    public class EnchantedForest : PerkDefinition
+    {
+        [SerializeField] private float treeGrowthIncrease = .3f;
+        [SerializeField] private float fearOffsetIncrease = 30f;
+
+        public override PerkType Type => PerkType.EnchantedForest;
+
+        public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive,
+            int[] agentIdRestrictions = null,
+            PhilosophyType[] philosophicalGroupRestrictions = null,
+            BuildingType[] assignedBuildingRestrictions = null,
+            QuadrantId[] quadrantRestrictions = null,
+            FactionType[] factionRestrictions = null)
+        {
+            modifiers.Buildings.LumberCamp.TreeGrowth.GrowthPMultiplierModifications.Add(perkId,
+                () => treeGrowthIncrease);
+
+            modifiers.Agent.Fear.FearOffsetModifications.Add(perkId, () => fearOffsetIncrease, agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Buildings.LumberCamp.TreeGrowth.GrowthPMultiplierModifications;
+            yield return modifiers.Agent.Fear.FearOffsetModifications;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+using RALVALOR.Core.Balancings.Light;
+using UnityEngine;
+
+namespace RALVALOR.Core.Balancings.Caravans.Trade
+{
+    [Serializable]
+    public class TradeCaravanBalancing : CaravanBalancing
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+
+namespace RALVALOR.Core.Balancings.Buildings.Granary;
+
+[Serializable]
+public class GranaryTaskBalancing
+{
+}

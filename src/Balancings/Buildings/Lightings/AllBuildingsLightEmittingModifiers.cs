@@ -1,0 +1,11 @@
+using System;
+
+namespace RALVALOR.Core.Balancings.Buildings.Lightings;
+
+[Serializable]
+public class AllBuildingsLightEmittingModifiers : LightEmittingModifiers
+{
+    public AllBuildingsLightEmittingModifiers()
+    {
+    }
+}

@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.Acts.Four
+{
+    [Serializable]
+    public class ActFourExodus : PerkDefinition
+    {
+        [SerializeField] private int cohesionThresholdImpactPerOutpostIncrease = 10;
+
+        public override PerkType Type => PerkType.ActFourExodus;
+
+        public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive, int[] agentIdRestrictions, PhilosophyType[] philosophicalGroupRestrictions, BuildingType[] assignedBuildingRestrictions, QuadrantId[] quadrantRestrictions, FactionType[] factionRestrictions)
+        {
+            modifiers.Cohesion.OutpostThresholdMultiplierOffsetModifications.Add(perkId,
+                () => cohesionThresholdImpactPerOutpostIncrease,
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Cohesion.OutpostThresholdMultiplierOffsetModifications;
+        }
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.Acts.Four
+{
+    [Serializable]
+    public class ActFourSlippingGrip : PerkDefinition
+    {
+        [SerializeField] private float toleranceChangeCostMultiplierIncrease = 0.5f;
+        [SerializeField] private float stabilityChangeCostMultiplierIncrease = 0.5f;
+
+        public override PerkType Type => PerkType.ActFourSlippingGrip;
+
+        public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive, int[] agentIdRestrictions,
+            PhilosophyType[] philosophicalGroupRestrictions, BuildingType[] assignedBuildingRestrictions,
+            QuadrantId[] quadrantRestrictions, FactionType[] factionRestrictions)
+        {
+            modifiers.Tolerance.ChangeCostsMultiplierModifications.Add(perkId,
+                () => toleranceChangeCostMultiplierIncrease,
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+
+            modifiers.Stability.ChangeCostsMultiplierModifications.Add(perkId,
+                () => stabilityChangeCostMultiplierIncrease,
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Tolerance.ChangeCostsMultiplierModifications;
+            yield return modifiers.Stability.ChangeCostsMultiplierModifications;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.Acts.One
+{
+    [Serializable]
+    public class ActOneAFreshStartPerk : PerkDefinition
+    {
+        [SerializeField] private float toleranceChangeCostsMultiplierChange = -0.5f;
+
+        public override PerkType Type => PerkType.ActOne_AFreshStart;
+
+        public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive,
+            int[] agentIdRestrictions, PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions, QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+            modifiers.Tolerance.ChangeCostsMultiplierModifications.Add(perkId,
+                () => toleranceChangeCostsMultiplierChange,
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Tolerance.ChangeCostsMultiplierModifications;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.Acts.Three
+{
+    [Serializable]
+    public class ActThreeSenseOfBelonging : PerkDefinition
+    {
+        [SerializeField] private float opinionChangeMultiplierIncrease = 0.3f;
+
+        public override PerkType Type => PerkType.ActThreeSenseOfBelonging;
+
+        public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive, int[] agentIdRestrictions, PhilosophyType[] philosophicalGroupRestrictions, BuildingType[] assignedBuildingRestrictions, QuadrantId[] quadrantRestrictions, FactionType[] factionRestrictions)
+        {
+            modifiers.Agent.Interactions.Effect.FactionOpinionChangeMultiplierModifications.Add(perkId,
+                () => opinionChangeMultiplierIncrease);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Agent.Interactions.Effect.FactionOpinionChangeMultiplierModifications;
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Models.Disasters;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Perks.Definitions;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Disasters
+{
+    [Serializable]
+    public class CataclysmDisasterEndEvent : TriggeredEventDefinition
+    {
+        public override EventId Id => EventId.CataclysmDisasterEnd;
+        public override EventChainId EventChainId => EventChainId.CataclysmDisaster;
+        public override IEnumerable<EventOption> AvailableOptions => new[]
+        {
+            EventOption.One,
+        };
+
+        public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context,
+            IEventEffects effects,
+            IEventChainContext eventChainContext)
+        {
+            effects.RemoveAllPerks(PerkType.CataclysmDisaster);
+        }
+        
+        public override void TriggeredBy(IMessageTriggers triggers, IMessageContext context)
+        {
+            triggers.OnDisasterEnded(DisasterType.Cataclysm);
+        }
+    }
+}

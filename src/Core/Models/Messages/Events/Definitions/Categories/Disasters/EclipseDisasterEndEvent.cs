@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Models.Disasters;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Perks.Definitions;
+using RALVALOR.Core.Models.Perks.Messages;
+using RALVALOR.Core.Models.Perks.Messages.Triggers;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Disasters
+{
+    [Serializable]
+    public class EclipseDisasterEndEvent : TriggeredEventDefinition
+    {
+        public override EventId Id => EventId.EclipseDisasterEnd;
+        public override EventChainId EventChainId => EventChainId.EclipseDisaster;
+
+        public override IEnumerable<EventOption> AvailableOptions => new[]
+        {
+            EventOption.One,
+        };
+
+        public override void OptionOneSelect(
+            IMessageEnvironment environment, 
+            IMessageContext context,
+            IEventEffects effects,
+            IEventChainContext eventChainContext)
+        {
+            effects.RemoveAllPerks(PerkType.EclipseDisaster);
+        }
+        
+        public override void TriggeredBy(
+            IMessageTriggers triggers, 
+            IMessageContext context)
+        {
+            triggers.OnDisasterEnded(DisasterType.Eclipse);
+        }
+    }
+}

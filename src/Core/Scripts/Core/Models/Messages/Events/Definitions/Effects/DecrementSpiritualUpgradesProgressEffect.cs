@@ -1,0 +1,20 @@
+using RALVALOR.Core.Localization;
+using RALVALOR.Core.Models.SpiritualUpgrades;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
+{
+    public class DecrementSpiritualUpgradesProgressEffect : IEventEffect
+    {
+        private readonly SpiritualUpgradeTreeType _treeType;
+        private readonly int _amount;
+        
+        public DecrementSpiritualUpgradesProgressEffect(SpiritualUpgradeTreeType treeType, int amount)
+        {
+            _treeType = treeType;
+            _amount = amount;
+        }
+
+        public string Description =>
+            EventEffectExtensions.ToDescriptionLocaKey(this).Format(new { tree = _treeType.ToNameLocaKey().Localize(), progress = _amount });
+    }
+}

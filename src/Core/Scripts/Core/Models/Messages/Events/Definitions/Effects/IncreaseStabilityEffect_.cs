@@ -1,0 +1,13 @@
+using RALVALOR.Core.Localization;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
+{
+    public class IncreaseStabilityEffect : IEventEffect
+    {
+        private readonly int _change;
+
+        public IncreaseStabilityEffect(int change) => _change = change;
+
+        public string Description => EventEffectExtensions.ToDescriptionLocaKey(this).Format(new { change = _change });
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace RALVALOR.Core.Util
+{
+    public static class IdGenerator
+    {
+        public static string Generate()
+        {
+            return Guid.NewGuid().ToString().Replace("-", "");
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace RALVALOR.Core.Models.Graphics.Profiles.FX
+{
+    [Serializable]
+    public class ShadowTentaclesGraphicsData : GraphicsProfileDataEntry
+    {
+    }
+}

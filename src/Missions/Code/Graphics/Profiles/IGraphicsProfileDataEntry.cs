@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Graphics.Profiles
+{
+    public interface IGraphicsProfileDataEntry
+    {
+        public bool Active { get; }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace RALVALOR.Core.Models.Buildings.BuildingsToPlace
+{
+    public interface IBuildingToPlaceService
+    {
+        IList<IBuildingToPlace> Buildings { get;  }
+
+        IBuildingToPlace FindByType(BuildingType type);
+    }
+}

@@ -1,0 +1,9 @@
+using RALVALOR.Core.Balancings.Buildings;
+
+namespace RALVALOR.Core.Models.Buildings
+{
+    public interface IProductionInBuilding
+    {
+        AllBuildingsModifiers AllBuildingsModifiers { set; }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Graphics.Profiles.Light
+{
+    public delegate void AmbientColorChangedHandler(Color color);
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.InnerConflict
+{
+    public delegate void InnerConflictScoreChanged(int score);
+}

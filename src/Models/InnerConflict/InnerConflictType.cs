@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.InnerConflict
+{
+    public enum InnerConflictType
+    {
+        YgReligiousSchism
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Light
+{
+    public interface IHasLightable
+    {
+        ILightable Lightable { get; }
+    }
+}

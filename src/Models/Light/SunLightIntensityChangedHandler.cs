@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Light
+{
+    public delegate void SunLightIntensityChangedHandler(int intensity);
+}

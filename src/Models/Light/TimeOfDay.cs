@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Light
+{
+    public enum TimeOfDay
+    {
+        Day,
+        Sunset,
+        Night,
+        Dawn
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.Light
+{
+    public enum TimeUnit
+    {
+        Day,
+        Hour
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Locust.Hives
+{
+    public delegate void HiveSpawnedHandler(ILocustHive hive);
+}

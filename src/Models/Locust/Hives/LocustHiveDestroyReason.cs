@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.Locust.Hives
+{
+    public enum LocustHiveDestroyReason
+    {
+        Removed,
+        Damage
+    }
+}

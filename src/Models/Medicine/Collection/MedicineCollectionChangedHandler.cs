@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Medicine.Collection
+{
+    public delegate void MedicineCollectionChangedHandler();
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Medicine.Distribution
+{
+    public delegate void ConsumedAmountInCurrentPeriodChangedHandler(float amount);
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Medicine
+{
+    public enum MedicineType
+    {
+        Red = 1,
+        Yellow,
+        Green,
+    }
+}

@@ -1,0 +1,37 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.InnerConflicts.ReligiousSchism.YellowGreen
+{
+    [Serializable]
+    public class SmallerMealsPerk : PerkDefinition
+    {
+        public override PerkType Type => PerkType.SmallerMeals;
+        
+        [SerializeField]
+        private int agentDiscontentOffset = 10;
+        public override void Apply(PerkId perkId, Modifiers modifiers,
+            Func<int> ticksActive,
+            int[] agentIdRestrictions, PhilosophyType[] philosophicalGroupRestrictions,
+            BuildingType[] assignedBuildingRestrictions, QuadrantId[] quadrantRestrictions,
+            FactionType[] factionRestrictions)
+        {
+            modifiers.Agent.Discontent.Modifications.Add(perkId,
+                () => agentDiscontentOffset,
+                agentIdRestrictions, philosophicalGroupRestrictions, assignedBuildingRestrictions, 
+                quadrantRestrictions, factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Agent.Discontent.Modifications;
+        }
+    }
+}

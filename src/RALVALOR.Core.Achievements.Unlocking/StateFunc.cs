@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Achievements.Unlocking
+{
+    public delegate TState StateFunc<out TState>();
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Attributes
+{
+    public enum TraitSentimentType
+    {
+        Positive,
+        Neutral,
+        Negative
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.AutoPlay
+{
+    public interface IAutoPlayService
+    {
+        void Tick();
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Balancings.Agents.Needs
+{
+    public interface INeedBalancing
+    {
+        int StartValue { get; }
+
+        int IncreaseIntervalInTicks { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Balancings.Buildings.Lightings
+{
+    public interface IHasLightEmittingBalancing
+    {
+        LightEmittingBalancing LightEmitting { get; }
+    }
+}

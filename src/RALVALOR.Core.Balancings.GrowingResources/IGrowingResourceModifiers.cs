@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Balancings.GrowingResources
+{
+    public interface IGrowingResourceModifiers
+    {
+        bool NoGrowth { get; }
+
+        float GrowthPMultiplier { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core
+{
+    public enum GameDistributionPlatform
+    {
+        None,
+        Steam
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Agents.RandomDisappearing
+{
+  public enum RandomDisappearanceType
+  {
+    Default,
+    Starvation,
+    Sickness
+  }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Run
+{
+    public interface IRunService
+    {
+        Run Run { get; }
+    }
+}

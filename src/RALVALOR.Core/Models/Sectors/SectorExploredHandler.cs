@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Sectors
+{
+    public delegate void SectorExploredHandler(SectorExplorationResult result);
+}

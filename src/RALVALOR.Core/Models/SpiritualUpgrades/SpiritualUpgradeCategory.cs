@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.SpiritualUpgrades;
+
+public enum SpiritualUpgradeCategory
+{
+    Basic,
+    Relic,
+    Final
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.StartingChoices.Options.Effects;
+
+public interface IStartingChoiceEffectDefinition
+{
+    IStartingChoiceEffectResult ToResult();
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.TileDecorations;
+
+public enum DecorationCategory
+{
+    Vegetation,
+    ManMade,
+    Stone
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tiles
+{
+    public enum Biome
+    {
+        Fertile = 1,
+    }
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Models.Buildings;
+
+namespace RALVALOR.Core.Models.Tiles
+{
+    public delegate void BuildingPlacedOnTileHandler(IBuilding building);
+}

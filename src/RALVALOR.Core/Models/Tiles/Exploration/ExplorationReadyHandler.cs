@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Tiles.Exploration
+{
+    public delegate void ExplorationReadyHandler();
+}

@@ -1,0 +1,5 @@
+namespace RALVALOR.Core.Models.Tiles.Exploration
+{
+    public delegate void ExplorationStatusChangedHandler(
+        ExplorationStatusChangedResult result);
+}

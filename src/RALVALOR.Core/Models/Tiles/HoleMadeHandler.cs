@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Tiles
+{
+    public delegate void HoleMadeHandler(ITile tile);
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Modifications
+{
+    public delegate void ModificationChangedHandler();
+}

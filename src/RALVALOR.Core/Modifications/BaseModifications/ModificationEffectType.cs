@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Modifications
+{
+    public enum ModificationEffectType
+    {
+        Additive,
+        Multiplicative,
+        Enabling,
+    }
+}

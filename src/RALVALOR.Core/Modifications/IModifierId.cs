@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Modifications
+{
+    public interface IModifierId
+    {
+        string Localize();
+    }
+}

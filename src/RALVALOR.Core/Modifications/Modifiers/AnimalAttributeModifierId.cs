@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Modifications.Modifiers
+{
+    public enum AnimalAttributeModifierId
+    {
+        RespawnTime
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Fear
+{
+    public interface ITribeFearService
+    {
+        ITribeFear Fear { get; }
+    }
+}

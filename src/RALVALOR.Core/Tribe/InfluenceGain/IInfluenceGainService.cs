@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.InfluenceGain
+{
+    public interface IInfluenceGainService
+    {
+        IInfluenceGain InfluenceGain { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Panic
+{
+    public interface ITribePanicService
+    {
+        ITribePanic Panic { get; }
+    }
+}

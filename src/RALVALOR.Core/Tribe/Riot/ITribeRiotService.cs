@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Riot
+{
+    public interface ITribeRiotService
+    {
+        ITribeRiot Riot { get; }
+    }
+}

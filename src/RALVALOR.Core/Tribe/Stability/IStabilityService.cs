@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Stability
+{
+    public interface IStabilityService
+    {
+        IStability Stability { get; }
+    }
+}

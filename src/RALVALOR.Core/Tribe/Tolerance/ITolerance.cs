@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Tolerance
+{
+    public interface ITolerance : IInfluenceableValue
+    {
+        bool ChangeCostsAgentLoss { get; }
+    }
+}

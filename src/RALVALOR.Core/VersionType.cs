@@ -1,0 +1,9 @@
+namespace RALVALOR.Core
+{
+    public enum VersionType
+    {
+        Demo,
+        FullVersion,
+        Playtest
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models.Water
+{
+    public enum WaterChangeMode
+    {
+        Raise,
+        Lower,
+        Initialize
+    }
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Water
+{
+    public enum WaterLevel
+    {
+        None,
+        Low,
+        Medium,
+        High
+    }
+}

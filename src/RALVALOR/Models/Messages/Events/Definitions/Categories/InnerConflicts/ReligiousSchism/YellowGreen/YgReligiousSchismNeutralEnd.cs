@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.InnerConflict;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Messages.Events.Definitions.InnerConflicts;
+using RALVALOR.Core.Models.Perks.Definitions;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.InnerConflicts.ReligiousSchism.YellowGreen
+{
+    [System.Serializable]
+    public class YgReligiousSchismNeutralEnd : InnerConflictEventDefinition, IConflictNeutralEndEvent
+    {
+        override public EventId Id => EventId.YgReligiousSchismNeutralEnd;
+        override public EventChainId EventChainId => EventChainId.YgReligiousSchism;
+
+        override public IEnumerable<EventOption> AvailableOptions { get; } = new[] { EventOption.One };
+
+        override public void OptionOneSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
+        {
+            effects.AddPerk(PerkType.YgReligiousSchismNeutralEnd, FactionType.GreenFaith, FactionType.YellowFaith);
+            effects.RemoveAllPerks(PerkType.YgReligiousSchism);
+        }
+
+        override public InnerConflictType InnerConflictType => InnerConflictType.YgReligiousSchism;
+    }
+}

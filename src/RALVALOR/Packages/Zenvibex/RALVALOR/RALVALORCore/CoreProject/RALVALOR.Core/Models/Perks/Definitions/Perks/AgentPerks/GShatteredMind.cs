@@ -1,0 +1,47 @@
+using System;
+using System.Collections.Generic;
+using RALVALOR.Core.Balancings;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Factions.Philosophical;
+using RALVALOR.Core.Models.Quadrants;
+using RALVALOR.Core.Modifications;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Perks.Definitions.Perks.AgentPerks
+{
+    [Serializable]
+    public class GShatteredMind : PerkDefinition
+    {
+        [SerializeField]
+        private float interactionProbabilityDecrease = 1;
+        
+        public override PerkType Type => PerkType.GShatteredMind;
+        
+        public override void Apply(
+            PerkId perkId, 
+            Modifiers modifiers, 
+            Func<int> ticksActive, 
+            int[] agentIdRestrictions, 
+            PhilosophyType[] philosophicalGroupRestrictions, 
+            BuildingType[] assignedBuildingRestrictions, 
+            QuadrantId[] quadrantRestrictions, 
+            FactionType[] factionRestrictions)
+        {
+            modifiers.Agent.Interactions.Selection.ProbabilityOffsetModifications.Add(
+                perkId,
+                () => -interactionProbabilityDecrease,
+                agentIdRestrictions,
+                philosophicalGroupRestrictions,
+                assignedBuildingRestrictions,
+                quadrantRestrictions,
+                factionRestrictions);
+        }
+
+        public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
+        {
+            yield return modifiers.Agent.Interactions.Selection.ProbabilityOffsetModifications;
+            yield return modifiers.Agent.Opinions.GetModifiersForFaction(FactionType.YellowFaith).OffsetModifications;
+        }
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.BehaviourTree
+{
+    public interface IRunning
+    {
+        int Duration { get; }
+    }
+}

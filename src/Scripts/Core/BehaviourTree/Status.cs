@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.BehaviourTree
+{
+    public enum Status
+    {
+        Success,
+        Failure,
+        Running,
+        RunningPossibleInterruption
+    }
+}

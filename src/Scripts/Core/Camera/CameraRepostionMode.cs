@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Camera
+{
+    public enum CameraRepositionMode
+    {
+        Slow,
+        Fast,
+        Instant
+    }
+}

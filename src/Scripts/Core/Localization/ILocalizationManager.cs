@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Localization
+{
+    public interface ILocalizationManager
+    {
+        event SelectedLocaleChangedHandler OnSelectedLocaleChanged;
+    }
+}

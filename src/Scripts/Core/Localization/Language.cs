@@ -1,0 +1,12 @@
+namespace RALVALOR.Core.Localization
+{
+    public enum Language
+    {
+        English,
+        German,
+        Spanish,
+        French,
+        SimplifiedChinese,
+        Japanese,
+    }
+}

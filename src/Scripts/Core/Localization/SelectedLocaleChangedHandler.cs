@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Localization
+{
+    public delegate void SelectedLocaleChangedHandler();
+}

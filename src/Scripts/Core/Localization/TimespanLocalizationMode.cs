@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Localization
+{
+    public enum TimespanLocalizationMode
+    {
+        Short,
+        Long,
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Maps.Generators
+{
+    public enum PlaceMountainAlgorithm
+    {
+        PerlinNoisePathfinding,
+        RandomNeighbour
+    }
+}

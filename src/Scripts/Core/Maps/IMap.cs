@@ -1,0 +1,9 @@
+using System.Collections;
+
+namespace RALVALOR.Core.Maps
+{
+    public interface IMap
+    {
+        IEnumerator StartAsync();
+    }
+}

@@ -1,0 +1,11 @@
+namespace RALVALOR.Core.Maps
+{
+    public enum MapType
+    {
+        PlaygroundMap,
+        GameplayMap,
+        LateGameMap,
+        BalancingMap,
+        GeneratedMap
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Maps.Shapes
+{
+    public enum MapShapeType
+    {
+        SevenHexagonsShape = 3,
+    }
+}

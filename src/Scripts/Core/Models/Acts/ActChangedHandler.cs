@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Acts
+{
+    public delegate void ActChangedHandler(IAct act);
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.Agents
+{
+  public enum AgentBuildingAssignmentType
+  {
+    Normal,
+    Secondary
+  }
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Models.Agents
+{
+  public enum AgentOccupation
+  {
+    Neutral,
+    LumberCampWorker,
+    StonePitWorker,
+    CropFarmer
+  }
+}

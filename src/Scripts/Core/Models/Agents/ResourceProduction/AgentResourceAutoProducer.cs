@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models.Agents.ResourceProduction
+{
+  public delegate void ResourceAutoProducedHandler(AgentResourceAutoProductionResult result);
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Agents.Variations
+{
+  public enum AgentAugmentation
+  {
+    Yellow_MushroomOnShoulder,
+  }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models.Agents.Variations
+{
+  public enum AgentShoulderAugmentation
+  {
+    None,
+    Y01,
+  }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Buildings
+{
+  public enum BuildingCategory
+  {
+    LightBuildings = 0,
+  }
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Pathfinding;
+
+namespace RALVALOR.Core.Models
+{
+    public delegate void CurrentMovementChangedHandler(Movement movement);
+}

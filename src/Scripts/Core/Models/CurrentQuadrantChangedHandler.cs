@@ -1,0 +1,6 @@
+using RALVALOR.Core.Models.Quadrants;
+
+namespace RALVALOR.Core.Models
+{
+    public delegate void CurrentQuadrantChangedHandler(QuadrantId quadrantId);
+}

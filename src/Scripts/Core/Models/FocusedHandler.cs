@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Models
+{
+    public delegate void FocusedHandler();
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models
+{
+    public interface IFocusable
+    {
+        event FocusedHandler OnFocused;
+        void Focus();
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models
+{
+    public interface IIdentifiable
+    {
+        int Id { get; }
+    }
+}

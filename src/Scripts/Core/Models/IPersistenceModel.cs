@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Models
+{
+    public interface IPersistenceModel
+    {
+        event BeforeSavedHandler OnBeforeSaved;
+        void BeforeSave();
+        bool IsLoadedFromSave { get; }
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using RALVALOR.Core.Models.Factions;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.FactionSpawn
+{
+    [Serializable]
+    public class FreedomFactionSpawn : WeightedEventDefinition
+    {
+        [Header("Conditions")]
+        [SerializeField] private int factionStrength = 250;
+        [SerializeField] private int minimumAgents = 3;
+
+        public override EventId Id => EventId.FreedomFactionSpawn;
+        public override EventType Type => EventType.Regular;
+        public override EventChainId EventChainId => EventChainId.FactionSpawn;
+
+        public override IEnumerable<EventOption> AvailableOptions { get; } = new[]
+        {
+            EventOption.One,
+        };
+
+        public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
+        {
+            return environment.CurrentAct >= Act.Three
+                   && environment.GetTheoreticalFactionStrength(FactionType.Freedom) >= factionStrength 
+                   && environment.Agents.Count() >= minimumAgents;
+        }
+
+        public override void OptionOneSelect(
+            IMessageEnvironment environment, 
+            IMessageContext context, 
+            IEventEffects effects,
+            IEventChainContext eventChainContext)
+        {
+            effects.ActivateFaction(FactionType.Freedom);
+        }
+    }
+}

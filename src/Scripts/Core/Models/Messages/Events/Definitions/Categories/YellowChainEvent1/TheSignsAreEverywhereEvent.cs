@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using UnityEngine;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Perks.Definitions;
+using RALVALOR.Core.Models.SpiritualUpgrades;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.YellowChainEvent1
+{
+	[System.Serializable]
+	public class TheSignsAreEverywhereEvent : WeightedEventDefinition
+	{
+		public override EventId Id => EventId.TheSignsAreEverywhere;
+		public override EventType Type => EventType.Regular;
+		public override EventChainId EventChainId => EventChainId.YellowChainEvent1;
+
+		public override IEnumerable<EventOption> AvailableOptions { get; } = new[] { EventOption.One, EventOption.Two };
+
+		public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
+		{
+			return 	environment.EventWasShown(EventId.TheFirstSigns, EventOption.Two, 120);
+		}
+
+		public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
+		{
+			effects.AddPerk(PerkType.SpreadingTheSign);
+			effects.IncrementSpiritualUpgradeProgress(SpiritualUpgradeTreeType.Yellow, 75);
+		}
+
+		public override void OptionTwoSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
+		{
+			effects.AddPerk(PerkType.BannedButNotErased);
+
+			effects.DecrementSpiritualUpgradeProgress(SpiritualUpgradeTreeType.Yellow, 75);
+		}
+	}
+}

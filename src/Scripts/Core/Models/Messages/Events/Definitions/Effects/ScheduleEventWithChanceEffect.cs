@@ -1,0 +1,19 @@
+using RALVALOR.Core.Localization;
+using RALVALOR.Core.Localization.Extensions;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
+{
+	public class ScheduleEventWithChanceEffect : IEventEffect
+	{
+		private readonly EventId _eventId;
+		private readonly float _chance;
+
+		public ScheduleEventWithChanceEffect(EventId eventId, float chance)
+		{
+			_eventId = eventId;
+			_chance = chance;
+		}
+
+		public string Description => EventEffectExtensions.ToDescriptionLocaKey(this).Format(_eventId.ToPreviewLocaKey().Localize(), $"{_chance * 100:F0}%");
+	}
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models
+{
+    public enum ReappearingReason
+    {
+        Default,
+        TwiceBorn
+    }
+}

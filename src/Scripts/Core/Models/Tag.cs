@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Models
+{
+    public enum Tag
+    {
+        Selected,
+        Marked
+    }
+}

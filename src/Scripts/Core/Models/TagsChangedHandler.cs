@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+namespace RALVALOR.Core.Models
+{
+    public delegate void TagsChangedHandler(ISet<Tag> tags);
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Explorers
+{
+    [Serializable]
+    public class AtLeastThreeExplorersJourneyEventOptionCondition : JourneyEventOptionCondition
+    {
+        public override bool IsFulfilled(IJourneyState journeyState) => journeyState.NumberOfExplorers >= 3;
+    }
+}

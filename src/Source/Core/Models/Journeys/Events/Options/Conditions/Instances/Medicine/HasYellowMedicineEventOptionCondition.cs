@@ -1,0 +1,21 @@
+using System;
+using RALVALOR.Core.Models.Journeys.Events.Options.Outcomes.Effects.Types.ResourceStorages;
+using RALVALOR.Core.Models.Journeys.Inventory;
+using RALVALOR.Core.Models.ResourceStorages;
+using UnityEngine;
+using IJourneyResourceInventorySlot = RALVALOR.Core.Models.Journeys.Inventory.IJourneyResourceInventorySlot;
+
+namespace RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Medicine
+{
+    [Serializable]
+    public class HasYellowMedicineJourneyEventOptionCondition : JourneyEventOptionCondition
+    {
+        [SerializeField]
+        private int minYellowMedicine = 1;
+
+        public override bool IsFulfilled(IJourneyState journeyState)
+        {
+            return journeyState.GetAmountInInventory(ResourceType.YellowMedicine) >= minYellowMedicine;
+        }
+    }
+}

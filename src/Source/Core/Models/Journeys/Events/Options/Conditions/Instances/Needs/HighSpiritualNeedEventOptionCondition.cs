@@ -1,0 +1,18 @@
+using System;
+using RALVALOR.Core.Attributes;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Needs
+{
+    [Serializable]
+    public class HighSpiritualNeedEventOptionCondition : JourneyEventOptionCondition
+    {
+        [SerializeField]
+        private float minNeed = 2;
+        
+        public override bool IsFulfilled(IJourneyState journeyState)
+        {
+            return journeyState.GetNeed(NeedType.Spiritual) >= minNeed;
+        }
+    }
+}

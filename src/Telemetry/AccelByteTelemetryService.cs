@@ -1,0 +1,59 @@
+using System;
+using System.Globalization;
+using RALVALOR.Core.Users;
+using RALVALOR.Core.Util;
+using RALVALOR.Core.Util.Logging;
+using Zenject;
+using Logger = RALVALOR.Core.Util.Logging.Logger;
+
+namespace RALVALOR.Core.Telemetry
+{
+    public class AccelByteTelemetryService : ITelemetryService
+    {
+        private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(AccelByteTelemetryService));
+        
+        private readonly IAccelByteSdkWrapper _accelByteSdkWrapper;
+        private readonly IUserService _userService;
+
+        [Inject]
+        public AccelByteTelemetryService(IAccelByteSdkWrapper accelByteSdkWrapper, IUserService userService)
+        {
+            _accelByteSdkWrapper = accelByteSdkWrapper;
+            _userService = userService;
+        }
+
+        public void SendEvent(TelemetryEvent telemetryEvent)
+        {
+            telemetryEvent["EventTimestamp"] = DateTime.UtcNow.ToString("yyyy-MM-ddTHH\\:mm\\:ss.fffZ", CultureInfo.InvariantCulture);
+            telemetryEvent["UserID"] = _userService.UserId;
+            telemetryEvent["SessionID"] = _userService.SessionId;
+            telemetryEvent["TotalPlaytimeInSeconds"] = _userService.TotalPlaytimeInSeconds.ToString("0.000", CultureInfo.InvariantCulture);
+            telemetryEvent["SecondsSinceLaunch"] = _userService.SecondsSinceLaunch.ToString("0.000", CultureInfo.InvariantCulture);
+            
+            switch (telemetryEvent.EventName)
+            {
+                case TelemetryEventName.GameStarted:
+                    telemetryEvent["Version"] = GameSettings.Version;
+                    telemetryEvent["VersionType"] = GameSettings.Type;
+                    telemetryEvent["Platform"] = GameSettings.Platform.ToTelemetryString();
+                    telemetryEvent["Environment"] = GameSettings.Environment;
+                    break;
+                case TelemetryEventName.CustomTelemetryEvent:
+                case TelemetryEventName.CampaignFinished:
+                case TelemetryEventName.QuitGame:
+                    break;
+                
+                default:
+                    throw new ArgumentOutOfRangeException();
+            }
+            
+            _accelByteSdkWrapper.SendEvent(telemetryEvent, "ralvalor", result =>
+            {
+                if (result.IsError)
+                    Logger.LogWarning($"Could not send {telemetryEvent.GetEventName()} event: {result.Error}");
+                else
+                    Logger.LogInfo($"{telemetryEvent.GetEventName()} event successfully sent");
+            });
+        }
+    }
+}

@@ -1,0 +1,68 @@
+using System.Collections.Generic;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.Messages.Events.Chains;
+using RALVALOR.Core.Models.Perks.Definitions;
+using RALVALOR.Core.Models.ResourceStorages;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.MessyTent
+{
+    [System.Serializable]
+    public class MessyTent2Event : WeightedEventDefinition
+    {
+        [Header("Conditions")]
+        [SerializeField] private int tents = 3;
+
+        [SerializeField] private int numberOfAgents = 20;
+
+        [Header("Option Two")]
+        [SerializeField] private int influenceToPay = 20;
+        [SerializeField] private float influenceToPayMessyTentsMultiplier = 0.5f;
+
+        public override EventId Id => EventId.MessyTent2;
+        public override EventType Type => EventType.Regular;
+
+        public override EventChainId EventChainId => EventChainId.MessyTent;
+
+        public override IEnumerable<EventOption> AvailableOptions { get; } = new[]
+        {
+            EventOption.One,
+            EventOption.Two,
+        };
+
+        public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context,
+            IEventChainContext eventChainContext)
+        {
+            return environment.GetNumberOfBuildings(BuildingType.Tent) > tents && 
+                   environment.NumberOfAgents > numberOfAgents &&
+                   environment.PerkIsActive(PerkType.TentMessyTents);
+        }
+
+        public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context,
+            IEventEffects effects, IEventChainContext eventChainContext)
+        {
+            effects.AddPerk(PerkType.TentMessyTents);
+        }
+
+        public override void OptionTwoSelect(IMessageEnvironment environment, IMessageContext context,
+            IEventEffects effects, IEventChainContext eventChainContext)
+        {
+            var amountOfTentMessyTentsActive = environment.PerkCount(PerkType.TentMessyTents);
+
+            var messyTentInfluenceCost =  Mathf.FloorToInt(influenceToPay *   influenceToPayMessyTentsMultiplier *  amountOfTentMessyTentsActive);
+            
+            effects.RemoveAmountFromStorage(ResourceType.Influence, messyTentInfluenceCost);
+            effects.RemoveAllPerks(PerkType.TentMessyTents);
+        }
+
+        public override bool OptionTwoConditionsMet(IMessageEnvironment environment, IMessageContext context,
+            IEventChainContext eventChainContext)
+        {
+            var amountOfTentMessyTentsActive = environment.PerkCount(PerkType.TentMessyTents);
+            
+            var messyTentInfluenceCost =  Mathf.FloorToInt(influenceToPay * influenceToPayMessyTentsMultiplier *  amountOfTentMessyTentsActive);
+
+            return environment.GetAmountInStorage(ResourceType.Influence) >= messyTentInfluenceCost;
+        }
+    }
+}

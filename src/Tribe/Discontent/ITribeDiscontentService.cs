@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Models.Tribe.Discontent
+{
+    public interface ITribeDiscontentService
+    {
+        ITribeDiscontent Discontent { get; }
+    }
+}

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace RALVALOR.Core.Models.Journeys.Events.Categories.Fear
+{
+    /// <summary>
+    ///     Represents very high fear events that can occur during a journey.
+    /// </summary>
+    [System.Serializable]
+    public class VeryHighFearJourneyEventCategory : JourneyEventCategory
+    {
+        [SerializeField]
+        private EventDefinitions events = new EventDefinitions();
+
+        [SerializeField]
+        private int minFear = 100;
+
+        /// <inheritdoc />
+        public override bool Matches(IJourneyState state)
+        {
+            return state.Fear >= minFear;
+        }
+
+        /// <inheritdoc />
+        protected override IEnumerable<JourneyEventDefinition> EventInstances => events.Instances;
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Pathfinding
+{
+    public interface IMovementCosts
+    {
+        public int MoveAwayFromTicks { get; }
+        public int ExploreTicks { get; }
+    }
+}

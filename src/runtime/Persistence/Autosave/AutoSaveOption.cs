@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Persistence.Autosave
+{
+    public enum AutoSaveOption
+    {
+        Disabled,
+        OncePerDay,
+        EveryFiveDays,
+        AfterEachAct
+    }
+}

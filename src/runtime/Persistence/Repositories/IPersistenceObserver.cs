@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Persistence
+{
+    public interface IPersistenceObserver
+    {
+        void OnLoaded();
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Persistence
+{
+    public interface IPersistenceService
+    {
+        void Save();
+        void Load();
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Persistence
+{
+    public interface IRepository
+    {
+        void Read(GameData data);
+        void Write(GameData data);
+    }
+}

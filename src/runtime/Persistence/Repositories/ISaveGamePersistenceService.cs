@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Persistence
+{
+    public interface ISaveGamePersistenceService
+    {
+        void Persist();
+        bool Restore();
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Persistence
+{
+    public enum SaveGameStatus
+    {
+        NotReady,
+        Exists,
+        DoesNotExist
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Scenes
+{
+    public delegate void SceneEnterHandler(SceneId sceneId);
+}

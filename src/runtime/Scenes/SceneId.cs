@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Scenes
+{
+    public enum SceneId
+    {
+        Intro,
+        MainMenu,
+        IntroCutScene,
+        Main
+    }
+}

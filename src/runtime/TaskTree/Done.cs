@@ -1,0 +1,13 @@
+namespace RALVALOR.Core.BehaviourTree
+{
+    public class Done : IRunning
+    {
+        public static readonly Done Instance = new Done();
+
+        private Done()
+        {
+        }
+
+        public int Duration => 0;
+    }
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Tasks.Special.BeingWeird
+{
+    public enum BeingWeirdState
+    {
+        NotWeird,
+        WeirdInCamp,
+        WeirdOutsideCamp,
+        ReturningToCamp
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Telemetry
+{
+    public interface ITelemetryService
+    {
+        void SendEvent(TelemetryEvent telemetryEvent);
+    }
+}

@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Telemetry
+{
+    public enum TelemetryEventName
+    {
+        GameLaunched,
+        RunStarted,
+        RunStartOfDay,
+        RunEnded
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.Time
+{
+    public delegate void DayChangedHandler();
+}

@@ -1,0 +1,29 @@
+namespace RALVALOR.Core.Time
+{
+    public enum ForcedPauseReason
+    {
+        StrategyView,
+        CloseTutorialConfirmation,
+        SelectedAgentExpanded,
+        AgentsWindow,
+        BuildingUpgrades,
+        CohesionWindow,
+        CurrentAct,
+        EventWindowFullScreen,
+        EventWindowMedium,
+        EventWindowSmall,
+        GamePreferences,
+        JourneyWindow,
+        Philosophies,
+        TradeRouteSelectedWindow,
+        SendOutpostCaravan,
+        SpiritualUpgrades,
+        ResultWindow,
+        ResultWindowDisclaimer,
+        GroupsWindow,
+        CheatWindow,
+        LoadingScreen,
+        SaveGameOverlay,
+        CopySaveGameToEditor
+    }
+}

@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Time
+{
+    public interface ITickService
+    {
+        Tick Tick { get; }
+    }
+}

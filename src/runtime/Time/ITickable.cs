@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Time
+{
+    public interface ITickable
+    {
+        void Tick(Tick tick);
+    }
+}

@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.UI
+{
+    public enum MapMode
+    {
+        Lighting,
+        Interactions,
+        Behaviour
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.UI
+{
+    public delegate void UIElementCanBeToggledChangedHandler(UIElementId uiElementId, bool visible);
+}

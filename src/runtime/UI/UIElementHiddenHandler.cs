@@ -1,0 +1,5 @@
+namespace RALVALOR.Core.UI
+{
+    public delegate void UIElementHiddenHandler(UIElementId uiElementId);
+
+}

@@ -1,0 +1,32 @@
+namespace RALVALOR.Core.UI
+{
+    public enum UIElementId
+    {
+        AgentsWindow,
+        AgentSelectedWindow,
+        BuildingSelectedWindow,
+        BuildingWindow,
+        BuildingUpgrades,
+        CurrentAct,
+        SpiritualUpgrades,
+        SpiritualUpgrades_ChooseRed,
+        SpiritualUpgrades_ChooseGreen,
+        SpiritualUpgrades_ChooseYellow,
+        GamePreferences,
+        GroupsWindow,
+        Philosophies,
+        JourneyWindow,
+        ResultWindow,
+        ResultWindowDisclaimer,
+        TribeWindow,
+        SendOutpostCaravan,
+        TradeRouteSelectedWindow,
+        CaravanSelectedWindow,
+        DebugWindow,
+        CheatWindow,
+        CohesionWindow,
+        LoadingScreen,
+        SaveGameOverlay,
+        LocustHiveSelectedWindow,
+    }
+}

@@ -1,0 +1,4 @@
+namespace RALVALOR.Core.UI
+{
+    public delegate void UIElementShownHandler(UIElementId uiElementId, int timesShown);
+}

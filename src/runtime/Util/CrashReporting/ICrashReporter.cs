@@ -1,0 +1,9 @@
+using System;
+
+namespace RALVALOR.Core.Util.CrashReporting
+{
+    public interface ICrashReporter
+    {
+        void Report(Exception exception);
+    }
+}

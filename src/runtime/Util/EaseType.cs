@@ -1,0 +1,9 @@
+namespace RALVALOR.Core.Util
+{
+    public enum EaseType
+    {
+        EaseIn,
+        EaseOut,
+        EaseInOut
+    }
+}

@@ -1,0 +1,8 @@
+namespace RALVALOR.Core.Util
+{
+    public enum Gender
+    {
+        Male,
+        Female
+    }
+}

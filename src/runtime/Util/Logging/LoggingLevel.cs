@@ -1,0 +1,10 @@
+namespace RALVALOR.Core.Util.Logging
+{
+    public enum LoggingLevel
+    {
+        Debug,
+        Info,
+        Warning,
+        Exception
+    }
+}

@@ -1,0 +1,16 @@
+namespace RALVALOR.Core.Util.Logging
+{
+    public enum MDCKey
+    {
+        Tick,
+        AgentId,
+        Quadrant,
+        EventId,
+        InnerConflict,
+        SpiritualUpgradeTreeType,
+        JourneyDestination,
+        JourneyNumber,
+        Position,
+        Id
+    }
+}

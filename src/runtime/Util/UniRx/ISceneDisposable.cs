@@ -1,0 +1,9 @@
+using System;
+
+namespace RALVALOR.Core.Util.UniRx
+{
+    public interface ISceneDisposable
+    {
+        void Add(IDisposable disposable);
+    }
+}
