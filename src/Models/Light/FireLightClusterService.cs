@@ -7,7 +7,6 @@ using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.UniRx;
 using UniRx;
 using UnityEngine;
-using UnityEngine.Assertions;
 using Zenject;
 using Logger = RALVALOR.Core.Util.Logging.Logger;
 

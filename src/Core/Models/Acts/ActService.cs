@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Acts
 {
-    public class ActService : IActService, ITickable, IPersistenceObserver
+    public class ActService : IActService, Time.ITickable, IPersistenceObserver
     {
         public IDictionary<int, IAct> ActBalancingsGroupedByTick { get; }
 

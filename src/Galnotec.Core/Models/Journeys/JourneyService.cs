@@ -28,7 +28,7 @@ using ResourceModifiers = RALVALOR.Core.Balancings.Modifiers;
 
 namespace RALVALOR.Core.Models.Journeys
 {
-    public class JourneyService : IJourneyService, ITickable, IPersistenceService, IPersistenceObserver, IInitializable
+    public class JourneyService : IJourneyService, Time.ITickable, IPersistenceService, IPersistenceObserver, IInitializable
     {
         private readonly IJourneyRepository _repository;
         private readonly ResourceModifiers _modifiers;

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Agents;

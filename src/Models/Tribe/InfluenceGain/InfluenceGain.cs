@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.InfluenceGain;
 using RALVALOR.Core.Models.ResourceStorages;

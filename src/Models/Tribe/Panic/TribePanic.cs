@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Panic;
 using RALVALOR.Core.Models.ChangingValue;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Riot;
 using RALVALOR.Core.Models.ChangingValue;

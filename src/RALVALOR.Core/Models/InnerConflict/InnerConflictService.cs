@@ -14,7 +14,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.InnerConflict
 {
-    public class InnerConflictService : IInnerConflictService, ITickable, IPersistenceService
+    public class InnerConflictService : IInnerConflictService, Time.ITickable, IPersistenceService
     {
         private readonly IInnerConflictRepository _repository;
 

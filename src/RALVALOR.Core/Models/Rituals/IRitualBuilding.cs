@@ -1,3 +1,4 @@
+using System;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Assignments;

@@ -10,7 +10,7 @@ using UnityEngine;
 using Zenject;
 
 namespace RALVALOR.Core.Models.Messages.Notifications {
-    public class NotificationService : IInitializable, INotificationService, IPersistenceService, ITickable
+    public class NotificationService : IInitializable, INotificationService, IPersistenceService, Time.ITickable
     {
         [Inject]
         // ReSharper disable once UnassignedField.Local

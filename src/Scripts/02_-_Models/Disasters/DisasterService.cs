@@ -18,7 +18,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Disasters
 {
-    public class DisasterService : IDisasterService, ITickable, IInitializable, IPersistenceObserver
+    public class DisasterService : IDisasterService, Time.ITickable, IInitializable, IPersistenceObserver
     {
         private readonly DisasterDefinitions _disasterDefinitions;
         private readonly ITickService _tickService;
@@ -394,7 +394,7 @@ namespace RALVALOR.Core.Models.Disasters
         }
     }
 
-    public class DisasterStage : IDisasterStage, ITickable
+    public class DisasterStage : IDisasterStage, Time.ITickable
     {
         public IDisasterStageDefinition Definition { get; }
         public int ActiveTimeLeft { get; private set; }

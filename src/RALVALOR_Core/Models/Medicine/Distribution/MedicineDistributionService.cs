@@ -11,7 +11,6 @@ using RALVALOR.Core.Models.SpiritualUpgrades;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util;
-using UnityEngine.Assertions;
 using Zenject;
 
 namespace RALVALOR.Core.Models.Medicine.Distribution

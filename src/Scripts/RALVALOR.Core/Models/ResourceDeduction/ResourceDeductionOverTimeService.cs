@@ -8,7 +8,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.ResourceDeduction
 {
-    public class ResourceDeductionOverTimeService : IResourceDeductionOverTimeService, ITickable, IPersistenceService
+    public class ResourceDeductionOverTimeService : IResourceDeductionOverTimeService, Time.ITickable, IPersistenceService
     {
         
         private readonly IResourceDeductionOverTimeRepository _repository;

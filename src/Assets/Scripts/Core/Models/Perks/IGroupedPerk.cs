@@ -1,6 +1,5 @@
 using RALVALOR.Core.Models.Perks;
 using RALVALOR.Core.Modifications;
-using UnityEngine.UIElements;
 
 namespace RALVALOR.Core.Models.Perks
 {

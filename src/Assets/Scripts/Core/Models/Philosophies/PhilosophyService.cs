@@ -15,7 +15,7 @@ using UniRx;
 
 namespace RALVALOR.Core.Models.Philosophies
 {
-  public class PhilosophyService : IPhilosophyService, ITickable, IInitializable
+  public class PhilosophyService : IPhilosophyService, Time.ITickable, IInitializable
   {
     private readonly IList<IPhilosophyDefinition> _definitions;
     private readonly Balancing _balancing;

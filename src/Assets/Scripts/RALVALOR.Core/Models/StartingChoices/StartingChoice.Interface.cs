@@ -2,7 +2,6 @@ using Cysharp.Threading.Tasks;
 using RALVALOR.Core.Models.StartingChoices.Options.Effects;
 using UniRx;
 using UnityEngine;
-using UnityEngine.Events;
 
 namespace RALVALOR.Core.Models.StartingChoices.Options;
 

@@ -1,7 +1,6 @@
 using System;
 using UniRx;
 using UnityEngine;
-using UnityEngine.Events;
 
 namespace RALVALOR.Core.Models.StayOutOfWater;
 

@@ -37,7 +37,7 @@ namespace RALVALOR.Core.Models.Agents
     public delegate void AgentsInWaterChangedHandler(int agentsInWater);
     public delegate void AgentsBeingSickChangedHandler(int agentsBeingSick);
 
-    public class AgentStatsService : IAgentStatsService, IInitializable, IPersistenceObserver, ITickable
+    public class AgentStatsService : IAgentStatsService, IInitializable, IPersistenceObserver, Time.ITickable
     {
         public event EmploymentCountChangedHandler OnEmploymentCountChanged;
         

@@ -8,7 +8,6 @@ using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Models.Acts;
 using RALVALOR.Core.Models.Quadrants;
 using UniRx;
-using UniRx.Triggers;
 using UnityEngine;
 
 namespace RALVALOR.Core.Models.Buildings.BuildingsToPlace

@@ -13,7 +13,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Light
 {
-  public class LightService : ILightService, ITickable, IPersistenceObserver, IInitializable
+  public class LightService : ILightService, Time.ITickable, IPersistenceObserver, IInitializable
   {
     private readonly IBuildingService _buildingService;
     private readonly ITileService _tileService;

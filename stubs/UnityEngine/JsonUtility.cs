@@ -1,0 +1,109 @@
+// Stand-in for UnityEngine.JsonUtility (Unity engine): serializes by Unity's rules and hands the work to Newtonsoft.Json.
+// A field is written when it is public (not static, readonly or [NonSerialized]) or marked [SerializeField], and its type
+// is one Unity serializes: primitives, strings, enums, Unity's structs, [Serializable] classes and structs, arrays and
+// lists of these. A [SerializeReference] field keeps its concrete type. Properties and dictionaries are not written.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+    public static class JsonUtility
+    {
+        private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
+        {
+            ContractResolver = new UnityContractResolver(),
+            ObjectCreationHandling = ObjectCreationHandling.Replace,
+            SerializationBinder = new DefaultSerializationBinder(),
+            MetadataPropertyHandling = MetadataPropertyHandling.ReadAhead
+        };
+
+        public static string ToJson(object obj) => ToJson(obj, false);
+
+        public static string ToJson(object obj, bool prettyPrint) =>
+            obj == null ? "" : JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, Settings);
+
+        public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
+
+        public static object FromJson(string json, Type type) =>
+            string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, Settings);
+
+        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
+            JsonConvert.PopulateObject(json, objectToOverwrite, Settings);
+
+        private class UnityContractResolver : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type objectType)
+            {
+                var members = new List<MemberInfo>();
+                for (var type = objectType; type != null && type != typeof(object) && type != typeof(Object); type = type.BaseType)
+                {
+                    foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (IsSerializedField(field))
+                            members.Add(field);
+                    }
+                }
+                return members;
+            }
+
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
+            {
+                var property = base.CreateProperty(member, memberSerialization);
+                property.Readable = true;
+                property.Writable = true;
+                if (member.IsDefined(typeof(SerializeReference)))
+                {
+                    property.TypeNameHandling = TypeNameHandling.Auto;
+                    property.ItemTypeNameHandling = TypeNameHandling.Auto;
+                }
+                return property;
+            }
+
+            protected override JsonObjectContract CreateObjectContract(Type objectType)
+            {
+                var contract = base.CreateObjectContract(objectType);
+                if (contract.DefaultCreator == null && !objectType.IsAbstract && !objectType.IsInterface)
+                {
+                    var constructor = objectType.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null);
+                    contract.DefaultCreator = constructor != null
+                        ? () => constructor.Invoke(null)
+                        : () => RuntimeHelpers.GetUninitializedObject(objectType);
+                    contract.DefaultCreatorNonPublic = false;
+                }
+                return contract;
+            }
+
+            private static bool IsSerializedField(FieldInfo field)
+            {
+                if (field.IsInitOnly || field.IsLiteral || field.IsDefined(typeof(NonSerializedAttribute)))
+                    return false;
+                if (field.IsDefined(typeof(SerializeReference)))
+                    return true;
+                if (!field.IsPublic && !field.IsDefined(typeof(SerializeField)))
+                    return false;
+                return IsSerializableType(field.FieldType, true);
+            }
+
+            private static bool IsSerializableType(Type type, bool allowCollection)
+            {
+                if (type.IsPrimitive || type.IsEnum || type == typeof(string))
+                    return true;
+                if (type.IsArray)
+                    return allowCollection && type.GetArrayRank() == 1 && IsSerializableType(type.GetElementType(), false);
+                if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+                    return allowCollection && IsSerializableType(type.GetGenericArguments()[0], false);
+                if (typeof(Object).IsAssignableFrom(type))
+                    return true;
+                if (type.IsInterface || type.IsAbstract || typeof(Delegate).IsAssignableFrom(type))
+                    return false;
+                return type.IsDefined(typeof(SerializableAttribute), false) && !type.Namespace?.StartsWith("System") == true
+                       || type.Namespace == "UnityEngine";
+            }
+        }
+    }
+}
