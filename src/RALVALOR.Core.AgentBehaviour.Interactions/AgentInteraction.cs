@@ -13,11 +13,4 @@ namespace RALVALOR.Core.AgentBehaviour.Interactions
 
         float ToleranceBaseValue { get; }
     }
-
-    public enum InteractionResult
-    {
-        Positive,
-        Neutral,
-        Negative
-    }
 }

@@ -32,7 +32,7 @@ namespace RALVALOR.Core.Models.Caravan
         TorchLightRadius
     }
     
-    public interface ICaravan : ISubject, IIdentifiable, ITickable
+    public partial interface ICaravan : ISubject, IIdentifiable, ITickable
     {
         event CaravanArrivedAtDestinationHandler OnArrivedAtDestination;
         event OnStatusChangedHandler OnStatusChanged;

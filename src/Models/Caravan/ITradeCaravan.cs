@@ -22,5 +22,6 @@ namespace RALVALOR.Core.Models.Caravan
         event CurrentTradeChangedHandler OnCurrentTradeChanged;
         TradeCaravanDto ToDto();
         void MakeAgentsLeave(QuadrantId quadrantId);
+        void NextTradeStatus();
     }
 }

@@ -2,10 +2,6 @@ using System.Collections.Generic;
 
 namespace RALVALOR.Core.Models.Animals
 {
-  public delegate void AnimalShouldSpawnAtHandler(Models.Position position);
-
-  public delegate void AnimalSpawnedHandler(IAnimal animal);
-
   public delegate void DepletedHandler();
 
   public delegate void DiedHandler();
@@ -39,39 +35,6 @@ namespace RALVALOR.Core.Models.Animals
     IAntelopeRepository Antelopes { get; }
     int NextId { get; set; }
     void RemoveAll();
-  }
-
-  public interface IAnimalService
-  {
-    event AnimalSpawnedHandler OnAnimalSpawned;
-    Herd<Antelope> SpawnAntelopeHerd(Position position, HerdSize size);
-    UniRx.IReactiveCollection<IAnimal> Animals { get; }
-    IList<IHerd> Herds { get; }
-    IEnumerable<IAnimal> FindAll(Position position);
-  }
-
-  public interface IHerd : Time.ITickable
-  {
-    int Id { get; }
-
-    bool IsWithingRadius(Position position);
-    Position HerdCenter { get; }
-    Position FlightDestination { get; }
-
-    event AnimalShouldSpawnAtHandler OnAnimalShouldSpawnAt;
-
-    void SpawnAnimal(Position position);
-
-    void SetFlightDestination(Position positionToFleeFrom);
-
-    HerdDto ToDto();
-  }
-
-  public interface IHerd<T> : IHerd, Time.ITickable
-    where T : class, IAnimal
-  {
-    IList<T> Members { get; }
-
   }
 
   public enum OxAnimation

@@ -12,17 +12,4 @@ namespace RALVALOR.Core.Models.Tiles
         Style1 = 1,
         Style2 = 2,
     }
-
-    public enum TileType
-    {
-        Plain = 1,
-        Forest,
-        Rock,
-        ToadPond,
-        MushroomSwamp,
-        PoppyField,
-        Mountain,
-        CopperOre,
-        Ruin,
-    }
 }

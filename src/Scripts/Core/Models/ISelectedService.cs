@@ -3,13 +3,12 @@ using UnityEngine;
 
 namespace RALVALOR.Core.Models
 {
-    public interface ISelectedService<T> where T: class
+    public interface ISelectedService<T> : ISelectedService where T: class
     {
         event SelectionChangedHandler<T> OnSelectionChanged;
         
         [CanBeNull]
         T Selected { get; }
-        bool CanChangeSelection { get; }
         
         void Select(T element);
 

@@ -6,20 +6,6 @@ using UniRx;
 
 namespace RALVALOR.Core.Models.Tutorials
 {
-    public interface ITutorial
-    {
-        event TutorialChangedHandler OnChanged;
-        
-        TutorialId Id { get; }
-        ITutorialStep CurrentStep { get; }
-        bool IsLastStep { get; }
-        bool Active { get; }
-        
-        void Start();
-        void Continue();
-        void Abort();
-    }
-
     public class Tutorial : ITutorial
     {
         private readonly ITutorialDefinition _definition;

@@ -2,16 +2,6 @@ using UnityEngine;
 
 namespace RALVALOR.Core.Models.Visibility
 {
-    public interface IVisibility
-    {
-        event VisibilityStatusChangedHandler OnStatusChanged;
-        
-        VisibilityStatus Status { get; }
-
-        void Show();
-        void Hide();
-    }
-    
     public class Visibility : IVisibility
     {
         private VisibilityStatus _status;

@@ -19,6 +19,8 @@ namespace RALVALOR.Core.Models.Animals
         
         bool IsWithingRadius(Position position);
         
+        void SpawnAnimal(Position position);
+        
         void SetFlightDestination(Position positionToFleeFrom);
 
         HerdDto ToDto();

@@ -12,11 +12,6 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Agents
 {
-    public delegate void AgentSpawnedHandler(Agent agent);
-    public delegate void AgentDisappearedHandler(Agent agent, DisappearingReason reason);
-    public delegate void AgentReappearedHandler(Agent agent, ReappearingReason reason);
-    public delegate void AgentBecameInsaneHandler(Agent agent);
-    
     public class AgentService : IAgentService, IInitializable
     {
         public event AgentSpawnedHandler OnAgentSpawned;

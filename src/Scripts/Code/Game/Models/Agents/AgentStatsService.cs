@@ -29,13 +29,6 @@ namespace RALVALOR.Core.Models.Agents
         public int TotalNumberOfAgents { get; }
         public int NumberOfAvailableAgents => TotalNumberOfAgents - NumberOfAssignedAgents;
     }
-    
-    public delegate void EmploymentCountChangedHandler();
-    public delegate void AgentsInDangerChangedHandler(int agentsInDanger);
-    public delegate void InsaneAgentsCountChangedHandler(int insaneAgentsCount);
-    public delegate void AgentsInShockChangedHandler(int agentsInShock);
-    public delegate void AgentsInWaterChangedHandler(int agentsInWater);
-    public delegate void AgentsBeingSickChangedHandler(int agentsBeingSick);
 
     public class AgentStatsService : IAgentStatsService, IInitializable, IPersistenceObserver, Time.ITickable
     {

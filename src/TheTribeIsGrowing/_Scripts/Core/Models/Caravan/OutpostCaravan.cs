@@ -17,12 +17,6 @@ using UniRx;
 
 namespace RALVALOR.Core.Models.Caravan
 {
-    public interface IOutpostCaravan : ICaravan
-    {
-        [CanBeNull]
-        Position FirePosition { get; }
-    }
-    
     public class OutpostCaravan : Caravan, IOutpostCaravan
     {
         public override CaravanType Type => CaravanType.Outpost;

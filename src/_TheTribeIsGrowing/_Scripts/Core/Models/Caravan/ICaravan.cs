@@ -76,27 +76,21 @@ namespace RALVALOR.Core.Models.Caravan
         }
     }
     
-    public interface ICaravan : ISubject, ITickable, IIdentifiable
+    public partial interface ICaravan : ISubject, ITickable, IIdentifiable
     {
-        CaravanType Type { get; }
         Quadrant Quadrant { get; }
         QuadrantId QuadrantId { get; }
-        CaravanStatus Status { get; }
-        IReadOnlyList<Agents.Agent> Agents { get; }
-        QuadrantId Destination { get; }
         [CanBeNull]
         Movement? CurrentMovement { get; }
         Vector3 GetPosition(float dt);
         void PrepareToMove();
         void StartMoving();
         void StopMoving();
-        event CaravanAgentsChangedHandler OnCaravanAgentsChanged;
         int ExploreRadius { get; }
         AnimationDirection AnimationDirection { get; }
         bool IsLowOnFood { get; }
         bool HasNoFood { get; }
         bool MustSplitInQuadrants(IEnumerable<ICaravan> caravans);
-        Ox Ox { get; }
         bool IsIdleAsOx { get; }
         void SetDirections(List<AnimationDirection> directions);
         BehaviourStep CurrentBehaviourStep { get; }

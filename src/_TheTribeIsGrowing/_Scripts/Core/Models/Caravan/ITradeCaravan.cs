@@ -17,11 +17,4 @@ namespace RALVALOR.Core.Models.Caravan
             ).StartWith(tradeCaravan.CurrentTrade);
         }
     }
-    public interface ITradeCaravan : ICaravan
-    {
-        ITradeRoute TradeRoute { get; set; }
-        ITrade CurrentTrade { get; set; }
-        event CurrentTradeChangedHandler OnCurrentTradeChanged;
-        void NextTradeStatus();
-    }
 }

@@ -17,7 +17,7 @@ namespace RALVALOR.Core.Models.Animals
             this.currentAnimation = currentAnimation ?? default(OxAnimation);
         }
 
-        private OxAnimation? CurrentAnimation => hasCurrentAnimation ? currentAnimation : default(OxAnimation?);
+        public OxAnimation? CurrentAnimation => hasCurrentAnimation ? currentAnimation : default(OxAnimation?);
 
         public Ox ToModel()
         {
