@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Tutorials {
+	public interface ITutorialRepository : IRepository<TutorialId, TutorialDto> {
+	}
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Factions {
+    public interface IFactionRepository : IRepository<FactionType, FactionDto> {
+    }
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Locust.Hives {
+    public interface ILocustHiveRepository : IIntKeyRepository<LocustHiveDto> {
+    }
+}

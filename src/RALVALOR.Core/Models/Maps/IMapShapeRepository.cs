@@ -1,0 +1,8 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Maps
+{
+    public interface IMapShapeRepository : ISingleRepository<MapShapeDto>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Tribe.Tolerance {
+	public interface IToleranceRepository : ISingleRepository<ToleranceDto> {
+	}
+}

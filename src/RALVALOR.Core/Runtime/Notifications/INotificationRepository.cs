@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Messages.Notifications {
+    public interface INotificationRepository : IIntKeyRepository<NotificationDto> {
+    }
+}

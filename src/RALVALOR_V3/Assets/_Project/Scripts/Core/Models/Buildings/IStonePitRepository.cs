@@ -1,0 +1,9 @@
+using RALVALOR.Core.Models.Buildings.Types;
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.Models.Buildings
+{
+    public interface IStonePitRepository : IRepository<int, StonePitDto>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using RALVALOR.Core.Persistence;
+
+namespace RALVALOR.Core.BehaviourTree {
+    public interface IBehavioursRepository : ISingleRepository<BehavioursDto> {
+    }
+}
