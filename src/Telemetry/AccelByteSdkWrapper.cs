@@ -1,7 +1,6 @@
 using System;
 using AccelByte.Core;
 using AccelByte.Models;
-using RALVALOR.Core.Util.AccelByte;
 using UnityEngine;
 using Zenject;
 using Debug = UnityEngine.Debug;

@@ -32,15 +32,15 @@ namespace RALVALOR.Core.Telemetry
             
             switch (telemetryEvent.EventName)
             {
-                case TelemetryEventName.GameStarted:
+                case TelemetryEventName.GameLaunched:
                     telemetryEvent["Version"] = GameSettings.Version;
                     telemetryEvent["VersionType"] = GameSettings.Type;
                     telemetryEvent["Platform"] = GameSettings.Platform.ToTelemetryString();
                     telemetryEvent["Environment"] = GameSettings.Environment;
                     break;
-                case TelemetryEventName.CustomTelemetryEvent:
-                case TelemetryEventName.CampaignFinished:
-                case TelemetryEventName.QuitGame:
+                case TelemetryEventName.RunStarted:
+                case TelemetryEventName.RunStartOfDay:
+                case TelemetryEventName.RunEnded:
                     break;
                 
                 default:

@@ -2,7 +2,6 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Animals;
 using RALVALOR.Core.Models.Caravan;
 using RALVALOR.Core.Models.Quadrants;
-using RALVALOR.Core.Utils;
 
 namespace RALVALOR.Core.CaravanBehaviour.Behaviours
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Agents.Discontent;
 using RALVALOR.Core.Modifications;
-using RALVALOR.Core.Notifications;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util;
 using UnityEngine;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using RALVALOR.Core.Models.Disasters;
 using RALVALOR.Core.Models.Messages.Events.Chains;
 using RALVALOR.Core.Models.Perks.Definitions;
-using RALVALOR.Core.Models.Perks.Messages;
-using RALVALOR.Core.Models.Perks.Messages.Triggers;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Disasters
 {

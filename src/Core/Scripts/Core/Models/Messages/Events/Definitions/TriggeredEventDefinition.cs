@@ -1,5 +1,4 @@
 using System;
-using RALVALOR.Core.Models.Messages.Triggers;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions
 {

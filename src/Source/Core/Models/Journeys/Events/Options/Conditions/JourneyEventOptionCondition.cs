@@ -2,7 +2,6 @@ using System;
 using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances;
 using RALVALOR.Core.Models.ResourceStorages;
 using UnityEngine;
-using IJourneyResourceInventorySlot = RALVALOR.Core.Models.Journeys.Inventory.IJourneyResourceInventorySlot;
 
 namespace RALVALOR.Core.Models.Journeys.Events.Options.Conditions
 {

@@ -8,7 +8,6 @@ using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Medicine
 using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Needs;
 using RALVALOR.Core.Models.ResourceStorages;
 using UnityEngine;
-using IJourneyResourceInventorySlot = RALVALOR.Core.Models.Journeys.Inventory.IJourneyResourceInventorySlot;
 
 namespace RALVALOR.Core.Models.Journeys.Events.Options.Conditions
 {

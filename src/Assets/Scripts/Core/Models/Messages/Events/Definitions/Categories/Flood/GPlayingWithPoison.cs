@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Messages.Events.Chains;
-using RALVALOR.Core.Models.Messages.Events.Effects;
 using RALVALOR.Core.Models.SpiritualUpgrades;
 using UnityEngine;
 

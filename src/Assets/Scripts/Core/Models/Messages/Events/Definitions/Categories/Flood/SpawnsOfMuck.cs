@@ -3,7 +3,6 @@ using System.Linq;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Disasters;
 using RALVALOR.Core.Models.Messages.Events.Chains;
-using RALVALOR.Core.Models.Messages.Events.Effects;
 using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Util.Randomness;

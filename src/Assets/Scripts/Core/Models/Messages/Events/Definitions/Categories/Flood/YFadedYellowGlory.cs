@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Models.Messages.Events.Chains;
-using RALVALOR.Core.Models.Messages.Events.Effects;
 using RALVALOR.Core.Models.Perks.Definitions;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Journeys;
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Models.Journeys.Modifications;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Util;
 

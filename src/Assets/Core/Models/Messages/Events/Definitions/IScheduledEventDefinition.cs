@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions
+{
+    public interface IScheduledEventDefinition : IEventDefinition
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Messages.Events.Definitions.InnerConflicts
+{
+    public interface IConflictNeutralEndEvent
+    {
+    }
+}

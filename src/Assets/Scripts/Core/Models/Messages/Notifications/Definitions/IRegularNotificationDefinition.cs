@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Messages.Notifications.Definitions
+{
+    public interface IRegularNotificationDefinition
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Journeys.Events.Options.Costs
+{
+    public interface IJourneyEventOptionCostResultWithoutLoca : IJourneyEventOptionCostResult
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.InnerConflict.Interactions
+{
+    public interface IConflictInteractionService
+    {
+    }
+}

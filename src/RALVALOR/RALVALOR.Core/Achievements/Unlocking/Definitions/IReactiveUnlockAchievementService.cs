@@ -1,0 +1,7 @@
+namespace RALVALOR.Core.Achievements.Unlocking.Definitions
+{
+    public interface IReactiveUnlockAchievementService
+    {
+        void Initialize();
+    }
+}

@@ -1,0 +1,8 @@
+using RALVALOR.Core.Time;
+
+namespace RALVALOR.Core.Achievements.Unlocking.Definitions
+{
+    public interface ITickableUnlockAchievementService : ITickable
+    {
+    }
+}

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+using AccelByte.Models;
+
+namespace RALVALOR.Core.Telemetry
+{
+    /// <summary>
+    /// A telemetry event: its name and its payload entries.
+    /// </summary>
+    public class TelemetryEvent : Dictionary<string, object>, IAccelByteTelemetryPayload
+    {
+        public TelemetryEvent(TelemetryEventName eventName)
+        {
+            EventName = eventName;
+        }
+
+        public TelemetryEventName EventName { get; }
+
+        public string GetEventName() => EventName.ToString();
+    }
+}
