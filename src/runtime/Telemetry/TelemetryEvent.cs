@@ -3,9 +3,6 @@ using AccelByte.Models;
 
 namespace RALVALOR.Core.Telemetry
 {
-    /// <summary>
-    /// A telemetry event: its name and its payload entries.
-    /// </summary>
     public class TelemetryEvent : Dictionary<string, object>, IAccelByteTelemetryPayload
     {
         public TelemetryEvent(TelemetryEventName eventName)

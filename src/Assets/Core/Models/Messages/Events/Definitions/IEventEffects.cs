@@ -24,7 +24,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions
         void RemoveAmountFromStorage(ResourceType type, int amount);
         void SpawnAgents(int count, int distanceFromTheFire);
         void SpawnAgentsWithParameters(int count, int distanceFromTheFire, IDictionary<NeedType, int> needs, IDictionary<FactionType, int> factionOpinions, int fear = -1);
-        void LetAgentDisappear(Agent agent, DisappearingReason reason);
+        void LetAgentDisappear(Agent agent, DisappearingReason reason = DisappearingReason.Default);
         void IncreaseTolerance(int amount);
         void DecreaseTolerance(int amount);
         void IncreaseStability(int amount);
