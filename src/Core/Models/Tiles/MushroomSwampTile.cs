@@ -4,6 +4,7 @@ using RALVALOR.Core.Models.Tiles.Exploration;
 using RALVALOR.Core.Models.Tiles.GrowingResources.Mushrooms;
 using RALVALOR.Core.Models.Tiles.GrowingResources.TileResources;
 using RALVALOR.Core.Models.Water;
+using RALVALOR.Core.Balancings.Tiles;
 
 namespace RALVALOR.Core.Models.Tiles {
     public class MushroomSwampTile : Tile {

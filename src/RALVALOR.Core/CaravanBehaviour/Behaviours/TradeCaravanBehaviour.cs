@@ -3,7 +3,6 @@ using System.Linq;
 using JetBrains.Annotations;
 using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.BehaviourTree.NodeBuilding;
-using RALVALOR.Core.Extensions;
 using RALVALOR.Core.Models.Animals;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Caravan;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace RALVALOR.Core.Models.Animals
 {
-  public delegate void AnimalShouldSpawnAtHandler(Models.Position position);
+  public delegate void AnimalShouldSpawnAtHandler(Position position);
 
   public delegate void AnimalSpawnedHandler(IAnimal animal);
 
@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.Animals
   public interface IAnimalFactory
   {
 
-    Antelope NewAntelope(int id, Models.Position position);
+    Antelope NewAntelope(int id, Position position);
 
     Antelope NewAntelope(AntelopeDto dto);
   }

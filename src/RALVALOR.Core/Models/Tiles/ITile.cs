@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Tiles;
-using RALVALOR.Core.Balancings.TypeLoader;
 using RALVALOR.Core.Models.Animals;
 using RALVALOR.Core.Models.Area;
 using RALVALOR.Core.Models.Buildings;

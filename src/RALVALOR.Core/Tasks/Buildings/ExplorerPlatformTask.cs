@@ -1,7 +1,6 @@
 using System.Linq;
 using RALVALOR.Core.AgentBehaviour;
 using RALVALOR.Core.BehaviourTree;
-using RALVALOR.Core.BehaviourTree.Extensions;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Agents.Equipment;
 using RALVALOR.Core.Models.Buildings.Types;

@@ -1,6 +1,5 @@
 using RALVALOR.Core.AgentBehaviour;
 using RALVALOR.Core.BehaviourTree;
-using RALVALOR.Core.BehaviourTree.Extensions;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Agents.Equipment;
 using RALVALOR.Core.Models.Locust.Hives;

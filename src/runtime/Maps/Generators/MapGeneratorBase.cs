@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
 using RALVALOR.Core.Balancings;
-using RALVALOR.Core.Exceptions.MapGeneration;
 using RALVALOR.Core.Maps.Generators.Parameters;
 using RALVALOR.Core.Maps.Shapes;
 using RALVALOR.Core.Models.Animals;

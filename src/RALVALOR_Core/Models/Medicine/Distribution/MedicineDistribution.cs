@@ -4,7 +4,6 @@ using System.Linq;
 using RALVALOR.Core.Attributes;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Balancings.Buildings.SpiritLodge.DailyConsumption;
-using RALVALOR.Core.Balancings.Modifications.Linear;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Medicine.Effects;
 using RALVALOR.Core.Models.Quadrants;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Attributes;
 using RALVALOR.Core.Balancings;
-using RALVALOR.Core.Balancings.Modifications.Variations;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Maps;
 using RALVALOR.Core.Models.Medicine.Effects;

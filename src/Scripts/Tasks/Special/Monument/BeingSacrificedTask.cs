@@ -1,7 +1,6 @@
 using RALVALOR.Core.AgentBehaviour;
 using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Agents;
-using RALVALOR.Core.Models.Geometry;
 using RALVALOR.Core.Models.Monument.Sacrificing;
 using RALVALOR.Core.Models.Tiles.Factory;
 using RALVALOR.Core.Pathfinding;

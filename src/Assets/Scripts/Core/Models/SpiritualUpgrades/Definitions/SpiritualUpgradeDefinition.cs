@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Util;
-using RALVALOR.Core.Util.Database;
 using UnityEngine;
 
 namespace RALVALOR.Core.Models.SpiritualUpgrades.Definitions

@@ -5,7 +5,6 @@ using RALVALOR.Core.Balancings.SpiritualUpgrades;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.SpiritualUpgrades.Definitions;
 using RALVALOR.Core.Util;
-using RALVALOR.Core.Util.Database;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;
 using RALVALOR.Core.Util.UniRx;

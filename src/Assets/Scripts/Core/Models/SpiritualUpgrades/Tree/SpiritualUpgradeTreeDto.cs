@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Models.SpiritualUpgrades.Definitions;
 using RALVALOR.Core.Persistence;
-using RALVALOR.Core.Util.Database;
 using UnityEngine;
 
 namespace RALVALOR.Core.Models.SpiritualUpgrades.Tree

@@ -1,7 +1,6 @@
 using System;
 using RALVALOR.Core.AgentBehaviour;
 using RALVALOR.Core.BehaviourTree;
-using RALVALOR.Core.Extensions;
 using RALVALOR.Core.Models;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;

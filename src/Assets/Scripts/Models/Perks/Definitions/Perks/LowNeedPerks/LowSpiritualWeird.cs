@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Attributes;
-using RALVALOR.Core.Enumerators;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Models.Agents.Data;
 using RALVALOR.Core.Models.Buildings;

@@ -2,8 +2,6 @@ using System.Linq.Expressions;
 using RALVALOR.Core.Balancings.Attributes;
 using RALVALOR.Core.Models.Tribe;
 using RALVALOR.Core.Modifications;
-using RALVALOR.Core.Modifications.Reasons;
-using RALVALOR.Core.Modifications.Reasons.Table;
 using UnityEngine;
 
 namespace RALVALOR.Core.Balancings.Buildings.MedicineFarm

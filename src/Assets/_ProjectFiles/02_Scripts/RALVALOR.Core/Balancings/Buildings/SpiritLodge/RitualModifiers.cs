@@ -7,8 +7,6 @@ using RALVALOR.Core.Models.Medicine;
 using RALVALOR.Core.Models.Rituals;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Modifications.Modifiers;
-using RALVALOR.Core.Modifications.Reasons;
-using RALVALOR.Core.Modifications.Reasons.Table;
 using UnityEngine;
 
 namespace RALVALOR.Core.Balancings.Buildings.SpiritLodge

@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 using RALVALOR.Core.Balancings.Attributes;
 using RALVALOR.Core.Data;
-using RALVALOR.Core.Debugging;
-using RALVALOR.Core.Debugging.Screen;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Modifications.Modifiers;
 using RALVALOR.Core.Models.Tribe;

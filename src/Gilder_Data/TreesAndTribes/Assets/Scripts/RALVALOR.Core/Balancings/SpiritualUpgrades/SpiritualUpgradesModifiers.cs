@@ -6,7 +6,6 @@ using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Modifications.Modifiers;
 using RALVALOR.Core.Models.SpiritualUpgrades;
 using RALVALOR.Core.Models.Tribe;
-using RALVALOR.Extensions;
 using UnityEngine;
 
 namespace RALVALOR.Core.Balancings.SpiritualUpgrades

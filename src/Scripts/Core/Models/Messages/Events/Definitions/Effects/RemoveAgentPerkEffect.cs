@@ -1,6 +1,5 @@
 using RALVALOR.Core.Attributes;
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Perks.Definitions;
 

@@ -1,5 +1,4 @@
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 using RALVALOR.Core.Models.Perks.Definitions;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Text;
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
 {

@@ -1,5 +1,4 @@
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects
 {

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Attributes;
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 using RALVALOR.Core.Models.Factions;
 using RALVALOR.Core.Util;
 

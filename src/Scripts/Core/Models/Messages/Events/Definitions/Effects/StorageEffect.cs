@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Localization;
-using RALVALOR.Core.Localization.Extensions;
 using RALVALOR.Core.Models.ResourceStorages;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Effects

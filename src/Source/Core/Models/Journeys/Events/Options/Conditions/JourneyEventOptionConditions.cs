@@ -1,5 +1,4 @@
 using System;
-using RALVALOR.Core.Extensions;
 using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances;
 using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.BasicResources;
 using RALVALOR.Core.Models.Journeys.Events.Options.Conditions.Instances.Explorers;

@@ -6,7 +6,6 @@ using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Factions;
 using RALVALOR.Core.Models.Factions.Philosophical;
 using RALVALOR.Core.Models.Quadrants;
-using RALVALOR.Core.Models.Time;
 using RALVALOR.Core.Modifications;
 
 namespace RALVALOR.Core.Models.Perks.Definitions.Perks.SpiritualUpgrades.Green
