@@ -17,6 +17,8 @@ namespace RALVALOR.Core.Localization
         // no translation tables: the text is the key itself, format arguments are appended
         public string Localize() => Key;
 
+        public bool Exists() => !string.IsNullOrEmpty(Key);
+
         public string Format(object smartArg) => $"{Key} {smartArg}";
 
         public string Format(params object[] smartArgs) =>

@@ -39,7 +39,7 @@ namespace RALVALOR.Core.Balancings.Agents.Needs
             EnableFullSatisfactionModification = new BoolModifications<AgentNeedModifiers>(
                 ModifierCategoryId.NeedIsFullySatisfied,
                 needType,
-                nameof(isFullySatisfied),
+                nameof(IsFullySatisfied),
                 modifiers => modifiers.IsFullySatisfied);
 
             DisableModification = new BoolModifications<AgentNeedModifiers>(

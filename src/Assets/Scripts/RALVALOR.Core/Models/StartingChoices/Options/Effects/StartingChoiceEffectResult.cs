@@ -16,7 +16,7 @@ public static class StartingChoiceEffectResultExtensions
             .Select(type => type.ToStartingChoiceEffectDescriptionLocaKey());
 
 
-    public static LocaKey ToDescriptionLocaKey(this IStartingChoiceEffectResult result) =>
+    public static LocaKey ToDescriptionLocaKey(IStartingChoiceEffectResult result) =>
         result.GetType().ToStartingChoiceEffectDescriptionLocaKey();
 
     private static LocaKey ToStartingChoiceEffectDescriptionLocaKey(this Type type) =>
