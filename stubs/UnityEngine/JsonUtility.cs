@@ -12,6 +12,12 @@ using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
 {
+    public interface ISerializationCallbackReceiver
+    {
+        void OnBeforeSerialize();
+        void OnAfterDeserialize();
+    }
+
     public static class JsonUtility
     {
         private static readonly JsonSerializerSettings Settings = new JsonSerializerSettings
@@ -74,6 +80,11 @@ namespace UnityEngine
                         ? () => constructor.Invoke(null)
                         : () => RuntimeHelpers.GetUninitializedObject(objectType);
                     contract.DefaultCreatorNonPublic = false;
+                }
+                if (typeof(ISerializationCallbackReceiver).IsAssignableFrom(objectType))
+                {
+                    contract.OnSerializingCallbacks.Add((obj, _) => ((ISerializationCallbackReceiver)obj).OnBeforeSerialize());
+                    contract.OnDeserializedCallbacks.Add((obj, _) => ((ISerializationCallbackReceiver)obj).OnAfterDeserialize());
                 }
                 return contract;
             }

@@ -117,7 +117,7 @@ namespace RALVALOR.Core.Maps
                          .Where(p => TileService.Get(p).Resources.Trees.CanSpawnNewResource)
                          .TakeRandom(150))
             {
-                for (int i = Randomness.Random.Range(0, Balancing.Forest.maximumNumberOfResources), _ = 0; _ < i; _++)
+                for (int i = Util.Randomness.Random.Range(0, Balancing.Forest.maximumNumberOfResources), _ = 0; _ < i; _++)
                 {
                     TileService.Get(position).Resources.Trees.Spawn();
                 }
@@ -135,9 +135,9 @@ namespace RALVALOR.Core.Maps
             for (var i = 1; i <= 5; i++)
             {
                 AgentService.FindById(i)
-                    .IfPresent(a => a.Opinions.ChangeOpinion(PhilosophyType.Protection.ToFaction(), Randomness.Random.Range(-50, 50)));
+                    .IfPresent(a => a.Opinions.ChangeOpinion(PhilosophyType.Protection.ToFaction(), Util.Randomness.Random.Range(-50, 50)));
                 AgentService.FindById(i)
-                    .IfPresent(a => a.Opinions.ChangeOpinion(PhilosophyType.Improvement.ToFaction(), Randomness.Random.Range(-50, 50)));
+                    .IfPresent(a => a.Opinions.ChangeOpinion(PhilosophyType.Improvement.ToFaction(), Util.Randomness.Random.Range(-50, 50)));
             }
         }
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.PersistentState;
 using RALVALOR.Core.Models.Tutorials;
 using RALVALOR.Core.Models.Tutorials.Conditions;
 using RALVALOR.Core.Util;

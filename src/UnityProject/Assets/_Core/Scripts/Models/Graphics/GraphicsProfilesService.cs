@@ -166,14 +166,14 @@ namespace RALVALOR.Core.Models.Graphics
         {
             InitializeEffectiveProfile();
 
-            _sunlightService.OnTimeOfDayChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
-            _modifiers.GraphicsProfiles.EclipseModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
-            _modifiers.GraphicsProfiles.FloodModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
-            _modifiers.GraphicsProfiles.LocustModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
-            _modifiers.GraphicsProfiles.CataclysmModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
+            _sunlightService.OnTimeOfDayChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
+            _modifiers.GraphicsProfiles.EclipseModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
+            _modifiers.GraphicsProfiles.FloodModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
+            _modifiers.GraphicsProfiles.LocustModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
+            _modifiers.GraphicsProfiles.CataclysmModifications.OnChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
             
-            _disasterService.OnDisasterStageChangedAsObservable(false).SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
-            _disasterService.OnDisasterStateChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene(this);
+            _disasterService.OnDisasterStageChangedAsObservable(false).SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
+            _disasterService.OnDisasterStateChangedAsObservable().SmartObserveOnMainThread().Subscribe(_ => UpdateEffectiveProfile()).AddToScene();
             
             UpdateEffectiveProfile();
         }
