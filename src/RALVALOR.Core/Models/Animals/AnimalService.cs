@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.Animals
   public interface IAnimalFactory
   {
 
-    Antelope NewAntelope(int id, Models.Position position);
+    Antelope NewAntelope(int id, Position position);
 
     Antelope NewAntelope(AntelopeDto dto);
   }

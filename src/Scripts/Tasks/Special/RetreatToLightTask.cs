@@ -4,7 +4,6 @@ using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings.Types;
 using RALVALOR.Core.Models.Light;
 using RALVALOR.Core.Models.Tiles;
-using RALVALOR.Core.Models.Tiles.Factory;
 
 namespace RALVALOR.Core.Tasks.Special
 {

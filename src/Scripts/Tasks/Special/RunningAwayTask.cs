@@ -3,7 +3,6 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings.Types;
-using RALVALOR.Core.Models.Tiles.Factory;
 
 namespace RALVALOR.Core.Tasks.Special
 {

@@ -21,7 +21,6 @@ using RALVALOR.Core.Util;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;
 using Zenject;
-using ResourceAttribute = RALVALOR.Core.Attributes.ResourceAttribute;
 
 namespace RALVALOR.Core.Models.Messages
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RALVALOR.Core.Balancings.Agent;
 using RALVALOR.Core.Balancings.Monument;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Monument.Altar;

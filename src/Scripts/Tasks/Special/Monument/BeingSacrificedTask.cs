@@ -3,7 +3,6 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Geometry;
 using RALVALOR.Core.Models.Monument.Sacrificing;
-using RALVALOR.Core.Models.Tiles.Factory;
 using RALVALOR.Core.Pathfinding;
 using RALVALOR.Core.Util.Randomness;
 

@@ -61,7 +61,7 @@ namespace RALVALOR.Core.Models.Animals
             remove => throw new System.NotSupportedException();
         }
 
-        public BehaviourStep? CurrentBehaviourStep { get; set; }
+        public BehaviourStep CurrentBehaviourStep { get; set; }
         public IContextualizedBehaviour Behaviour { get; private set; }
 
         public IHerd? Herd { get; set; }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.Resources;
 using RALVALOR.Core.Models.ResourceStorages;
 using UniRx;
 

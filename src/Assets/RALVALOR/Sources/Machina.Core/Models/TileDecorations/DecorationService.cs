@@ -6,7 +6,6 @@ using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Graphics;
 using RALVALOR.Core.Models.Graphics.Profiles.Decorations;
 using RALVALOR.Core.Models.Tiles;
-using RALVALOR.Core.Models.Tiles.Modifications;
 using RALVALOR.Core.Util;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;

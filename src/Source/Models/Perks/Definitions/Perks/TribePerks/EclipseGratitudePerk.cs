@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
-using RALVALOR.Core.Balancings.Agent.Discontent;
 using RALVALOR.Core.Modifications;
 using UnityEngine;
 

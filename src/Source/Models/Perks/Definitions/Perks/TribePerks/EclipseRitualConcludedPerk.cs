@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
-using RALVALOR.Core.Balancings.Agent.Fear;
 using RALVALOR.Core.Modifications;
 using UnityEngine;
 

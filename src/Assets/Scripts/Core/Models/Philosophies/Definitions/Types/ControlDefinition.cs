@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Balancings.Agents;
 using RALVALOR.Core.Balancings.Panic;
-using RALVALOR.Core.Balancings.Riots;
 using RALVALOR.Core.Balancings.TribeGrowth;
 using RALVALOR.Core.Models.Factions.Philosophical;
 using RALVALOR.Core.Models.Quadrants;

@@ -3,11 +3,8 @@ using System.Collections.Generic;
 
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Attributes;
-using RALVALOR.Core.Enumerators;
 using RALVALOR.Core.Modifications;
-using RALVALOR.Core.Models.Agents.Data;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.DataEntries;
 using RALVALOR.Core.Models.Factions;
 using RALVALOR.Core.Models.Factions.Philosophical;
 using RALVALOR.Core.Models.Quadrants;

@@ -1,6 +1,5 @@
 using System;
 using RALVALOR.Core.Models.Medicine;
-using RALVALOR.Core.Models.Resources;
 using UnityEngine;
 
 namespace RALVALOR.Core.Balancings.Buildings.MedicineFarm

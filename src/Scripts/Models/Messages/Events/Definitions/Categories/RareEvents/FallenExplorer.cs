@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Models.Agents;
-using RALVALOR.Core.Models.LawEnforcement;
-using RALVALOR.Core.Models.LawEnforcement.Laws;
 using RALVALOR.Core.Models.Messages.Events.Chains;
 using RALVALOR.Core.Models.Perks.Definitions;
 using UnityEngine;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Models.Agents;
-using RALVALOR.Core.Models.LawEnforcement;
-using RALVALOR.Core.Models.LawEnforcement.Laws;
 using RALVALOR.Core.Models.Messages.Events.Chains;
 using UnityEngine.Localization;
 

@@ -3,8 +3,6 @@ using System.Linq;
 using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.LawEnforcement;
-using RALVALOR.Core.Models.LawEnforcement.Laws;
 using RALVALOR.Core.Models.Messages.Events.Chains;
 using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.ResourceStorages;

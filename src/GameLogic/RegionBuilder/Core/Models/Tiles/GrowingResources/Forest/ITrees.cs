@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Forest {
+    public interface ITrees : IGrowingResources<Tree> { }
+}

@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Mushrooms {
+    public interface IMushrooms : IGrowingResources<Mushroom> { }
+}

@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Poppies {
+    public interface IPoppies : IGrowingResources<Poppy> { }
+}

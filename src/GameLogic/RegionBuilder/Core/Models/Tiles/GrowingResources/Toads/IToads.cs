@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Toads {
+    public interface IToads : IGrowingResources<Toad> { }
+}

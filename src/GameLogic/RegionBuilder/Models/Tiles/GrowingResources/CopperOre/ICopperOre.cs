@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.CopperOre {
+    public interface ICopperOre : IHarvestableResources { }
+}

@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Relic {
+    public interface IRelic : IHarvestableResources { }
+}

@@ -1,0 +1,3 @@
+namespace RALVALOR.Core.Models.Tiles.GrowingResources.Rocks {
+    public interface IRocks : IHarvestableResources { }
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Buildings
+{
+    public interface IHasFoodAccountBuilding : IHasAccount
+    {
+    }
+}

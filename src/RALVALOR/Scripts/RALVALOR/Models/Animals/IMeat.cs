@@ -1,0 +1,8 @@
+using RALVALOR.Core.Models.Tiles.GrowingResources;
+
+namespace RALVALOR.Core.Models.Animals
+{
+    public interface IMeat : IHarvestableResources
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace RALVALOR.Core.Models.Caravan
+{
+    public interface ISelectedCaravanService : ISelectedService<ICaravan>
+    {
+    }
+}
