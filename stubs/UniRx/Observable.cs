@@ -36,6 +36,9 @@ namespace UniRx
         public static IObservable<IList<T>> CombineLatest<T>(params IObservable<T>[] sources) => Rx.CombineLatest(sources);
         public static IObservable<TResult> CombineLatest<TLeft, TRight, TResult>(this IObservable<TLeft> left,
             IObservable<TRight> right, Func<TLeft, TRight, TResult> selector) => Rx.CombineLatest(left, right, selector);
+        public static IObservable<TResult> CombineLatest<T1, T2, T3, TResult>(this IObservable<T1> source1,
+            IObservable<T2> source2, IObservable<T3> source3, Func<T1, T2, T3, TResult> selector) =>
+            Rx.CombineLatest(source1, source2, source3, selector);
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Where(source, predicate);
         public static IObservable<TR> Select<T, TR>(this IObservable<T> source, Func<T, TR> selector) => Rx.Select(source, selector);

@@ -34,7 +34,7 @@ namespace RALVALOR.Core.Models.Locust.Selection
                 .AddToScene();
 
             this.OnSelectionChangedAsObservable()
-                .Subscribe(HandleSelectionChanged)
+                .Subscribe(selection => HandleSelectionChanged((selection.Item1, selection.Item2)))
                 .AddToScene();
         }
 
