@@ -20,7 +20,6 @@ using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Assignments;
 using RALVALOR.Core.Models.Buildings.Registrations;
 using RALVALOR.Core.Models.Caravan;
-using RALVALOR.Core.Models.Faiths;
 using RALVALOR.Core.Models.Light;
 using RALVALOR.Core.Models.Medicine;
 using RALVALOR.Core.Models.Quadrants;

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using RALVALOR.Core.Annotations;
+using JetBrains.Annotations;
 using RALVALOR.Core.Balancings.Agents.Opinions;
 using RALVALOR.Core.Models.Factions;
 using RALVALOR.Core.Modifications;
