@@ -11,6 +11,7 @@ namespace RALVALOR.Core.Users
         AudioSettingsSfxVolume,
         AutoSaveOption,
         SelectedGameLanguage,
-        SelectedDistributionPlatformLanguage
+        SelectedDistributionPlatformLanguage,
+        UnlockedAchievements
     }
 }

@@ -1,0 +1,70 @@
+using RALVALOR.Core.AutoPlay;
+using RALVALOR.Core.Persistence;
+using RALVALOR.Core.Persistence.Autosave;
+using RALVALOR.Core.Time;
+using UnityEngine;
+using Zenject;
+
+namespace RALVALOR.Core
+{
+    // The game loop of the Main scene: starts the map (or restores the save game) and advances the world tick by tick.
+    public class GameLoop : MonoBehaviour
+    {
+        private IWorldService _worldService;
+        private ITickService _tickService;
+        private IAutoPlayService _autoPlayService;
+        private IAutoSaveService _autoSaveService;
+        private ISaveGameService _saveGameService;
+        private ISaveGamePersistenceService _saveGamePersistenceService;
+
+        [Inject]
+        public void Construct(
+            IWorldService worldService,
+            ITickService tickService,
+            IAutoPlayService autoPlayService,
+            IAutoSaveService autoSaveService,
+            ISaveGameService saveGameService,
+            ISaveGamePersistenceService saveGamePersistenceService)
+        {
+            _worldService = worldService;
+            _tickService = tickService;
+            _autoPlayService = autoPlayService;
+            _autoSaveService = autoSaveService;
+            _saveGameService = saveGameService;
+            _saveGamePersistenceService = saveGamePersistenceService;
+        }
+
+        private void Start()
+        {
+            if (_saveGameService.ShouldLoadFromSaveGame && _saveGameService.Status.Value == SaveGameStatus.Exists)
+            {
+                _saveGamePersistenceService.Restore();
+            }
+            else
+            {
+                _worldService.StartMap();
+            }
+        }
+
+        private void Update()
+        {
+            var tick = _tickService.Tick;
+            if (tick.IsPaused)
+            {
+                return;
+            }
+
+            tick.Increment(Time.deltaTime * tick.TimeScale);
+            if (tick.RoundWithFraction < tick.Round + 1)
+            {
+                return;
+            }
+
+            tick.Increment();
+            _worldService.DoTick();
+            _autoPlayService.Tick();
+            _autoSaveService.Tick(tick);
+            tick.CompleteTick();
+        }
+    }
+}
