@@ -3,6 +3,7 @@ using RALVALOR.Core.Audio.Fabric;
 using RALVALOR.Core.DistributionPlatform;
 using RALVALOR.Core.Localization;
 using RALVALOR.Core.Persistence;
+using RALVALOR.Core.Persistence.Autosave;
 using RALVALOR.Core.Scenes;
 using RALVALOR.Core.Telemetry;
 using RALVALOR.Core.Users;
@@ -25,6 +26,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<FileSystemSaveGameStorage>().AsSingle()
                 .WithArguments(GameSettings.PrettySaveGameFormat);
             Container.BindInterfacesAndSelfTo<SaveGameService>().AsSingle();
+            Container.BindInterfacesAndSelfTo<PlayerPrefsAutoSaveOptionRepository>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<SceneLoader>().AsSingle();
             Container.BindInterfacesAndSelfTo<DistributionPlatformService>().AsSingle();
