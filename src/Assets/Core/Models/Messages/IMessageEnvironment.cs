@@ -32,7 +32,7 @@ namespace RALVALOR.Core.Models.Messages
         float TribeRiotLevel { get; }
         NightHornStatus NightHornStatus { get; }
         bool NightHornAutomationEnabled { get; }
-        float GetAmountInStorage(ResourceType type, QuadrantId quadrantId);
+        float GetAmountInStorage(ResourceType type, QuadrantId quadrantId = QuadrantId.Center);
         IEnumerable<Agent> Agents { get; }
         int AgentsInTheDark { get; }
         int AgentsInShock { get; }

@@ -52,7 +52,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions
         void SetAgentTrait(Agent agent, BasicTraitType traitType, int value);
         void ScheduleEvent(EventId eventId, int ticksToShow);
         void ScheduleEventWithChance(EventId eventId, int ticksToShow, float chance);
-        void ScheduleEventsWithChance(IDictionary<EventId, float> events, int ticksToShow);
+        void ScheduleEventsWithChance(IDictionary<EventId, float> events, int ticksToShow = 0);
         void ConvertAgentsWithWeirdPerkToInsanePerk();
         void DestroyAllOutpostQuadrants();
     }

@@ -26,7 +26,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OpinionSpa
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            if (environment.CurrentAct < ActType.Two) return false;
+            if (environment.CurrentAct < Acts.ActId.Two) return false;
             var agentsWithHighOpenness = new List<Models.Agents.Agent>(environment.Agents
                 .Where(agent => agent.BasicTraits.OpennessToExperience.Value >= minimumHighOpennessValue));
             if (agentsWithHighOpenness.Count < opinionChangedAgentsPerSide) return false;

@@ -29,7 +29,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OpinionSpa
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            if (environment.CurrentAct < ActType.Two) return false;
+            if (environment.CurrentAct < Acts.ActId.Two) return false;
             var agentsWithHighNHighC = new List<Models.Agents.Agent>(environment.Agents
                 .Where(agent => agent.BasicTraits.Neuroticism.Value >= minimumNeuroticism)
                 .Where(agent => agent.BasicTraits.Conscientiousness.Value > conscientiousnessThreshold));

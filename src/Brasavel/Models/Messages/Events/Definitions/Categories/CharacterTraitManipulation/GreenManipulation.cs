@@ -30,7 +30,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.CharacterT
         
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            if (environment.CurrentAct < Act.Act3 
+            if (environment.CurrentAct < ActId.Three 
                 || environment.EventWasShown(EventId.GreenCost)
                 && environment.EventWasShown(EventId.GreenYellowChoice)
                 || environment.Agents.Any(agent =>  agent.BasicTraits.OpennessToExperience.Value > minimumOpenness 

@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.CharacterT
         
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            if (environment.CurrentAct < Act.Act3 
+            if (environment.CurrentAct < ActId.Three 
                 || environment.EventWasShown(EventId.ImprovementGroupJoins)
                 && environment.EventWasShown(EventId.ProtectionImprovementChoice)
                 || environment.Agents.Any(agent => agent.BasicTraits.Agreeableness.Value > maximumAgreeableness) 

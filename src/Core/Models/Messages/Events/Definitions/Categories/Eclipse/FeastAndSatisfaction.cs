@@ -29,7 +29,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Eclipse
                 && (environment.EventWasShown(EventId.OfferingsToHorrors, EventOption.Three)
                     || environment.EventWasShown(EventId.HungerStillLingers, EventOption.Three))
                 && environment.EventWasShown(EventId.WastedSacrifice) is false
-                && environment.CurrentAct >= Act.Two
+                && environment.CurrentAct >= Acts.ActId.Two
                 && environment.Agents.Any())
             {
                 return true;

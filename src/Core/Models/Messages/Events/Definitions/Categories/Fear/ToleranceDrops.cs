@@ -5,7 +5,6 @@ using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Messages.Events.Chains;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceStorages;
-using RALVALOR.Core.Models.Stats.Definitions;
 using UnityEngine;
 
 namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Fear
@@ -36,7 +35,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Fear
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
             return environment.Agents.Count() >= minimumAgents &&
-                   environment.CurrentAct >= Act.Two &&
+                   environment.CurrentAct >= Acts.ActId.Two &&
                    environment.GetAmountInStorage(ResourceType.Food, QuadrantId.Center) < lessFoodThan;
         }
 

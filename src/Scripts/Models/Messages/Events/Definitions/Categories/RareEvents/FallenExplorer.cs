@@ -62,7 +62,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.RareEvents
             IEventEffects effects,
             IEventChainContext eventChainContext)
         {
-            effects.ScheduleEvent(EventId.FallenExplorerContinuation);
+            effects.ScheduleEvent(EventId.FallenExplorerContinuation, 0);
         }
     }
 }

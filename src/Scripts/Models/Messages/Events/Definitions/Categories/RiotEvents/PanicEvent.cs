@@ -33,7 +33,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.RiotEvents
             var panickingAgents = orderedAgents.Where(a => !runningAwayAgents.Contains(a)).ToArray();
             effects.AddPerk(PerkType.RunningAwayPerk, runningAwayAgents);
             effects.AddPerk(PerkType.PanickingPerk, panickingAgents);
-            effects.DecreaseTolerance();
+            effects.DecreaseTolerance(1);
         }
 
         public override IEnumerable<EventOption> AvailableOptions { get; } = new[] { EventOption.One };

@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.RiotEvents
                 BuildingType.TradePost, BuildingType.Stockpile, BuildingType.Granary, BuildingType.ExplorerPlatform };
             var amountOfDestroyedBuildings = Mathf.CeilToInt(environment.GetNumberOfBuildingsExcept(avoidedBuildings) * this.buildingsDestroyedPercentage);
             effects.DestroyRandomBuildings(amountOfDestroyedBuildings, avoidedBuildings);
-            effects.DecreaseStability();
+            effects.DecreaseStability(1);
         }
         
         public override IEnumerable<EventOption> AvailableOptions { get; } = new[] { EventOption.One };

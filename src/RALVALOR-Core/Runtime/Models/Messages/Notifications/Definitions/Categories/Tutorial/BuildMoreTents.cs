@@ -1,5 +1,4 @@
 using System.Linq;
-using RALVALOR.Core.Balancing;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceStorages;

@@ -416,7 +416,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions
     [SerializeField] private WeirdSpawnEvents weirdSpawnEvents = new WeirdSpawnEvents();
     [SerializeField] private Act5SpecialEvents act5SpecialEvents = new Act5SpecialEvents();
     
-    public EventDefinition[] AllEvents => new[]
+    public EventDefinition[] AllEvents => new EventDefinition[]
     {
       //Category CROPFARM
       cropFarm.fillingCrops,

@@ -27,7 +27,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.FactionSpa
             IMessageContext context, 
             IEventChainContext eventChainContext)
         {
-            return environment.CurrentAct >= Act.Three
+            return environment.CurrentAct >= Acts.ActId.Three
                    && environment.GetTheoreticalFactionStrength(FactionType.Control) >= factionStrength 
                    && environment.Agents.Count() >= minimumAgents;
         }

@@ -24,7 +24,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.FactionSpa
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            return environment.CurrentAct >= Act.Three
+            return environment.CurrentAct >= Acts.ActId.Three
                    && environment.GetTheoreticalFactionStrength(FactionType.Protection) >= factionStrength 
                    && environment.Agents.Count() >= minimumAgents;
         }

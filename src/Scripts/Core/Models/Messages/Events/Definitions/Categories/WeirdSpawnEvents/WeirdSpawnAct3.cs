@@ -18,7 +18,6 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.WeirdSpawn
 	public class WeirdSpawnAct3 : TriggeredEventDefinition
 	{
 		public override EventId Id => EventId.WeirdSpawnAct3;
-		public override EventType Type => EventType.Triggered;
 		public override EventChainId EventChainId => EventChainId.WeirdSpawnAct3;
 
 		public override IEnumerable<EventOption> AvailableOptions => new[] { EventOption.One, EventOption.Two, EventOption.Three, EventOption.Four };

@@ -16,7 +16,6 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.WeirdSpawn
     public class WeirdSpawnAct4 : TriggeredEventDefinition
     {
         public override EventId Id => EventId.WeirdSpawnAct4;
-        public override EventType Type => EventType.Triggered;
         public override EventChainId EventChainId => EventChainId.WeirdSpawnAct4;
 
         [Header("Conditions")]

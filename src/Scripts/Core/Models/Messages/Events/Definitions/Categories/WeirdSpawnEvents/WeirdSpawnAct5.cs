@@ -16,7 +16,6 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.WeirdSpawn
     public class WeirdSpawnAct5 : TriggeredEventDefinition
     {
         public override EventId Id => EventId.WeirdSpawnAct5;
-        public override EventType Type => EventType.Triggered;
         public override EventChainId EventChainId => EventChainId.WeirdSpawnAct5;
 
         [Header("Conditions")]

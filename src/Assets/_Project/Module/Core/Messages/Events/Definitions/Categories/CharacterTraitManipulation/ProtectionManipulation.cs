@@ -43,7 +43,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.CharacterT
 
             var agentCountConditionNotFulfilled = environment.Agents.Count() < minimumAgents;
 
-            var anyConditionNotFulfilled = environment.CurrentAct < Act.Act3 ||
+            var anyConditionNotFulfilled = environment.CurrentAct < Acts.ActId.Three ||
                                            eventConditionNotFulfilled ||
                                            agentConditionNotFulfilled ||
                                            agentCountConditionNotFulfilled;

@@ -8,7 +8,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OpinionSpa
     using System.Linq;
     using Agents;
     using ResourceStorages;
-    using Act;
+    using Acts;
     using Quadrants;
     using Util.Randomness;
     using Factions;
@@ -54,7 +54,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OpinionSpa
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            if (environment.CurrentAct < Acts.AccelerationAct)
+            if (environment.CurrentAct < ActId.Two)
             {
                 return false;
             }

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings.Journeys;
-using RALVALOR.Core.Display.Journeys.Attributes;
 using RALVALOR.Core.Localization;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Util;
