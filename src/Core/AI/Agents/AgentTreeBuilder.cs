@@ -142,15 +142,15 @@ namespace RALVALOR.Core.AgentBehaviour
         {
             return base.GoTo(id, behaviourStep, context =>
             {
-                var movement = context.Environment.Water.NextTowards(
+                var movement = context.Environment.Water.NextTowards<Models.Tiles.Water.ITileWater>(
                     tileWater => tileWater.WaterLevel == WaterLevel.None);
                 
-                var swim = context.Environment.Tiles.IsOn(tile => 
+                var swim = context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => 
                     tile.TileWater.WaterLevel == WaterLevel.High)
-                    && context.Environment.Tiles.IsOn(tile => tile.NeighbouringTilesExclusive
+                    && context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.NeighbouringTilesExclusive
                             .First(t => t.Position.Equals(movement!.Value.To))
                             .TileWater.WaterLevel == WaterLevel.High);
-                context.Subject.PerformAnimation(swim ? AgentAnimation.Swim : AgentAnimation.Walk);
+                context.Subject.PerformAnimation(swim ? AgentAnimation.Swimming : AgentAnimation.Walk);
                 context.Subject.Equipment.ChangeRightHand(RightHandEquipment.None);
                 context.Subject.Equipment.ChangeShoulder(ShoulderEquipment.None);
                 context.Subject.Equipment.ChangeFront(FrontEquipment.None);

@@ -145,7 +145,7 @@ namespace RALVALOR.Core.Models.Buildings
 			{
 				hasLightEmitting.Light = new LightEmitting(
 					building.Activatable,
-					buildingResourceAccount: _resourceAccountService.GetAccount(building.QuadrantId)
+					resourceStorage: _resourceAccountService.GetAccount(building.QuadrantId)
 				);
 			}
 
@@ -180,7 +180,7 @@ namespace RALVALOR.Core.Models.Buildings
 			if (building is IResourceCountingBuilding resourceBuilding)
 			{
 				var resourceCounter = new ResourceCounter(
-					building: resourceBuilding,
+					resourceCountingBuilding: resourceBuilding,
 					() => building.Positions.Select(_tileService.Get),
 					_resourceClusterService.GetClustersForPositions
 				);

@@ -47,7 +47,7 @@ namespace RALVALOR.Core.Models.Tiles
                 TileWater.WouldBeWaterLevel,
                 TileWater.WaterCreatedAtTick,
                 TileWater.WaterHasSpawned,
-                Resources.Toads.GetOriginalResourceCount(includeNegatives: false),
+                Resources.Toads.GetOriginalResourceCount(includeOffset: false),
                 HoleState
             );
         }

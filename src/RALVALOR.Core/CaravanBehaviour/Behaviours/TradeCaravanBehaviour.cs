@@ -29,8 +29,8 @@ namespace RALVALOR.Core.CaravanBehaviour.Behaviours
                         "Trade route is disabled",
                         context => context.Subject.TradeRoute.IsDisabled)
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_ReturningToTheCamp,
-                        action: _ => Status.Success)
+                        step: BehaviourStep.TradeCaravan_ReturningToTheCamp,
+                        fn: _ => Status.Success)
                     .End()
 
                     // Wait until quadrant becomes available
@@ -58,8 +58,8 @@ namespace RALVALOR.Core.CaravanBehaviour.Behaviours
                                        centerPosition) && !context.Subject.TradeRoute.IsDisabled) && tradeIsInProgress;
                         })
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_ReturningToTheCamp,
-                        action: context =>
+                        step: BehaviourStep.TradeCaravan_ReturningToTheCamp,
+                        fn: context =>
                         {
                             // Makes agents leave, in case the condition succeeds while they are in camp
                             context.Subject.MakeAgentsLeave(QuadrantId.Center);
@@ -113,8 +113,8 @@ namespace RALVALOR.Core.CaravanBehaviour.Behaviours
                                          context.Subject.CurrentTrade.Status == TradeStatus.TradePostStart &&
                                          context.Subject.Status == CaravanStatus.Preparing)
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
-                        action: _ => Status.Success)
+                        step: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
+                        fn: _ => Status.Success)
                     .AndPerform(OxAnimation.Stand)
                     .End()
 
@@ -125,8 +125,8 @@ namespace RALVALOR.Core.CaravanBehaviour.Behaviours
                                          context.Subject.CurrentTrade.Status == TradeStatus.TradePostStart &&
                                          context.Subject.Status == CaravanStatus.Moving)
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_TradingOnInboundRoute,
-                        action: context =>
+                        step: BehaviourStep.TradeCaravan_TradingOnInboundRoute,
+                        fn: context =>
                         {
                             context.Subject.StopMoving();
                             return Status.Success;
@@ -138,24 +138,24 @@ namespace RALVALOR.Core.CaravanBehaviour.Behaviours
                     // -> start pre-route loop again
                     .IsAtTradePost(context =>
                                        !context.Subject.TradeRoute.InProgress &&
-                                       context.Subject.TradeRoute.Status == TradeRouteStatus.Active &&
+                                       context.Subject.TradeRoute.Status == TradeRouteStatus.Started &&
                                        context.Subject.CurrentTrade.Status == TradeStatus.TradePostStart &&
                                        context.Subject.Status == CaravanStatus.Preparing)
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
-                        action: _ => Status.Success)
+                        step: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
+                        fn: _ => Status.Success)
                     .AndPerform(OxAnimation.Stand)
                     .End()
 
                     // History tab is open -> stay here
                     .IsAtTradePost(context =>
                                        context.Subject.TradeRoute.InProgress &&
-                                       context.Subject.TradeRoute.Status == TradeRouteStatus.Active &&
+                                       context.Subject.TradeRoute.Status == TradeRouteStatus.Started &&
                                        context.Subject.CurrentTrade.Status == TradeStatus.TradePostStart &&
                                        context.Subject.Status == CaravanStatus.Preparing)
                     .Do(
-                        behaviourStep: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
-                        action: context =>
+                        step: BehaviourStep.TradeCaravan_WaitingForTradeCycleToStart,
+                        fn: context =>
                         {
                             context.Subject.PrepareToMove();
                             return Status.Success;

@@ -64,7 +64,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             .Condition("Agent has recently explored a sector and is not on building",
                 context => context.Subject.RecentlyExploredSector &&
                            !context.Environment.AssignedBuildings.IsOn<ExplorerPlatform>())
-                .GoToAssignedBuilding<ExplorerPlatform>(barrier: 1, step: BehaviourStep.ExplorerPlatform_ReturningToPlatform)
+                .GoToAssignedBuilding<ExplorerPlatform>(id: 1, step: BehaviourStep.ExplorerPlatform_ReturningToPlatform)
                     .AndPerform(AgentAnimation.WalkWithLongRightHandEquipment, RightHandEquipment.ExplorerStick)
                 .End()
             .Condition("Agent is at an unexplored sector",
@@ -89,12 +89,12 @@ namespace RALVALOR.Core.Tasks.Buildings
                     return true;
                 })
                     .Do(
-                        barrier: 2,
+                        id: 2,
                         step: BehaviourStep.ExplorerPlatform_ExploringSector,
-                        durationGetter: context => 
+                        durationFunc: context => 
                             context.Balancing.Buildings.ExplorerPlatform.Task.ExploringDurationInTicks *
                             context.Modifiers.Buildings.ExplorerPlatform.Task.ExploringDurationMultiplier,
-                        interruptionIntervalGetter: context =>
+                        allowInterruptionEveryFunc: context =>
                             context.Balancing.Buildings.ExplorerPlatform.Task.ExploringInterruptionIntervalTicks,
                         context =>
                         {
@@ -126,8 +126,8 @@ namespace RALVALOR.Core.Tasks.Buildings
 
                     return PathExistsToSector(context, closestSector);
                 })
-                .GoTo(barrier: 3, step: BehaviourStep.ExplorerPlatform_GoingTowardsUnexploredSector,
-                    closestMovementToPositionGetter: context =>
+                .GoTo(id: 3, step: BehaviourStep.ExplorerPlatform_GoingTowardsUnexploredSector,
+                    movementFunc: context =>
                     {
                         var closestPosition = GetClosestSectorWithUnexploredTile(context)
                             .Positions.GetClosestPositionTo(context.Subject.CurrentPosition);

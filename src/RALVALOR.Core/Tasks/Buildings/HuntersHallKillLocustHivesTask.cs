@@ -15,7 +15,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             .Selector("Select")
                 .Condition("Is on locust hive", context =>
                     context.Environment.LocustHives.IsOn<ILocustHive>())
-                .Do(barrier: 2, BehaviourStep.HuntersHall_KillingLocustHives,
+                .Do(id: 2, BehaviourStep.HuntersHall_KillingLocustHives,
                     context => context.Balancing.Buildings.HuntersHall.KillLocustHivesTask.StabbingDurationInTicks,
                     context =>
                     {
@@ -31,8 +31,8 @@ namespace RALVALOR.Core.Tasks.Buildings
                 .End()
                 .Condition("Can see locust hive", context =>
                     context.Environment.LocustHives.IsInSight<ILocustHive>())
-                .GoTo(barrier: 1, step: BehaviourStep.HuntersHall_GoingAfterLocustHives,
-                    closestMovementToPositionGetter: context =>
+                .GoTo(id: 1, step: BehaviourStep.HuntersHall_GoingAfterLocustHives,
+                    movementFunc: context =>
                         context.Environment.LocustHives.NextTowards<ILocustHive>())
                 .AndPerform(AgentAnimation.Stalking, RightHandEquipment.Spear)
                 .End()

@@ -15,7 +15,7 @@ namespace RALVALOR.Core.Tasks.Special
 
         public static readonly INode<Agent> Behaviour = new AgentTreeBuilder(AgentBehaviourTreeId.GetOutOfHighWaterTask)
                                                        .Selector("Get out of water")
-                                                       .SwimOrWalkOutOfWater(mustHave: 1, BehaviourStep.GetOutOfWater_GoingOutOfWater)
+                                                       .SwimOrWalkOutOfWater(id: 1, BehaviourStep.GetOutOfWater_GoingOutOfWater)
                                                        .End()
                                                        .Build();
     }

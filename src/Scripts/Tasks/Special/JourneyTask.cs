@@ -16,7 +16,7 @@ namespace RALVALOR.Core.Tasks.Special
                                                        .Do(BehaviourStep.Journey_PreparingForTheJourney, _ => Status.Success)
                                                        .AndPerform(AgentAnimation.Idle).End()
                                                        .IsAssignedBuildingInSight<ExplorerPlatform>()
-                                                       .GoToAssignedBuilding<ExplorerPlatform>(moves: 1, BehaviourStep.Journey_PreparingForTheJourney)
+                                                       .GoToAssignedBuilding<ExplorerPlatform>(id: 1, BehaviourStep.Journey_PreparingForTheJourney)
                                                        .End()
                                                        .Condition("Else", _ => true)
                                                        .Do(BehaviourStep.Journey_Exploring, context => { context.Subject.CurrentBehaviour = BehaviourType.None; return Status.Success; })

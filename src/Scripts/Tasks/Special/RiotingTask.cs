@@ -11,7 +11,7 @@ namespace RALVALOR.Core.Tasks.Special
         public static readonly INode<Agent> Behaviour = new AgentTreeBuilder(AgentBehaviourTreeId.RiotingTask)
                                                        .Selector("Select")
                                                        .Condition("Always", _ => true)
-                                                       .GoTo(moves: 1, BehaviourStep.Rioting_Rioting, context => context.Environment.Pathfinding.Moves.Where(m => context.Environment.Pathfinding.IsExplored(m.To)).Where(m => context.Environment.Pathfinding.PathExists(m.To)).TakeRandomOne())
+                                                       .GoTo(id: 1, BehaviourStep.Rioting_Rioting, context => context.Environment.Pathfinding.Moves.Where(m => context.Environment.Pathfinding.IsExplored(m.To)).Where(m => context.Environment.Pathfinding.PathExists(m.To)).TakeRandomOne())
                                                        .AndPerform(AgentAnimation.Walk).End()
                                                        .End()
                                                        .Build();

@@ -14,7 +14,7 @@ namespace RALVALOR.Core.Tasks.Special
                                                        .Do(BehaviourStep.None, context => { context.Subject.Disappear(DisappearingReason.Default); context.Subject.CurrentBehaviour = BehaviourType.None; return Status.Success; })
                                                        .End()
                                                        .Condition("Else", _ => true)
-                                                       .GoTo(moves: 1, BehaviourStep.RunningAway_RunningAway, context => context.Environment.Buildings.NextTowardsClosestUnexploredFrom<TheFire>())
+                                                       .GoTo(id: 1, BehaviourStep.RunningAway_RunningAway, context => context.Environment.Buildings.NextTowardsClosestUnexploredFrom<TheFire>())
                                                        .AndPerform(AgentAnimation.Walk).End()
                                                        .End()
                                                        .Build();

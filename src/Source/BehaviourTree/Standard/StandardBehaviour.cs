@@ -139,7 +139,7 @@ namespace RALVALOR.Core.AgentBehaviour
                     if (retreathToLightScoreOffset == 0)
                         return Scoring.NoScore();
                 
-                    if (context.Environment.Tiles.IsOn(tile => tile.Lightable.FireLightIntensity > 0))
+                    if (context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.Lightable.FireLightIntensity > 0))
                         return Scoring.NoScore();
                 
                     var offset = context.Subject.CurrentBehaviour == BehaviourType.RetreatToLight ? 20 : 0;
@@ -166,7 +166,7 @@ namespace RALVALOR.Core.AgentBehaviour
                     if (context.Subject.CurrentBehaviourCannotBeInterruptedBy(BehaviourType.GettingOutOfWater))
                         return Scoring.NoScore();
 
-                    if (context.Environment.Water.IsOn(tileWater => tileWater.WaterLevel == Models.Water.WaterLevel.None))
+                    if (context.Environment.Water.IsOn<Models.Tiles.Water.ITileWater>(tileWater => tileWater.WaterLevel == Models.Water.WaterLevel.None))
                         return Scoring.NoScore();
 
                     if (!context.Modifiers.Agent.Behaviour.StayOutOfWater)
@@ -324,7 +324,7 @@ namespace RALVALOR.Core.AgentBehaviour
                             (eclipseRitualBuilding) =>
                             {
                                 var ritual = eclipseRitualBuilding.EclipseRitual;
-                                if (ritual.Status == Models.EclipseRituals.EclipseRitualStatus.None)
+                                if (ritual.Status == Models.EclipseRituals.EclipseRitualStatus.Preparing)
                                     return false;
                                 if (ritual.Status == Models.EclipseRituals.EclipseRitualStatus.CallingTheTribe)
                                     return true;

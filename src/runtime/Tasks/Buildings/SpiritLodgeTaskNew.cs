@@ -5,7 +5,6 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Agents.Equipment;
 using RALVALOR.Core.Models.Buildings.Types;
-using RALVALOR.Core.Models.Commands;
 using RALVALOR.Core.Models.Medicine.Effects;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.Rituals;

@@ -3,9 +3,7 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Types;
-using RALVALOR.Core.Models.Commands;
 using RALVALOR.Core.Models.ResourceStorages;
-using RALVALOR.Core.Releases;
 
 namespace RALVALOR.Core.Tasks.Buildings
 {

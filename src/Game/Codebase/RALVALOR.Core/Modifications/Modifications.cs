@@ -314,7 +314,7 @@ namespace RALVALOR.Core.Modifications
 					id,
 					ignoreIfActive,
 					propertyName,
-					valueType: typeof(TValue),
+					type: typeof(TValue),
 					_modifierId,
 					effectType,
 					effectTrend,

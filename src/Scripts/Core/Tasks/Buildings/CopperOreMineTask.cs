@@ -45,7 +45,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                         .AndPerform(AgentAnimation.Stand)
                         .End()
                 .Condition("Has Copper Ore in Bag", context => context.Subject.Bag.HasAny(ResourceType.CopperOre))
-                    .GoToBuilding<IHasMaterialAccountBuilding>(1, stepWhenReached:BehaviourStep.CopperOreMine_DeliveringOre)
+                    .GoToBuilding<IHasMaterialAccountBuilding>(1, step: BehaviourStep.CopperOreMine_DeliveringOre)
                         .AndPerform(AgentAnimation.WalkWithFrontEquipment, FrontEquipment.CopperOre)
                         .End()
                 .Condition("Is on Copper Ore to mine", context =>
@@ -97,8 +97,8 @@ namespace RALVALOR.Core.Tasks.Buildings
                         .AndPerform(AgentAnimation.Mining, RightHandEquipment.Pickaxe)
                         .End()
                 .Condition("Can see Copper Ore to mine", context => context.Environment.CopperOre.IsInSight<ICopperOre>(copperOre => copperOre.HasAnyResourceToHarvest))
-                    .GoTo(3, runOnSuccess:BehaviourStep.CopperOreMine_MiningOre,
-                        getNextForTarget: context =>
+                    .GoTo(3, step: BehaviourStep.CopperOreMine_MiningOre,
+                        movementFunc: context =>
                             context.Environment.CopperOre.NextTowards<ICopperOre>(copperOre => copperOre.HasAnyResourceToHarvest))
                         .AndPerform(AgentAnimation.Walk, RightHandEquipment.Pickaxe)
                         .End()

@@ -47,7 +47,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                         .End()
                 .IsBuildingInSight<IHasFoodAccountBuilding>()
                     .And(context => context.Subject.Bag.HasAny(ResourceType.Food))
-                        .GoToBuilding<IHasFoodAccountBuilding>(1, stepWhenReached: BehaviourStep.CropFarm_DeliveringFood)
+                        .GoToBuilding<IHasFoodAccountBuilding>(1, step: BehaviourStep.CropFarm_DeliveringFood)
                         .AndPerform(AgentAnimation.WalkWithFrontEquipment, FrontEquipment.Grain)
                         .End()
                 .IsOnAssignedBuilding<CropFarm>()
@@ -74,7 +74,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                         .End()
                 .IsAssignedBuildingInSight<CropFarm>()
                     .And(context => context.Subject.Bag.HasAny(ResourceType.Crop))
-                        .GoToAssignedBuilding<CropFarm>(2, stepWhenReached:BehaviourStep.CropFarm_DeliveringCrops)
+                        .GoToAssignedBuilding<CropFarm>(2, step: BehaviourStep.CropFarm_DeliveringCrops)
                         .AndPerform(AgentAnimation.WalkWithSmallShoulderEquipment, ShoulderEquipment.Crop)
                         .End()
                 .Condition("Is on field with crops to harvest", context =>
@@ -132,7 +132,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                         }
                         context.Subject.Move(walkingTo.Value);
                         return walkingTo;
-                    }, runOnSuccess: true)
+                    })
                         .AndPerform(AgentAnimation.Walk, RightHandEquipment.Sickle)
                         .End()
                 .Do(BehaviourStep.None, context =>

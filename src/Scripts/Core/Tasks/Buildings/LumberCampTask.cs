@@ -49,7 +49,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 // Move to account and deliver wood
                 .IsBuildingInSight<IHasMaterialAccountBuilding>()
                     .And(context => context.Subject.Bag.HasAny(ResourceType.Wood))
-                .GoToBuilding<IHasMaterialAccountBuilding>(speedLevel: 1, BehaviourStep.LumberCamp_DeliveringWood)
+                .GoToBuilding<IHasMaterialAccountBuilding>(id: 1, BehaviourStep.LumberCamp_DeliveringWood)
                 .AndPerform(AgentAnimation.WalkWithLargeShoulderEquipment, ShoulderEquipment.Wood).End()
                 // Deliver LogsOfWood to LumberCamp
                 .IsOnAssignedBuilding<LumberCamp>()
@@ -65,7 +65,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 // Move to LumberCamp and deliver LogsOfWood
                 .IsAssignedBuildingInSight<LumberCamp>()
                     .And(context => context.Subject.Bag.HasAny(ResourceType.LogOfWood))
-                .GoToAssignedBuilding<LumberCamp>(speedLevel: 2, BehaviourStep.LumberCamp_DeliveringLogOfWood)
+                .GoToAssignedBuilding<LumberCamp>(id: 2, BehaviourStep.LumberCamp_DeliveringLogOfWood)
                 .AndPerform(AgentAnimation.WalkWithLargeShoulderEquipment, ShoulderEquipment.LogOfWood).End()
                 // Convert LogOfWood to Wood
                 .IsOnAssignedBuilding<LumberCamp>((context, lumberCamp) =>
@@ -79,7 +79,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                     }
                     return hasEnoughLogs;
                 })
-                .Do(speedLevel: 3, BehaviourStep.LumberCamp_SawingLogOfWood, context =>
+                .Do(id: 3, BehaviourStep.LumberCamp_SawingLogOfWood, context =>
                 {
                     return context.Balancing.Buildings.LumberCamp.Task.ConvertLogToWoodTicks
                         * context.Modifiers.Buildings.LumberCamp.Task.ProductionTimeMultiplier
@@ -116,12 +116,12 @@ namespace RALVALOR.Core.Tasks.Buildings
                         return false;
                     }
                 })
-                .Do(speedLevel: 4, BehaviourStep.LumberCamp_ChoppingTree, context =>
+                .Do(id: 4, BehaviourStep.LumberCamp_ChoppingTree, context =>
                 {
                     return context.Balancing.Buildings.LumberCamp.Task.ChopTreeTicks
                         * context.Modifiers.Buildings.LumberCamp.Task.ProductionTimeMultiplier
                         * context.Modifiers.Buildings.AllBuildings.ProductionTimeMultiplier;
-                }, onStop: _ =>  { } , context =>
+                }, _ =>  { } , context =>
                 {
                     context.Environment.Forest.DoOn<ITrees>(forest =>
                     {
@@ -138,7 +138,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 }).End()
                 // Move torwards Tree
                 .Condition("Can see Tree to Chop", context => context.Environment.Forest.IsInSight<ITrees>(forest => forest.HasAnyResourceToHarvest))
-                .GoTo(speedLevel: 5, BehaviourStep.LumberCamp_ChoppingTree, context => 
+                .GoTo(id: 5, BehaviourStep.LumberCamp_ChoppingTree, context => 
                     context.Environment.Forest.NextTowards<ITrees>(forest => forest.HasAnyResourceToHarvest, position => 
                     {
                         return context.Subject.AssignedBuilding.Value.Center.DistanceTo(position);

@@ -20,7 +20,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             else
             {
                 return context.Environment.AssignedBuildings.IsInSight<Models.Buildings.Types.StonePit>() &&
-                    (context.Environment.Rocks.OnAssignedBuilding().IsInSight(rocks => rocks.Count > 0) ||
+                    (context.Environment.Rocks.OnAssignedBuilding().IsInSight<IRocks>(rocks => rocks.Count > 0) ||
                     context.Modifiers.Buildings.StonePit.DailyOreProductionRatePerWorker > 0f || context.Environment.AssignedBuildings.IsInSight<Models.Buildings.Types.StonePit>(stonePit => stonePit.LocalStorage.HasAny(Models.ResourceStorages.ResourceType.Stone)));
             }
         }
@@ -56,7 +56,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 .End()
                 .Condition("Is on own Stone Pit", context =>
                 {
-                    if (context.Environment.Rocks.OnAssignedBuilding().IsOn(rocks => rocks.HasAnyResourceToHarvest))
+                    if (context.Environment.Rocks.OnAssignedBuilding().IsOn<IRocks>(rocks => rocks.HasAnyResourceToHarvest))
                     {
                         var stonesToMine = context.Balancing.Buildings.StonePit.Task.NumberOfStonesPerMining;
                         context.Environment.Rocks.DoOn<IRocks>(rocks => rocks.BeginHarvesting(context.Subject.Id, stonesToMine));
@@ -98,7 +98,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 .End()
                 .Condition("Is on stone pit, no more rocks, there is remaining stone in local storage",
                     context => context.Environment.AssignedBuildings.IsOn<Models.Buildings.Types.StonePit>(stonePit => stonePit.LocalStorage.HasAny(Models.ResourceStorages.ResourceType.Stone))
-                        && context.Environment.Rocks.OnAssignedBuilding().All().All(rocks => rocks.IsEmpty)) 
+                        && context.Environment.Rocks.OnAssignedBuilding().All<IRocks>().All(rocks => rocks.IsEmpty)) 
                 .Do(BehaviourStep.StonePit_MiningStone, context =>
                 {
                     context.Environment.AssignedBuildings.DoOn<Models.Buildings.Types.StonePit>(stonePit =>
@@ -114,13 +114,13 @@ namespace RALVALOR.Core.Tasks.Buildings
                 })
                 .End()
                 .IsAssignedBuildingInSight<Models.Buildings.Types.StonePit>((context, stonePit) => stonePit.LocalStorage.HasAny(Models.ResourceStorages.ResourceType.Stone) 
-                    && context.Environment.Rocks.OnAssignedBuilding().All().All(rocks => rocks.IsEmpty))
+                    && context.Environment.Rocks.OnAssignedBuilding().All<IRocks>().All(rocks => rocks.IsEmpty))
                 .GoToAssignedBuilding<Models.Buildings.Types.StonePit>(3, BehaviourStep.StonePit_MiningStone)
                     .AndPerform(AgentAnimation.Walk)
                     .End()
                 .Condition("Is on stone pit, no rocks to mine, but modifier for copper ore production is active",
                 context => context.Environment.AssignedBuildings.IsOn<Models.Buildings.Types.StonePit>()
-                    && context.Environment.Rocks.OnAssignedBuilding().All().All(rocks => rocks.IsEmpty)
+                    && context.Environment.Rocks.OnAssignedBuilding().All<IRocks>().All(rocks => rocks.IsEmpty)
                     && context.Modifiers.Buildings.StonePit.DailyOreProductionRatePerWorker > 0f)
                 .Do(4, BehaviourStep.StonePit_MiningCopperOre,
                     context => context.Balancing.Buildings.StonePit.Task.MineStoneTicks * context.Modifiers.Buildings.StonePit.Task.ProductionTimeMultiplier * context.Modifiers.Buildings.AllBuildings.ProductionTimeMultiplier,
@@ -148,7 +148,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 .AndPerform(AgentAnimation.Mining, Models.Agents.Equipment.RightHandEquipment.Pickaxe)
                 .End()
                 .Condition("Can see empty stone pit with copper ore production modifier",
-                    context => context.Environment.Rocks.OnAssignedBuilding().All().All(rocks => rocks.IsEmpty)
+                    context => context.Environment.Rocks.OnAssignedBuilding().All<IRocks>().All(rocks => rocks.IsEmpty)
                         && context.Environment.AssignedBuildings.IsInSight<Models.Buildings.Types.StonePit>()
                         && context.Modifiers.Buildings.StonePit.DailyOreProductionRatePerWorker > 0)
                 .GoTo(5, BehaviourStep.StonePit_MiningCopperOre, 
@@ -156,9 +156,9 @@ namespace RALVALOR.Core.Tasks.Buildings
                 .AndPerform(AgentAnimation.Walk, Models.Agents.Equipment.RightHandEquipment.Pickaxe)
                 .End()
                 .Condition("Can see Stone Pit with stone",
-                    context => context.Environment.Rocks.OnAssignedBuilding().IsInSight(rocks => rocks.HasAnyResourceToHarvest))
+                    context => context.Environment.Rocks.OnAssignedBuilding().IsInSight<IRocks>(rocks => rocks.HasAnyResourceToHarvest))
                 .GoTo(6, BehaviourStep.StonePit_MiningStone,
-                    context => context.Environment.Rocks.OnAssignedBuilding().NextTowards(rocks => rocks.HasAnyResourceToHarvest))
+                    context => context.Environment.Rocks.OnAssignedBuilding().NextTowards<IRocks>(rocks => rocks.HasAnyResourceToHarvest))
                 .AndPerform(AgentAnimation.Walk, Models.Agents.Equipment.RightHandEquipment.Pickaxe)
                 .End()
                 .Do(BehaviourStep.None, context =>

@@ -73,7 +73,7 @@
 
                 switch (result.Status) {
                     case Status.RunningPossibleInterruption:
-                    case Status.RunningCannotInterrupt:
+                    case Status.Running:
                         _runningNodesBySubject[subject.Id] = (IRunningNode<T>)result.Node;
                         break;
                     case Status.Failure:

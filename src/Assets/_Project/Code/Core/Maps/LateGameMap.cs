@@ -39,7 +39,7 @@ namespace RALVALOR.Core.Maps
         protected override IEnumerator CreateInitialStateAsync()
         {
             base.CreateInitialStateAsync().IterateAll();
-            _tickService.Tick.Initialize(endOfGameRound: 13920);
+            _tickService.Tick.Initialize(round: 13920);
             UnlockTiersAndUpgrades();
             yield break;
         }
@@ -145,7 +145,7 @@ namespace RALVALOR.Core.Maps
         {
             Models.BuildingUpgrades.IBuildingUpgrade? upgrade =
                 BuildingUpgradeService.Upgrades.FirstOrDefault(upgrade => upgrade.Definition.Type == type);
-            upgrade?.Unlock(free: true);
+            upgrade?.Unlock(skipCanBeUnlockedCheck: true);
         }
 
         protected override int DistanceFromFireToPlaceAgents => 6;

@@ -4,7 +4,6 @@ using System.Linq;
 using RALVALOR.Core.BehaviourTree.Nodes;
 using RALVALOR.Core.Models;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.Cars;
 using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Models.Tiles.Water;
 using RALVALOR.Core.Models.Water;

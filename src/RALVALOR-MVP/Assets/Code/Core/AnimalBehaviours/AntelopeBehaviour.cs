@@ -20,14 +20,14 @@ namespace RALVALOR.Core.AnimalBehaviours
                     .End()
 
                     .Condition("In flight mode", context => context.Subject.Herd.FlightDestination != null)
-                        .GoTo(subTreeId: 1, BehaviourStep.None, context =>
+                        .GoTo(id: 1, BehaviourStep.None, context =>
                             context.Environment.Pathfinding.TryToMoveTowards(context.Subject.Herd.FlightDestination)
                         )
                     .End()
 
                     .Random("Movement")
                         .Probability(context => context.Balancing.Animals.Antelope.WalkAroundP)
-                        .Do(subTreeId: 2, BehaviourStep.None, context =>
+                        .Do(id: 2, BehaviourStep.None, context =>
                             {
                                 var move = context.Environment.Pathfinding.Moves
                                     .Where(m => context.Subject.Herd.IsWithingRadius(m.To))
@@ -41,11 +41,10 @@ namespace RALVALOR.Core.AnimalBehaviours
 
                                 context.Subject.Move(move.Value);
                                 return move;
-                            }, 
-                            exclusive: true)
+                            })
                     .End()
                     .Probability(context => context.Balancing.Animals.Antelope.WalkToHerdCenterP)
-                        .GoTo(subTreeId: 3, BehaviourStep.None, context =>
+                        .GoTo(id: 3, BehaviourStep.None, context =>
                             context.Environment.Pathfinding.TryToMoveTowards(context.Subject.Herd.HerdCenter)
                         )
                     .End()

@@ -12,7 +12,7 @@ namespace RALVALOR.Core.CaravanBehaviour
 {
     public class TradeCaravanTreeBuilder : CaravanTreeBuilder<TradeCaravan, TradeCaravanTreeBuilder>
     {
-        public TradeCaravanTreeBuilder(int subTreeId) : base(subTreeId)
+        public TradeCaravanTreeBuilder() : base((int)CaravanType.Trade)
         {
         }
 

@@ -41,7 +41,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 
         public IRegistration<Agent> Workers { get; }
 
-        public SpiritLodge() { Workers = new Registration<Agent>(RegistrationType.Shamans, preferConnectedTile: true); }
+        public SpiritLodge() { Workers = new Registration<Agent>(RegistrationType.Shamans, autoRegister: true); }
 
         public override void Tick(Tick tick)
         {

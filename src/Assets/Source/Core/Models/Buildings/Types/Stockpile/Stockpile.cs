@@ -8,7 +8,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 {
     public class Stockpile : Building, IWorkersBuilding, IHasMaterialAccountBuilding, IHasMedicineAccountBuilding, IHasDescriptionBuilding
     {
-        public Stockpile() { Workers = new Registration<Agent>(RegistrationType.Workers, preferConnectedTile: true); }
+        public Stockpile() { Workers = new Registration<Agent>(RegistrationType.Workers, autoRegister: true); }
 
         public override BuildingType Type => BuildingType.Stockpile;
 

@@ -10,7 +10,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
     {
         public StonePit()
         {
-            Workers = new Registration<Agent>(RegistrationType.Workers, preferConnectedTile: true);
+            Workers = new Registration<Agent>(RegistrationType.Workers, autoRegister: true);
             LocalStorage = new ResourceStorage();
         }
 

@@ -11,7 +11,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 {
     public class Tent : Building, IBedsBuilding
     {
-        public Tent() { Beds = new Registration<Agent>(RegistrationType.SleepingTribeMembers, preferConnectedTile: false); }
+        public Tent() { Beds = new Registration<Agent>(RegistrationType.SleepingTribeMembers, autoRegister: false); }
 
         public override BuildingType Type => BuildingType.Tent;
 

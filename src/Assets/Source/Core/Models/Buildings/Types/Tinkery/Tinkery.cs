@@ -8,7 +8,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 {
     public class Tinkery : Building, IWorkersBuilding, IHasCenterAccount
     {
-        public Tinkery() { Workers = new Registration<Agent>(RegistrationType.Workers, preferConnectedTile: true); }
+        public Tinkery() { Workers = new Registration<Agent>(RegistrationType.Workers, autoRegister: true); }
 
         public override BuildingType Type => BuildingType.Tinkery;
 

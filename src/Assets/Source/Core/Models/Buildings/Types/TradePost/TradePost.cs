@@ -8,7 +8,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 {
     public class TradePost : Building, IHasDescriptionBuilding, ITradeRouteBuilding, IWorkersBuilding
     {
-        public TradePost() { Workers = new Registration<Agent>(RegistrationType.Workers, preferConnectedTile: true); }
+        public TradePost() { Workers = new Registration<Agent>(RegistrationType.Workers, autoRegister: true); }
 
         public override BuildingType Type => BuildingType.TradePost;
 

@@ -11,7 +11,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
         public YellowMedicineFarm()
         {
             LocalStorage = new SingleTypeResourceStorage(ResourceType.YellowMedicine);
-            Workers = new Registration<Agent>(RegistrationType.Workers, preferConnectedTile: true);
+            Workers = new Registration<Agent>(RegistrationType.Workers, autoRegister: true);
         }
 
         public override BuildingType Type => BuildingType.YellowMedicineFarm;

@@ -5,7 +5,6 @@ using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Models;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings.Types;
-using RALVALOR.Core.Models.Statistics;
 using RALVALOR.Core.Pathfinding;
 using RALVALOR.Core.Util.Randomness;
 
@@ -38,7 +37,7 @@ namespace RALVALOR.Core.Tasks.Special.BeingWeird
                 context =>
                 {
                     var isInReturnState = context.Modifiers.Agent.Behaviour.BeingWeirdStep == 3;
-                    var onVisibleTileWithLight = context.Environment.Tiles.IsOn(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible);
+                    var onVisibleTileWithLight = context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible);
 
                     return isInReturnState && onVisibleTileWithLight;
                 })
@@ -49,11 +48,11 @@ namespace RALVALOR.Core.Tasks.Special.BeingWeird
                 context =>
                 {
                     var isInReturnState = context.Modifiers.Agent.Behaviour.BeingWeirdStep == 3;
-                    var onVisibleTileWithLight = context.Environment.Tiles.IsOn(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible);
+                    var onVisibleTileWithLight = context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible);
 
                     return isInReturnState && !onVisibleTileWithLight;
                 })
-            .GoTo(2, BehaviourStep.BeingWeird_BeingWeird, context => context.Environment.Tiles.NextTowards(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible))
+            .GoTo(2, BehaviourStep.BeingWeird_BeingWeird, context => context.Environment.Tiles.NextTowards<Models.Tiles.ITile>(tile => tile.Lightable.LightIntensity > 0 && tile.Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Visible))
             .End()
             .Condition("Is in weird outside camp mode, is not on hidden tile",
                 context =>
