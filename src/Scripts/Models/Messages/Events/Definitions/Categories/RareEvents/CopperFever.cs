@@ -46,6 +46,6 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.RareEvents
             IMessageContext context,
             IEventEffects effects,
             IEventChainContext eventChainContext) => 
-            effects.AddPerk(PerkType.BlazingFurnace, buildingType: BuildingType.CopperFurnace);
+            effects.AddPerk(PerkType.BlazingFurnace, assignedBuilding: BuildingType.CopperFurnace);
     }
 }

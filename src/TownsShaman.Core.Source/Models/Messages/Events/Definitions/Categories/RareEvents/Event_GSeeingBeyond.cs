@@ -71,7 +71,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.RareEvents
                 [EventId.GSeeingBeyondGood] = goodChance
             };
             
-            effects.ScheduleEventsWithChance(scheduledEvents, delayTicks: 0);
+            effects.ScheduleEventsWithChance(scheduledEvents, ticksToShow: 0);
         }
 
         public override void OptionTwoSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
