@@ -44,8 +44,8 @@ namespace RALVALOR.Core.Models.Game
 
                     var uiElementId = status == SuccessStatus.Won &&
                                       GameSettings.Type.ShowResultWindowDisclaimer()
-                        ? UIElementId.ResultWindowWin
-                        : UIElementId.ResultWindowLose; 
+                        ? UIElementId.ResultWindowDisclaimer
+                        : UIElementId.ResultWindow; 
                     _uiElementService.ShowUiElement(uiElementId);
                 })
                 .AddToScene();

@@ -38,4 +38,9 @@ namespace NaughtyAttributes
     public class AllowNestingAttribute : Attribute
     {
     }
+
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]
+    public class ReadOnlyAttribute : Attribute
+    {
+    }
 }

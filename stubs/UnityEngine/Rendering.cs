@@ -18,6 +18,18 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        // Unity hashes animator parameter and state names with CRC-32.
+        public static int StringToHash(string name)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (int i = 0; i < 8; i++)
+                    crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
+            }
+            return (int)~crc;
+        }
     }
 
     public class Material : Object

@@ -116,6 +116,8 @@ namespace UnityEngine
         }
 
         public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
+        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+        public Vector4 normalized => magnitude > 1E-05f ? new Vector4(x / magnitude, y / magnitude, z / magnitude, w / magnitude) : zero;
 
         public bool Equals(Vector4 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object other) => other is Vector4 v && Equals(v);
@@ -166,6 +168,10 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
+        }
+
+        public Vector3Int(int x, int y) : this(x, y, 0)
+        {
         }
 
         public static Vector3Int zero => new Vector3Int(0, 0, 0);

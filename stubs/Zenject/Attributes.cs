@@ -65,4 +65,12 @@ namespace ModestTree
             That(value != null, message);
         }
     }
+
+    public static class LinqExtensions
+    {
+        public static string Join(this System.Collections.Generic.IEnumerable<string> values, string separator)
+        {
+            return string.Join(separator, values);
+        }
+    }
 }

@@ -13,8 +13,8 @@ namespace RALVALOR.Core.DistributionPlatform
             {
                 return GameSettings.DistributionPlatform switch
                 {
-                    DistributionPlatformSettings.None => GameDistributionPlatform.None,
-                    DistributionPlatformSettings.Steam => SteamManager.Initialized
+                    GameDistributionPlatform.None => GameDistributionPlatform.None,
+                    GameDistributionPlatform.Steam => SteamManager.Initialized
                         ? GameDistributionPlatform.Steam
                         : GameDistributionPlatform.None,
                     _ => throw new ArgumentOutOfRangeException()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using RALVALOR.Core.Models.Buildings.Utils;
 using RALVALOR.Core.Models.Quadrants;
 
 namespace RALVALOR.Core.Models.Buildings

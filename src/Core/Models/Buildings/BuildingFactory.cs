@@ -14,7 +14,6 @@ using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceClusters;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.Rituals;
-using RALVALOR.Core.Models.Services;
 using RALVALOR.Core.Models.TradeRoutes;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Models.Tiles;

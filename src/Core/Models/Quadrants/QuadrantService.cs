@@ -139,7 +139,7 @@ namespace RALVALOR.Core.Models.Quadrants
 
         private void SpawnAgent(QuadrantId quadrantId)
         {
-            var validSpawnBuilding = quadrantId.IsOutpostQuadrant()
+            Building validSpawnBuilding = quadrantId.IsOutpostQuadrant()
                 ? _buildingService.GetBuildingsOfType<OutpostFire>().FirstOrDefault()
                 : _buildingService.GetBuildingsOfType<TheFire>().FirstOrDefault();
             var position = validSpawnBuilding == null
@@ -211,7 +211,7 @@ namespace RALVALOR.Core.Models.Quadrants
                 {
                     var caravanAtQuadrant = _caravanService.Caravans
                         .Observe(c => c.OnArrivedAtDestinationAsObservable())
-                        .Where(c => c.Type == CaravanType.Agent && c.Destination == quadrant.Id);
+                        .Where(c => c.Type == CaravanType.Outpost && c.Destination == quadrant.Id);
                     
                     var agentChanged = _agentService.OnAgentQuadrantIdChangedAsObservable().AsUnitObservable().StartWith(Unit.Default);
                     

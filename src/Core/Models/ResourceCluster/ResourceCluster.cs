@@ -22,7 +22,7 @@ namespace RALVALOR.Core.Models.ResourceClusters
             Type = type;
             Tiles = tiles;
             QuadrantId = Tiles.First().QuadrantId;
-            IsDiscovered = tiles.Any(tile => tile.Exploration.Status != TileExplorationStatus.Unexplored);
+            IsDiscovered = tiles.Any(tile => tile.Exploration.Status != TileExplorationStatus.Hidden);
         }
 
         public bool HasPosition(Position position)

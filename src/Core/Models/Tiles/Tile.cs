@@ -67,7 +67,7 @@ namespace RALVALOR.Core.Models.Tiles {
         }
 
         public QuadrantId QuadrantId { get; set; }
-        public bool IsExplored => Exploration.Status != TileExplorationStatus.Unexplored;
+        public bool IsExplored => Exploration.Status != TileExplorationStatus.Hidden;
         public bool IsVisible => Exploration.Status == TileExplorationStatus.Visible;
         public ITileResources Resources { get; }
         public IReadOnlyList<IAnimal> Animals => _animals;

@@ -18,7 +18,6 @@ using RALVALOR.Core.Models.Sectors;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util;
-using RALVALOR.Core.Util.Djambi;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;
 using RALVALOR.Core.Util.UniRx;

@@ -4,7 +4,6 @@ using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.ChangingValue;
-using RALVALOR.Core.Potentials.ExtentionMethods;
 using RALVALOR.Core.Time;
 using UniRx;
 

@@ -1,7 +1,5 @@
 using System;
 using RALVALOR.Core.Models.Buildings;
-using RALVALOR.Core.Models.Buildings.Extensions;
-using RALVALOR.Core.Models.Buildings.Interfaces;
 using RALVALOR.Core.Models.Light;
 using RALVALOR.Core.Util.UniRx;
 using UniRx;

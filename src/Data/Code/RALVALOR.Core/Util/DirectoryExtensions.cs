@@ -9,7 +9,7 @@ namespace RALVALOR.Core
         {
             switch (directory)
             {
-                case Directory.Cheats:
+                case Directory.CheatsSaveGames:
                     return Path.Combine(
                         "Assets",
                         "Configuration",

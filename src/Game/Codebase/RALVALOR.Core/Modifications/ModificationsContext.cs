@@ -106,7 +106,7 @@ namespace RALVALOR.Core.Modifications
 
 		public bool IsAtLeastMember(PhilosophyType id)
 		{
-			return _agentOpinions!.GetCategory(id.ToFaction()) >= FactionCategory.Member;
+			return _agentOpinions!.GetCategory(id.ToFaction()) >= FactionOpinionCategory.Member;
 		}
 
 		public Optional<BuildingType> AssignedBuilding => _assignedBuildingFunc!();

@@ -68,10 +68,10 @@ namespace RALVALOR.Core.Models.Tribe.Discontent
             }
 
             Discontent = _agents.Select(agent => agent.Discontent.Value).Average();
-            _sleepNeed = _agents.Select(agent => agent.Needs.Sleep.Value).Average();
-            _foodNeed = _agents.Select(agent => agent.Needs.Food.Value).Average();
-            _socialNeed = _agents.Select(agent => agent.Needs.Social.Value).Average();
-            _spiritualNeed = _agents.Select(agent => agent.Needs.Spiritual.Value).Average();
+            _sleepNeed = (float)_agents.Select(agent => agent.Needs.Sleep.Value).Average();
+            _foodNeed = (float)_agents.Select(agent => agent.Needs.Food.Value).Average();
+            _socialNeed = (float)_agents.Select(agent => agent.Needs.Social.Value).Average();
+            _spiritualNeed = (float)_agents.Select(agent => agent.Needs.Spiritual.Value).Average();
         }
 
         public int EnabledNeeds => Enums.GetValues<NeedType>()

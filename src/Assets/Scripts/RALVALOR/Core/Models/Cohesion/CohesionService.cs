@@ -6,7 +6,6 @@ using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.Tribe.Fear;
 using RALVALOR.Core.Persistence;
-using RALVALOR.Core.Presentation.Services.Tension;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util.Logging;
 using UnityEngine;

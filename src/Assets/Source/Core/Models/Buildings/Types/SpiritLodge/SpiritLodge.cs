@@ -45,7 +45,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
 
         public override void Tick(Tick tick)
         {
-            if (Active && Ritual.Status != RitualStatus.Disabled)
+            if (Active && Ritual.Status != RitualStatus.Preparing)
             {
                 Ritual.Tick(tick);
             }

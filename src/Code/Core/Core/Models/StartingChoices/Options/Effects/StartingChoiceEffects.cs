@@ -62,7 +62,7 @@ namespace RALVALOR.Core.Models.StartingChoices.Options.Effects
         {
             foreach ((ResourceType resourceType, int resourceAmount) in amount)
             {
-                uint existingAmount = _mapConfiguration.ResourcesToStartWith.Amount(resourceType);
+                float existingAmount = _mapConfiguration.ResourcesToStartWith.Amount(resourceType);
                 _mapConfiguration.ResourcesToStartWith.Set(resourceType, (int)existingAmount + resourceAmount);
             }
         }
@@ -71,7 +71,7 @@ namespace RALVALOR.Core.Models.StartingChoices.Options.Effects
         {
             foreach ((ResourceType resourceType, int resourceAmount) in amount)
             {
-                uint existingAmount = _mapConfiguration.ResourcesToStartWith.Amount(resourceType);
+                float existingAmount = _mapConfiguration.ResourcesToStartWith.Amount(resourceType);
                 _mapConfiguration.ResourcesToStartWith.Set(resourceType, (int)existingAmount - resourceAmount);
             }
         }

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using RALVALOR.Core.Balancings.Attributes;
-using RALVALOR.Core.Data;
 using RALVALOR.Core.Localization;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Modifications.Modifiers;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
-using RALVALOR.Core.Models.Agents.Properties;
 using RALVALOR.Core.Models.SpiritualUpgrades.Definitions;
 using RALVALOR.Core.Modifications;
 using UnityEngine;
