@@ -2,9 +2,11 @@
 // System.Reactive package: subjects, operators and schedulers are Rx's; this file adds UniRx's names for them.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reactive.Concurrency;
 using System.Reactive.Subjects;
+using System.Threading;
 
 namespace UniRx
 {
@@ -63,26 +65,75 @@ namespace UniRx
         }
     }
 
+    public interface IScheduler
+    {
+        DateTimeOffset Now { get; }
+        IDisposable Schedule(Action action);
+        IDisposable Schedule(TimeSpan dueTime, Action action);
+    }
+
+    // UniRx's scheduler over one of Rx's, to which the operators hand the work.
+    internal sealed class RxScheduler : IScheduler
+    {
+        public RxScheduler(System.Reactive.Concurrency.IScheduler inner)
+        {
+            Inner = inner;
+        }
+
+        internal System.Reactive.Concurrency.IScheduler Inner { get; }
+
+        public DateTimeOffset Now => Inner.Now;
+        public IDisposable Schedule(Action action) => Inner.Schedule(action);
+        public IDisposable Schedule(TimeSpan dueTime, Action action) => Inner.Schedule(dueTime, action);
+    }
+
     public static class Scheduler
     {
         // Unity's main thread, whose time runs with the player loop's frames (unscaled).
-        public static IScheduler MainThreadIgnoreTimeScale => MainThreadDispatcher.Scheduler;
+        public static IScheduler MainThreadIgnoreTimeScale { get; } = new RxScheduler(MainThreadDispatcher.Scheduler);
     }
 
-    // The player loop's frames: EveryUpdate and the main-thread schedulers advance with them.
+    // The player loop's frames: EveryUpdate and the main-thread schedulers advance with them. The main thread is the one
+    // that runs the frames (before the first frame, the one that first used the dispatcher); work posted from other
+    // threads runs on it in the next frame.
     public static class MainThreadDispatcher
     {
         internal static readonly System.Reactive.Subjects.Subject<long> Updates = new System.Reactive.Subjects.Subject<long>();
         internal static readonly HistoricalScheduler Scheduler = new HistoricalScheduler();
+        internal static readonly SynchronizationContext Context = new MainThreadContext();
+        private static readonly ConcurrentQueue<(Action<object> Action, object State)> Posted = new ConcurrentQueue<(Action<object>, object)>();
+        private static Thread _mainThread = Thread.CurrentThread;
         private static long _frame;
 
         static MainThreadDispatcher()
         {
             UnityEngine.GameObject.FrameUpdated += () =>
             {
+                _mainThread = Thread.CurrentThread;
+                while (Posted.TryDequeue(out var work))
+                    work.Action(work.State);
                 Scheduler.AdvanceBy(TimeSpan.FromSeconds(UnityEngine.Time.deltaTime));
                 Updates.OnNext(_frame++);
             };
+        }
+
+        public static bool IsInMainThread => Thread.CurrentThread == _mainThread;
+
+        public static void Post(Action<object> action, object state) => Posted.Enqueue((action, state));
+
+        // Runs the action at once on the main thread, else posts it.
+        public static void Send(Action<object> action, object state)
+        {
+            if (IsInMainThread)
+                action(state);
+            else
+                Post(action, state);
+        }
+
+        private sealed class MainThreadContext : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object state) => MainThreadDispatcher.Post(s => d(s), state);
+            public override void Send(SendOrPostCallback d, object state) => MainThreadDispatcher.Send(s => d(s), state);
         }
     }
 }

@@ -26,6 +26,7 @@ namespace UniRx
 
         public static IObservable<T> Merge<T>(params IObservable<T>[] sources) => Rx.Merge(sources);
         public static IObservable<T> Merge<T>(this IEnumerable<IObservable<T>> sources) => Rx.Merge(sources);
+        public static IObservable<T> Merge<T>(this IObservable<IObservable<T>> sources) => Rx.Merge(sources);
         public static IObservable<T> Merge<T>(this IObservable<T> first, params IObservable<T>[] seconds) =>
             Rx.Merge(Prepend(first, seconds));
         public static IObservable<T> Concat<T>(params IObservable<T>[] sources) => Rx.Concat(sources);
@@ -39,6 +40,13 @@ namespace UniRx
         public static IObservable<TResult> CombineLatest<T1, T2, T3, TResult>(this IObservable<T1> source1,
             IObservable<T2> source2, IObservable<T3> source3, Func<T1, T2, T3, TResult> selector) =>
             Rx.CombineLatest(source1, source2, source3, selector);
+        public static IObservable<TResult> CombineLatest<T1, T2, T3, T4, TResult>(this IObservable<T1> source1,
+            IObservable<T2> source2, IObservable<T3> source3, IObservable<T4> source4, Func<T1, T2, T3, T4, TResult> selector) =>
+            Rx.CombineLatest(source1, source2, source3, source4, selector);
+        public static IObservable<TResult> CombineLatest<T1, T2, T3, T4, T5, T6, TResult>(this IObservable<T1> source1,
+            IObservable<T2> source2, IObservable<T3> source3, IObservable<T4> source4, IObservable<T5> source5,
+            IObservable<T6> source6, Func<T1, T2, T3, T4, T5, T6, TResult> selector) =>
+            Rx.CombineLatest(source1, source2, source3, source4, source5, source6, selector);
 
         public static IObservable<T> Where<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.Where(source, predicate);
         public static IObservable<TR> Select<T, TR>(this IObservable<T> source, Func<T, TR> selector) => Rx.Select(source, selector);
@@ -56,6 +64,7 @@ namespace UniRx
         public static IObservable<T> Last<T>(this IObservable<T> source) => Rx.TakeLast(source, 1);
         public static IObservable<T> Skip<T>(this IObservable<T> source, int count) => Rx.Skip(source, count);
         public static IObservable<T> Take<T>(this IObservable<T> source, int count) => Rx.Take(source, count);
+        public static IObservable<T> TakeUntil<T, TOther>(this IObservable<T> source, IObservable<TOther> other) => Rx.TakeUntil(source, other);
         public static IObservable<T> TakeWhile<T>(this IObservable<T> source, Func<T, bool> predicate) => Rx.TakeWhile(source, predicate);
         public static IObservable<T> DistinctUntilChanged<T>(this IObservable<T> source) => Rx.DistinctUntilChanged(source);
         public static IObservable<T> Switch<T>(this IObservable<IObservable<T>> sources) => Rx.Switch(sources);
@@ -64,8 +73,8 @@ namespace UniRx
         public static IObservable<T> Aggregate<T>(this IObservable<T> source, Func<T, T, T> accumulator) => Rx.Aggregate(source, accumulator);
         public static IObservable<T> Repeat<T>(this IObservable<T> source) => Rx.Repeat(source);
         public static IObservable<T> Delay<T>(this IObservable<T> source, TimeSpan dueTime, IScheduler scheduler) =>
-            Rx.Delay(source, dueTime, scheduler);
-        public static IObservable<T> ObserveOnMainThread<T>(this IObservable<T> source) => source;
+            Rx.Delay(source, dueTime, ((RxScheduler)scheduler).Inner);
+        public static IObservable<T> ObserveOnMainThread<T>(this IObservable<T> source) => Rx.ObserveOn(source, MainThreadDispatcher.Context);
 
         public static IDisposable Subscribe<T>(this IObservable<T> source) => source.Subscribe(new ActionObserver<T>(_ => { }));
         public static IDisposable Subscribe<T>(this IObservable<T> source, Action<T> onNext) => source.Subscribe(new ActionObserver<T>(onNext));

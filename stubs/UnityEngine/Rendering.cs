@@ -18,6 +18,18 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
+        // Unity's hash of a state or parameter name: the CRC-32 of its UTF-8 bytes.
+        public static int StringToHash(string name)
+        {
+            var crc = 0xFFFFFFFFu;
+            foreach (var b in System.Text.Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (var bit = 0; bit < 8; bit++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+            return unchecked((int)~crc);
+        }
     }
 
     public class Material : Object
@@ -48,6 +60,7 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => _values[nameID] = value;
         public void SetVector(int nameID, Vector4 value) => _values[nameID] = value;
         public void SetTexture(int nameID, Texture value) => _values[nameID] = value;
+        public void Clear() => _values.Clear();
 
         internal void CopyFrom(MaterialPropertyBlock other)
         {

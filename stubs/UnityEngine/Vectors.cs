@@ -117,6 +117,15 @@ namespace UnityEngine
 
         public static Vector4 zero => new Vector4(0f, 0f, 0f, 0f);
 
+        public Vector4 normalized
+        {
+            get
+            {
+                var magnitude = (float)Math.Sqrt(x * x + y * y + z * z + w * w);
+                return magnitude > 1E-05f ? new Vector4(x / magnitude, y / magnitude, z / magnitude, w / magnitude) : zero;
+            }
+        }
+
         public bool Equals(Vector4 other) => x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w);
         public override bool Equals(object other) => other is Vector4 v && Equals(v);
         public override int GetHashCode() => HashCode.Combine(x, y, z, w);
@@ -166,6 +175,10 @@ namespace UnityEngine
             this.x = x;
             this.y = y;
             this.z = z;
+        }
+
+        public Vector3Int(int x, int y) : this(x, y, 0)
+        {
         }
 
         public static Vector3Int zero => new Vector3Int(0, 0, 0);

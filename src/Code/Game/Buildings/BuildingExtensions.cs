@@ -1,5 +1,6 @@
 using System;
 using RALVALOR.Core.Models.Buildings.Types;
+using RALVALOR.Core.Models.Journeys;
 using UniRx;
 
 namespace RALVALOR.Core.Models.Buildings

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Assignments;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util;

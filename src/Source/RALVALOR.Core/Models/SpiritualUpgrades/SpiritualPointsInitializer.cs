@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Agents;

@@ -8,6 +8,7 @@ using RALVALOR.Core.Models.Buildings.Types;
 using RALVALOR.Core.Models.ChangingValue;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.Tribe.Discontent;
+using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util.Randomness;
 using RALVALOR.Core.Util.UniRx;

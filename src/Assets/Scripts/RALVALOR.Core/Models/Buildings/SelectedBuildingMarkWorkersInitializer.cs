@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings.Assignments;

@@ -1,3 +1,4 @@
+using System;
 using RALVALOR.Core.Models.Perks.Services;
 using RALVALOR.Core.Util.UniRx;
 using UniRx;
