@@ -18,17 +18,17 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        // Unity hashes animator parameter and state names with CRC-32.
+        // Unity's hash of a state or parameter name: the CRC-32 of its UTF-8 bytes.
         public static int StringToHash(string name)
         {
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in System.Text.Encoding.UTF8.GetBytes(name))
+            var crc = 0xFFFFFFFFu;
+            foreach (var b in System.Text.Encoding.UTF8.GetBytes(name))
             {
                 crc ^= b;
-                for (int i = 0; i < 8; i++)
-                    crc = (crc >> 1) ^ (0xEDB88320 & (uint)-(int)(crc & 1));
+                for (var bit = 0; bit < 8; bit++)
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
             }
-            return (int)~crc;
+            return unchecked((int)~crc);
         }
     }
 
@@ -60,6 +60,7 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => _values[nameID] = value;
         public void SetVector(int nameID, Vector4 value) => _values[nameID] = value;
         public void SetTexture(int nameID, Texture value) => _values[nameID] = value;
+        public void Clear() => _values.Clear();
 
         internal void CopyFrom(MaterialPropertyBlock other)
         {
