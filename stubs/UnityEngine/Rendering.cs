@@ -48,6 +48,7 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) => _values[nameID] = value;
         public void SetVector(int nameID, Vector4 value) => _values[nameID] = value;
         public void SetTexture(int nameID, Texture value) => _values[nameID] = value;
+        public void Clear() => _values.Clear();
 
         internal void CopyFrom(MaterialPropertyBlock other)
         {

@@ -2,5 +2,5 @@ using System;
 
 namespace RALVALOR.Core.Models.Locust.Hives
 {
-    public delegate void HealthChangedHandler(Tuple<float, float> health);
+    public delegate void HealthChangedHandler((float, float) health);
 }

@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace RALVALOR.Core.Models.Tribe.Stability
 {
-    public class Stability : InfluenceableValue, IStability
+    public class Stability : InfluenceableValue, IStability, IModifiable
     {
         private const int MaxStability = 3;
         private const int MinStability = -3;

@@ -67,7 +67,7 @@ namespace RALVALOR.Core.Models.Factions
             {
                 AttemptToLeaveFactions(agent);
                 AttemptToJoinFactions(agent);
-            });
+            }, false);
         }
 
         private void AttemptToJoinFactions(Agent agent)

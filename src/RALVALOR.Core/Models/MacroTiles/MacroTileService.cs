@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
-using RALVALOR.Core.AssetLoading;
 using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Util;
 using RALVALOR.Core.Util.Logging;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using JetBrains.Annotations;
 using RALVALOR.Core.Balancings.Buildings.SpiritLodge;
 using RALVALOR.Core.Models.Agents;
-using RALVALOR.Core.Models.Muscles;
 using RALVALOR.Core.Models.Medicine;
 
 namespace RALVALOR.Core.Models.Rituals

@@ -2,7 +2,6 @@ using System;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Assignments;
-using RALVALOR.Core.Models.Muscles;
 using RALVALOR.Core.Models.Medicine.Distribution;
 using RALVALOR.Core.Environments;
 using RALVALOR.Core.Models.Medicine.Collection;

@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.Weather
                 Stop(true);
             Intensity = intensity;
             Current = weatherType;
-            var weatherStatus = inProgress ? WeatherStatus.InProgress : WeatherStatus.Start;
+            var weatherStatus = inProgress ? WeatherStatus.Continue : WeatherStatus.Start;
             OnWeatherChanged?.Invoke(Tuple.Create(previous, weatherType, weatherStatus, false));
         }
 

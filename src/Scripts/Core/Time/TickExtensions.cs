@@ -1,6 +1,5 @@
 using System;
 using RALVALOR.Core.Audio.Fabric;
-using RALVALOR.Core.Audio.Fabric.Service;
 using UniRx;
 using Zenject;
 

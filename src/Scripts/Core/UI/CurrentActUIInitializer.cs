@@ -30,8 +30,8 @@ namespace RALVALOR.Core.UI
                     {
                         ActId currentActId = _actService.CurrentAct.Id;
                         var audioId = currentActId == ActId.Five
-                            ? FabricEventName.Fx_System_Chapterchange
-                            : FabricEventName.Fx_System_Newchapter;
+                            ? FabricEventName.UI_Notifications_FinalAct
+                            : FabricEventName.UI_Notifications_NewAct;
                         FabricEventManager.PostEvent(audioId);
                         _uiElementService.ShowUiElement(UIElementId.CurrentAct);
                     }

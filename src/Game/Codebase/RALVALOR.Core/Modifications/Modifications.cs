@@ -190,7 +190,7 @@ namespace RALVALOR.Core.Modifications
 
 
 		public void AddQuadrant<TValue>(object id, Expression<Func<T, TValue>> property, Func<TValue> valueFunc,
-			QuadrantId[] quadrantRestrictions)
+			params QuadrantId[] quadrantRestrictions)
 		{
 			Add(
 				id,
@@ -208,7 +208,7 @@ namespace RALVALOR.Core.Modifications
 
 
 		public void AddWaterLevel<TValue>(object id, Expression<Func<T, TValue>> property, Func<TValue> valueFunc,
-			WaterLevel[] waterLevelRestrictions)
+			params WaterLevel[] waterLevelRestrictions)
 		{
 			Add(
 				id,
@@ -226,7 +226,7 @@ namespace RALVALOR.Core.Modifications
 
 
 		public void AddFaction<TValue>(object id, Expression<Func<T, TValue>> property, Func<TValue> valueFunc,
-			FactionType[] factionRestrictions)
+			params FactionType[] factionRestrictions)
 		{
 			Add(
 				id,
@@ -244,7 +244,7 @@ namespace RALVALOR.Core.Modifications
 
 
 		public void AddEmployment<TValue>(object id, Expression<Func<T, TValue>> property, Func<TValue> valueFunc,
-			AgentEmploymentType[] employmentRestrictions)
+			params AgentEmploymentType[] employmentRestrictions)
 		{
 			Add(
 				id,

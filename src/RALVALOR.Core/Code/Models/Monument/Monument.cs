@@ -70,7 +70,7 @@ namespace RALVALOR.Core.Models.Monument {
             CreateAltar(dto.Altar.TicksUnderConstruction, dto.Altar.Constructers, dto.Altar.AgentPositionSeed);
             CreatePillars(dto.Pillars.DeltaProgress);
             dto.Pillars.Pillars.ForEach(pillarDto => Pillars.AddFromDto(pillarDto));
-            DistrictActivity = DistrictActivity.FromDto(dto.DistrictActivity, _balancing.ChangeActiveDistrictCooldownInTicks);
+            DistrictActivity = Models.Monument.Districts.DistrictActivity.FromDto(dto.DistrictActivity, _balancing.ChangeActiveDistrictCooldownInTicks);
             CreateSacrifice();
             Sacrifice.InitializeFromDto(dto.Sacrifice, _agentResolver);
             CreateScaffolds();

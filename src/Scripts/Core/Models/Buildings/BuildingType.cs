@@ -2,7 +2,6 @@ using System;
 using RALVALOR.Core.Balancings.Buildings;
 using RALVALOR.Core.Environments;
 using RALVALOR.Core.Models.Quadrants;
-using RALVALOR.Core.Models.Tags;
 using RALVALOR.Core.Models.Tiles.Water;
 using RALVALOR.Core.Modifications;
 using RALVALOR.Core.Time;

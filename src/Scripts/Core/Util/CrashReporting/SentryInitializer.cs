@@ -30,7 +30,7 @@ namespace RALVALOR.Core.Util.CrashReporting
         {
             SentrySdk.ConfigureScope(scope =>
             {
-                scope.User = new User { Id = _userService.SessionId };
+                scope.User = new SentryUser { Id = _userService.SessionId };
                 
                 string commitHash = string.IsNullOrEmpty(GameSettings.BuildInfo.CommitHash)
                     ? "[empty]"

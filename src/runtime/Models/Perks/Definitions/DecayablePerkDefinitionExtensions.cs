@@ -1,4 +1,3 @@
-using RALVALOR.Core.Models.Needs;
 using UnityEngine;
 
 namespace RALVALOR.Core.Models.Perks.Definitions

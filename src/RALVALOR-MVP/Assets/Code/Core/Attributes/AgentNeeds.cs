@@ -58,7 +58,7 @@ namespace RALVALOR.Core.Attributes
 
         public int EnabledNeeds => GetEnabledNeeds().Count();
 
-        public float Average => GetEnabledNeeds().Average(need => need.Value);
+        public float Average => (float)GetEnabledNeeds().Average(need => need.Value);
 
         public AgentNeedsDto ToDto()
         {

@@ -2,7 +2,6 @@ namespace RALVALOR.Core.Attributes
 {
     using System;
     using RALVALOR.Core.Localization;
-    using RALVALOR.Core.Models.Agents.Events;
     using RALVALOR.Core.Util;
 
     public static class NeedTypeExtensions

@@ -7,6 +7,7 @@ using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.Perks.Services;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.Tiles;
+using RALVALOR.Core.Models.Water;
 using RALVALOR.Core.Models.Weather;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Time;

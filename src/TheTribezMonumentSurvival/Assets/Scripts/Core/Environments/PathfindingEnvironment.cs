@@ -80,7 +80,7 @@ namespace RALVALOR.Core.Environments
                 return false;
             }
 
-            return _tileService.Get(position).Exploration.Status == Exploration.TileExplorationStatus.Hidden;
+            return _tileService.Get(position).Exploration.Status == Models.Tiles.Exploration.TileExplorationStatus.Hidden;
         }
 
         public Movement? NextTowardsClosestUnexplored(Position[] positions)

@@ -78,21 +78,12 @@ namespace RALVALOR.Core.Models.Caravan
     
     public partial interface ICaravan : ISubject, ITickable, IIdentifiable
     {
-        Quadrant Quadrant { get; }
         QuadrantId QuadrantId { get; }
         [CanBeNull]
         Movement? CurrentMovement { get; }
-        Vector3 GetPosition(float dt);
         void PrepareToMove();
         void StartMoving();
         void StopMoving();
         int ExploreRadius { get; }
-        AnimationDirection AnimationDirection { get; }
-        bool IsLowOnFood { get; }
-        bool HasNoFood { get; }
-        bool MustSplitInQuadrants(IEnumerable<ICaravan> caravans);
-        bool IsIdleAsOx { get; }
-        void SetDirections(List<AnimationDirection> directions);
-        BehaviourStep CurrentBehaviourStep { get; }
     }
 }

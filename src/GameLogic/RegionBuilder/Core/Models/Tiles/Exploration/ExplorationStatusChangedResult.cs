@@ -6,7 +6,7 @@ namespace RALVALOR.Core.Models.Tiles.Exploration {
         public TileExplorationStatus To { get; }
         public bool AnimateUncover { get; }
 
-        public ExplorationStatusChangedResult(Position position, TileExplorationStatus from, TileExplorationStatus to, bool animateUncover) {
+        public ExplorationStatusChangedResult(Position position, TileExplorationStatus from, TileExplorationStatus to, bool animateUncover = false) {
             Position = position;
             From = from;
             To = to;

@@ -6,7 +6,6 @@ using RALVALOR.Core.Models.Agents.Variations;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Factions;
 using RALVALOR.Core.Models.Factions.Philosophical;
-using RALVALOR.Core.Models.Production;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Modifications;
 using UnityEngine;

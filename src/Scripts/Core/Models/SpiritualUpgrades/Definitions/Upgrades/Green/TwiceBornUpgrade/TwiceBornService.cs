@@ -62,7 +62,7 @@ namespace RALVALOR.Core.Models.SpiritualUpgrades.Definitions.Upgrades.Green.Twic
             _modifiers.Agent.SpiritualUpgrades.TwiceBornActiveModifications
                 .OnChangedAsObservable().Subscribe(_ =>
                 {
-                    if (_saveGamePersistenceStatusService.Status == SaveGamePersistenceStatus.LoadingData)
+                    if (_saveGamePersistenceStatusService.Status == SaveGamePersistenceStatus.Restoring)
                         return;
 
                     if (TwiceBornActive)

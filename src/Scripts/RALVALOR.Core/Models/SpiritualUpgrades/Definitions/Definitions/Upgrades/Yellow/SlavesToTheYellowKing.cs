@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Modifications;
-using RALVALOR.Core.Models.Agents.Needs;
 using RALVALOR.Core.Models.Agents.Variations;
 using UnityEngine;
 
