@@ -54,7 +54,7 @@ namespace RALVALOR.Core
                 return;
             }
 
-            tick.Increment(Time.deltaTime * tick.TimeScale);
+            tick.Increment(UnityEngine.Time.deltaTime * tick.TimeScale);
             if (tick.RoundWithFraction < tick.Round + 1)
             {
                 return;

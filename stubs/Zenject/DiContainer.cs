@@ -202,6 +202,7 @@ namespace Zenject
     {
         public Type ConcreteType { get; set; }
         public object Instance { get; set; }
+        public object[] Arguments { get; set; }
         public bool HasInstance { get; set; }
         public Func<DiContainer, object> Method { get; set; }
         public bool Single { get; set; }
@@ -216,8 +217,8 @@ namespace Zenject
             if (concreteType.IsGenericTypeDefinition)
                 concreteType = concreteType.MakeGenericType(requestedType.GetGenericArguments());
             return Single
-                ? container.GetSingleton(concreteType, () => container.Instantiate(concreteType))
-                : container.Instantiate(concreteType);
+                ? container.GetSingleton(concreteType, () => container.Instantiate(concreteType, Arguments))
+                : container.Instantiate(concreteType, Arguments);
         }
     }
 
@@ -258,6 +259,12 @@ namespace Zenject
         public ConcreteBinder AsSingle()
         {
             _provider.Single = true;
+            return this;
+        }
+
+        public ConcreteBinder WithArguments(params object[] arguments)
+        {
+            _provider.Arguments = arguments;
             return this;
         }
 

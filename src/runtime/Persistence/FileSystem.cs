@@ -7,7 +7,7 @@ namespace RALVALOR.Core.Persistence
         public FileSystem(string rootPath)
         {
             RootPath = rootPath;
-            Directory.CreateDirectory(rootPath);
+            System.IO.Directory.CreateDirectory(rootPath);
         }
 
         public string RootPath { get; }
