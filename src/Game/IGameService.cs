@@ -11,6 +11,7 @@ using RALVALOR.Core.Util.UniRx;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.BuildingUpgrades;
 using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Persistence;
 
 namespace RALVALOR.Core.Models.Game {
 
@@ -50,7 +51,7 @@ namespace RALVALOR.Core.Models.Game {
         public override void Write(Persistence.GameData data) => data.gameStats = FindOne().Value;
     }
 
-    public class GameStatsService : IGameStatsService {
+    public class GameStatsService : IGameStatsService, IInitializable, IPersistenceService {
 
         private readonly IGameStatsRepository _repository;
         private readonly Agents.IAgentService _agentService;

@@ -36,10 +36,46 @@ namespace UnityEngine
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
         public static object FromJson(string json, Type type) =>
-            string.IsNullOrEmpty(json) ? null : JsonConvert.DeserializeObject(json, type, Settings);
+            string.IsNullOrEmpty(json) ? null : FillNulls(JsonConvert.DeserializeObject(json, type, Settings), 0);
 
-        public static void FromJsonOverwrite(string json, object objectToOverwrite) =>
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
             JsonConvert.PopulateObject(json, objectToOverwrite, Settings);
+            FillNulls(objectToOverwrite, 0);
+        }
+
+        // As Unity does, a deserialized object has no null in a serialized field of a [Serializable] class, list or
+        // array type (a [SerializeReference] field keeps its null); Unity stops at a depth of 10.
+        private static object FillNulls(object obj, int depth)
+        {
+            if (obj == null || depth > 10 || obj is string || obj.GetType().IsPrimitive)
+                return obj;
+            if (obj is System.Collections.IList list)
+            {
+                foreach (var item in list)
+                    FillNulls(item, depth + 1);
+                return obj;
+            }
+            for (var type = obj.GetType(); type != null && type != typeof(object) && type != typeof(Object); type = type.BaseType)
+            {
+                foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!UnityContractResolver.IsSerializedField(field) || field.IsDefined(typeof(SerializeReference)) || field.FieldType.IsValueType
+                        || typeof(Object).IsAssignableFrom(field.FieldType))
+                        continue;
+                    var value = field.GetValue(obj);
+                    if (value == null)
+                    {
+                        value = field.FieldType.IsArray
+                            ? Array.CreateInstance(field.FieldType.GetElementType(), 0)
+                            : field.FieldType == typeof(string) ? "" : Activator.CreateInstance(field.FieldType, true);
+                        field.SetValue(obj, value);
+                    }
+                    FillNulls(value, depth + 1);
+                }
+            }
+            return obj;
+        }
 
         private class UnityContractResolver : DefaultContractResolver
         {
@@ -89,7 +125,7 @@ namespace UnityEngine
                 return contract;
             }
 
-            private static bool IsSerializedField(FieldInfo field)
+            internal static bool IsSerializedField(FieldInfo field)
             {
                 if (field.IsInitOnly || field.IsLiteral || field.IsDefined(typeof(NonSerializedAttribute)))
                     return false;

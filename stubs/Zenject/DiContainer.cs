@@ -127,18 +127,36 @@ namespace Zenject
 
         public object Instantiate(Type concreteType, IEnumerable<object> extraArgs = null)
         {
+            var args = extraArgs?.ToList() ?? new List<object>();
+            var instance = Construct(concreteType, args);
+            Inject(instance, args);
+            return instance;
+        }
+
+        // A single instance is known before its fields are injected, so that an [Inject] field may close a circle,
+        // as in Zenject.
+        internal object InstantiateSingle(Type concreteType, IEnumerable<object> extraArgs)
+        {
+            if (_singletons.TryGetValue(concreteType, out var instance))
+                return instance;
+            var args = extraArgs?.ToList() ?? new List<object>();
+            instance = Construct(concreteType, args);
+            _singletons[concreteType] = instance;
+            Inject(instance, args);
+            return instance;
+        }
+
+        private object Construct(Type concreteType, List<object> args)
+        {
             if (!_resolving.Add(concreteType))
-                throw new ZenjectException($"Found circular dependency when creating type '{concreteType}'.");
+                throw new ZenjectException($"Found circular dependency when creating type '{concreteType}' (while creating {string.Join(", ", _resolving.Select(t => t.Name))}).");
             try
             {
-                var args = extraArgs?.ToList() ?? new List<object>();
                 var constructors = concreteType.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                 var constructor = constructors.FirstOrDefault(c => c.IsDefined(typeof(InjectAttribute)))
                                   ?? constructors.Where(c => c.IsPublic).OrderBy(c => c.GetParameters().Length).FirstOrDefault()
                                   ?? constructors.OrderBy(c => c.GetParameters().Length).First();
-                var instance = constructor.Invoke(constructor.GetParameters().Select(p => ResolveMember(p.ParameterType, p, args, concreteType)).ToArray());
-                Inject(instance, args);
-                return instance;
+                return constructor.Invoke(constructor.GetParameters().Select(p => ResolveMember(p.ParameterType, p, args, concreteType)).ToArray());
             }
             finally
             {
@@ -217,7 +235,7 @@ namespace Zenject
             if (concreteType.IsGenericTypeDefinition)
                 concreteType = concreteType.MakeGenericType(requestedType.GetGenericArguments());
             return Single
-                ? container.GetSingleton(concreteType, () => container.Instantiate(concreteType, Arguments))
+                ? container.InstantiateSingle(concreteType, Arguments)
                 : container.Instantiate(concreteType, Arguments);
         }
     }

@@ -104,10 +104,16 @@ namespace Zenject
 
     public class SceneContext : Context
     {
+        // Installs the scene's bindings, injects the scene's other behaviours, then initializes.
         public void Run()
         {
             Container = new DiContainer(ProjectContext.Instance.Container);
             Install();
+            foreach (var component in gameObject.Components)
+            {
+                if (component is MonoBehaviour and not MonoInstaller and not Context)
+                    Container.Inject(component);
+            }
             Resolve();
         }
     }

@@ -12,7 +12,7 @@ using Logger = RALVALOR.Core.Util.Logging.Logger;
 
 namespace RALVALOR.Core.Models.Light {
 
-    public partial class FireLightClusterService : IFireLightClusterService {
+    public partial class FireLightClusterService : IFireLightClusterService, IInitializable {
 
         private static readonly object ClusterLock = new();
 

@@ -20,7 +20,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tiles
 {
-    public class TileService : ITileService
+    public class TileService : ITileService, IInitializable, IPersistenceService
     {
         private IDictionary<Type, object> _tileTypesTiles;
         private readonly ITileRepository _tileRepository;

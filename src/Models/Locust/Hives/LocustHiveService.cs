@@ -12,11 +12,12 @@ using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;
 using UniRx;
 using Zenject;
+using System;
 using Logger = RALVALOR.Core.Util.Logging.Logger;
 
 namespace RALVALOR.Core.Models.Locust.Hives {
 
-    public class LocustHiveService : ILocustHiveService {
+    public class LocustHiveService : ILocustHiveService, IPersistenceService, IDisposable {
 
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(LocustHiveService));
 

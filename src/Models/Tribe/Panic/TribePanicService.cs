@@ -5,7 +5,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Panic
 {
-    public class TribePanicService : ITribePanicService
+    public class TribePanicService : ITribePanicService, IInitializable, IPersistenceService
     {
         private readonly ITribePanicRepository _repository;
 

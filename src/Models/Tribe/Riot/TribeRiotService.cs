@@ -5,7 +5,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Riot
 {
-    public class TribeRiotService : ITribeRiotService
+    public class TribeRiotService : ITribeRiotService, IInitializable, IPersistenceService
     {
         private readonly ITribeRiotRepository _repository;
 

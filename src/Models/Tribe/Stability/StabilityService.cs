@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Stability
 {
-    public class StabilityService : IStabilityService
+    public class StabilityService : IStabilityService, IInitializable, IPersistenceService
     {
         private readonly IStabilityRepository _repository;
 

@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Tolerance
 {
-    public class ToleranceService : IToleranceService
+    public class ToleranceService : IToleranceService, IInitializable, IPersistenceService
     {
         private readonly IToleranceRepository _repository;
 

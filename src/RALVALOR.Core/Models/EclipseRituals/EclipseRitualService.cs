@@ -5,10 +5,11 @@ using RALVALOR.Core.Util;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.UniRx;
 using Zenject;
+using RALVALOR.Core.Persistence;
 
 namespace RALVALOR.Core.Models.EclipseRituals
 {
-    public class EclipseRitualService : IEclipseRitualService
+    public class EclipseRitualService : IEclipseRitualService, IInitializable, IPersistenceService
     {
         private readonly IRitualRepository _repository;
 

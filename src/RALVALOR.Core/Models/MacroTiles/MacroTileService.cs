@@ -7,13 +7,14 @@ using RALVALOR.Core.Util;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.Randomness;
 using Zenject;
+using RALVALOR.Core.Persistence;
 using static RALVALOR.Core.Models.MacroTiles.MacroTileSize;
 using static RALVALOR.Core.Models.MacroTiles.MacroTileSizeExtensions;
 using static RALVALOR.Core.Models.Tiles.TileTypeExtensions;
 
 namespace RALVALOR.Core.Models.MacroTiles
 {
-    public class MacroTileService : IMacroTileService
+    public class MacroTileService : IMacroTileService, IPersistenceService
     {
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(MacroTileService));
 

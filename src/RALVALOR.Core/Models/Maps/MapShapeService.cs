@@ -6,7 +6,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Maps
 {
-    public class MapShapeService : IMapShapeService
+    public class MapShapeService : IMapShapeService, IPersistenceService
     {
         private readonly IMapShapeRepository _repository;
         private readonly MapConfiguration _mapConfiguration;

@@ -5,7 +5,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Run
 {
-    public class RunService : IRunService
+    public class RunService : IRunService, IInitializable, IPersistenceService
     {
         private readonly IPlayerPrefsRepository _playerPrefsRepository;
         private readonly IRunRepository _runRepository;

@@ -7,7 +7,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Sectors
 {
-    public class SectorExplorationService : ISectorExplorationService
+    public class SectorExplorationService : ISectorExplorationService, IInitializable, IPersistenceService
     {
         private readonly ISectorExplorationRepository _repository;
         private readonly ISectorService _sectorService;

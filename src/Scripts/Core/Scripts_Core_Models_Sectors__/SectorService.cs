@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Sectors
 {
-    public class SectorService : ISectorService
+    public class SectorService : ISectorService, IInitializable, IPersistenceService
     {
         private readonly ISectorRepository _repository;
         private readonly IMapShapeService _mapShapeService;

@@ -3,7 +3,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Time
 {
-    public class TickService: ITickService
+    public class TickService: ITickService, IPersistenceService
     {
         private readonly ITickRepository _repository;
         public Tick Tick { get; } = new Tick(0);

@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.ResourceStorages
 {
-    public class ResourceAccountService : IResourceAccountService
+    public class ResourceAccountService : IResourceAccountService, IInitializable, IPersistenceService
     {
         private readonly IResourceAccountRepository _repository;
         private readonly IMapShapeService _mapShapeService;

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace RALVALOR.Core.Models.NightHorn
 {
-	public class NightHornService : INightHornService
+	public class NightHornService : INightHornService, IPersistenceService
 	{
 		private readonly INightHornRepository _repository;
 		

@@ -10,7 +10,7 @@ using RALVALOR.Core.Util.Zenject;
 using Zenject;
 
 namespace RALVALOR.Core.Models.Monument {
-    public class MonumentService : IMonumentService {
+    public class MonumentService : IMonumentService, IPersistenceService {
         private readonly IMonumentBalancing _balancing;
         private readonly IMonumentRepository _repository;
         private readonly ILazyInject<IAgentService> _agentService;

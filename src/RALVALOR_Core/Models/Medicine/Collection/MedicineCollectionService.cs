@@ -10,7 +10,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Medicine.Collection
 {
-    public class MedicineCollectionService : IMedicineCollectionService
+    public class MedicineCollectionService : IMedicineCollectionService, IInitializable, IPersistenceService
     {
         private readonly IMedicineCollectionRepository _repository;
         private readonly IMapShapeService _mapShapeService;

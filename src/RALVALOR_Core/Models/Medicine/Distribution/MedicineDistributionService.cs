@@ -14,7 +14,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Medicine.Distribution
 {
-    public class MedicineDistributionService : IMedicineDistributionService
+    public class MedicineDistributionService : IMedicineDistributionService, IInitializable, IPersistenceService
     {
         private readonly IMedicineEffectRepository _repository;
 

@@ -13,7 +13,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Rituals
 {
-    public class RitualService : IRitualService
+    public class RitualService : IRitualService, IInitializable, IPersistenceService
     {
         private readonly IRitualRepository _repository;
         private readonly IMedicineDistributionService _medicineDistributionService;

@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.TradeRoutes
 {
-    public class TradeRouteService : ITradeRouteService
+    public class TradeRouteService : ITradeRouteService, IPersistenceService
     {
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(TradeRouteService));
 

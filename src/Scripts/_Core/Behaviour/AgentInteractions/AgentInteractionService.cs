@@ -31,7 +31,7 @@ namespace RALVALOR.Core.AgentBehaviour.Interactions
         }
     }
 
-    public class AgentInteractionService : IAgentInteractionService
+    public class AgentInteractionService : IAgentInteractionService, IInitializable
     {
         private readonly IAgentService _agentService;
         private readonly IToleranceService _toleranceService;

@@ -110,7 +110,7 @@ namespace RALVALOR.Core.AgentBehaviour.StopAgentInteractions
         public StopInteractionsDto ToDto() => new(_lastActiveAtTick, CooldownLeftInTicks, Status);
     }
 
-    public class StopInteractionsService : IStopInteractionsService
+    public class StopInteractionsService : IStopInteractionsService, IInitializable, IPersistenceService
     {
         private readonly IStopInteractionsRepository _repository;
         private readonly IPerkService _perkService;

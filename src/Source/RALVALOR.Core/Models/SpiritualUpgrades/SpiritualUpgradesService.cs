@@ -10,7 +10,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.SpiritualUpgrades
 {
-    public class SpiritualUpgradesService : ISpiritualUpgradesService
+    public class SpiritualUpgradesService : ISpiritualUpgradesService, IInitializable
     {
         public event SpiritualUpgradeTreeCanBeUnlockedHandler OnUpgradeCanBeUnlocked;
 

@@ -5,7 +5,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Discontent
 {
-    public class TribeDiscontentService : ITribeDiscontentService
+    public class TribeDiscontentService : ITribeDiscontentService, IInitializable
     {
         private readonly IAgentService _agentService;
         private readonly Modifiers _modifiers;

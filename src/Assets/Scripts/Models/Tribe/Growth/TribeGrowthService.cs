@@ -17,7 +17,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tribe.Growth
 {
-    public class TribeGrowthService : ITribeGrowthService
+    public class TribeGrowthService : ITribeGrowthService, IInitializable, IPersistenceService
     {
         private readonly ITribeGrowthRepository _repository;
         private readonly IAgentService _agentService;

@@ -12,7 +12,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.StartingChoices;
 
-public class StartingChoiceService : IStartingChoiceService
+public class StartingChoiceService : IStartingChoiceService, IInitializable
 {
     private readonly IStartingChoiceOptionDefinitions _optionDefinitions;
     private readonly Balancing _balancing;

@@ -5,10 +5,11 @@ using RALVALOR.Core.Models.Perks.Services;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util.UniRx;
 using UniRx;
+using Zenject;
 
 namespace RALVALOR.Core.Models.StayOutOfWater;
 
-public class StayOutOfWaterService : IStayOutOfWaterService
+public class StayOutOfWaterService : IStayOutOfWaterService, IInitializable, IPersistenceService
 {
     private readonly IStayOutOfWaterRepository _repository;
     private readonly IDisasterService _disasterService;

@@ -11,7 +11,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tiers;
 
-public class TierService : ITierService
+public class TierService : ITierService, IInitializable
 {
     private readonly IList<ITierDefinition> _tierDefinitions;
     private readonly ITierRepository _repository;

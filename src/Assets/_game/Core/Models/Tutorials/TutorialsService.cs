@@ -8,7 +8,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Tutorials {
 	[PublicAPI]
-	public class TutorialsService : ITutorialsService {
+	public class TutorialsService : ITutorialsService, IPersistenceService {
 
 		private readonly ITutorialRepository _repository;
 		private readonly IList<ITutorialDefinition> _definitions;

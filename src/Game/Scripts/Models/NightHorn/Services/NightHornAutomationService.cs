@@ -9,7 +9,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.NightHorn
 {
-	public class NightHornAutomationService : INightHornAutomationService
+	public class NightHornAutomationService : INightHornAutomationService, IPersistenceService
 	{
 		private readonly INightHornService _nightHornService;
 		private readonly IDisasterService _disasterService;

@@ -17,7 +17,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.Caravan
 {
-    public class CaravanService : ICaravanService
+    public class CaravanService : ICaravanService, IPersistenceService
     {
         public event CaravanCreatedHandler OnCaravanCreated;
         

@@ -8,7 +8,7 @@ using RALVALOR.Core.Util.Logging;
 using Zenject;
 
 namespace RALVALOR.Core.Models.Messages.Events.Types.Scheduled {
-    public class ScheduledEventService : IScheduledEventService {
+    public class ScheduledEventService : IScheduledEventService, IPersistenceService {
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(ScheduledEventService));
         private readonly ITickService _tickService;
         private readonly IScheduledEventsRepository _scheduledEventsRepository;

@@ -1,0 +1,22 @@
+using System;
+using RALVALOR.Player;
+
+// dotnet run --project player -- [--ticks N] [--continue]
+var ticks = 500;
+var continueRun = false;
+for (var i = 0; i < args.Length; i++)
+{
+    if (args[i] == "--ticks" && i + 1 < args.Length)
+        ticks = int.Parse(args[++i]);
+    else if (args[i] == "--continue")
+        continueRun = true;
+}
+
+using var player = new GamePlayer();
+if (continueRun)
+    player.Continue();
+player.EnterMainScene();
+player.RunTicks(ticks);
+player.Tick.Pause();
+player.Save();
+Console.WriteLine(player.Summary());
