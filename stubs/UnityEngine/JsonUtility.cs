@@ -45,7 +45,7 @@ namespace UnityEngine
         }
 
         // As Unity does, a deserialized object has no null in a serialized field of a [Serializable] class, list or
-        // array type (a [SerializeReference] field keeps its null); Unity stops at a depth of 10.
+        // array type (a single [SerializeReference] field keeps its null); Unity stops at a depth of 10.
         private static object FillNulls(object obj, int depth)
         {
             if (obj == null || depth > 10 || obj is string || obj.GetType().IsPrimitive)
@@ -60,7 +60,9 @@ namespace UnityEngine
             {
                 foreach (var field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!UnityContractResolver.IsSerializedField(field) || field.IsDefined(typeof(SerializeReference)) || field.FieldType.IsValueType
+                    var isCollection = field.FieldType.IsArray || typeof(System.Collections.IList).IsAssignableFrom(field.FieldType);
+                    if (!UnityContractResolver.IsSerializedField(field) || field.IsDefined(typeof(SerializeReference)) && !isCollection
+                        || field.FieldType.IsValueType || field.FieldType.IsAbstract || field.FieldType.IsInterface
                         || typeof(Object).IsAssignableFrom(field.FieldType))
                         continue;
                     var value = field.GetValue(obj);

@@ -4,11 +4,11 @@ using RALVALOR.Core.Models.Tiles;
 
 namespace RALVALOR.Core.Models.TileDecorations
 {
-    // The decoration settings are art data that the renderer holds; here every tile type gets the settings' defaults.
+    // The decorations' settings belong to their art, which the renderer holds; none ships here, so no tile type has
+    // decorations.
     [Serializable]
     public class TileDecorationGraphics : ITileDecorationGraphics
     {
-        public TileTypeDecorationGraphicsSettings GetDecorationSettings(Biome biome, TileType tileType, TileStyle tileStyle) =>
-            new TileTypeDecorationGraphicsSettings();
+        public TileTypeDecorationGraphicsSettings GetDecorationSettings(Biome biome, TileType tileType, TileStyle tileStyle) => null;
     }
 }

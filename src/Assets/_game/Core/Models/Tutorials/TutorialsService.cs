@@ -4,11 +4,12 @@ using RALVALOR.Core.Models.Tutorials.Definitions;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util;
+using RALVALOR.Core.Util.UniRx;
 using Zenject;
 
 namespace RALVALOR.Core.Models.Tutorials {
 	[PublicAPI]
-	public class TutorialsService : ITutorialsService, IPersistenceService {
+	public class TutorialsService : ITutorialsService, IPersistenceService, IInitializable {
 
 		private readonly ITutorialRepository _repository;
 		private readonly IList<ITutorialDefinition> _definitions;
@@ -31,6 +32,16 @@ namespace RALVALOR.Core.Models.Tutorials {
 		
 		
 		
+		public void Initialize() {
+			var context = new TutorialContext(type => _buildingService.OnBuildingCountChanged(type));
+			foreach (var definition in _definitions) {
+				var tutorial = new Tutorial(definition);
+				tutorial.Initialize(context).AddToScene();
+				_tutorials.Add(tutorial);
+				_tutorialsById[tutorial.Id] = tutorial;
+			}
+		}
+
 		public void Start(TutorialId id) {
 			var tutorial = _tutorialsById[id];
 			ActiveTutorial?.Abort();

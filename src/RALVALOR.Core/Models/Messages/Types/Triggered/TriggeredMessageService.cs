@@ -202,21 +202,21 @@ namespace RALVALOR.Core.Models.Messages.Types.Triggered
                 {
                     if (building is TheFire theFire)
                     {
-                        return theFire.Light.OnEffectiveRadiusChangedAsObservable();
+                        return theFire.Light.OnEffectiveRadiusChangedAsObservable().Select(radius => Tuple.Create(theFire, radius));
                     }
                     else
                     {
-                        return Observable.Empty<int>();
+                        return Observable.Empty<Tuple<TheFire, int>>();
                     }
                 })
                 .Where(_ => !SaveGameIsRestoring)
-                .Subscribe(radius =>
+                .Subscribe(fireAndRadius =>
                 {
-                    if (!theFireLightEmittingRadiusMessages.TryGetValue(radius, out var messages)) return;
+                    if (!theFireLightEmittingRadiusMessages.TryGetValue(fireAndRadius.Item2, out var messages)) return;
                     
                     foreach (var message in messages)
                     {
-                        message.Context.Position = _theFireService.TheFire.Center;
+                        message.Context.Position = fireAndRadius.Item1.Center;
                         ShowMessage(message);
                     }
                 })
