@@ -1,0 +1,41 @@
+using System;
+using System.IO;
+using RALVALOR.Player;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace RALVALOR.Core.Tests
+{
+    // Boots the game as the player does, in a data folder of its own, and shuts it down after the test.
+    public abstract class GameTest : IDisposable
+    {
+        private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "ralvalor-tests", Guid.NewGuid().ToString());
+
+        protected GameTest()
+        {
+            Application.persistentDataPath = _dataPath;
+        }
+
+        protected GamePlayer Boot(bool continueRun = false)
+        {
+            Player?.Dispose();
+            Player = new GamePlayer();
+            if (continueRun)
+            {
+                Player.Continue();
+            }
+            Player.EnterMainScene();
+            return Player;
+        }
+
+        protected GamePlayer Player { get; private set; }
+
+        public void Dispose()
+        {
+            Player?.Dispose();
+            System.IO.Directory.Delete(_dataPath, true);
+        }
+    }
+}
