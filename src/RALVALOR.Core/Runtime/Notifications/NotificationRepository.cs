@@ -7,6 +7,7 @@ namespace RALVALOR.Core.Models.Messages.Notifications {
         public override void Read(GameData data)
         {
             SaveAll(data.notifications);
+            NextId = data.notifications.Select(dto => dto.Id).DefaultIfEmpty(0).Max() + 1;
         }
 
         public override void Write(GameData data)

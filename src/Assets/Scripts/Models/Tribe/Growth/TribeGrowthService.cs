@@ -61,7 +61,7 @@ namespace RALVALOR.Core.Models.Tribe.Growth
                 .Subscribe(_ =>
                 {
                     _growth.InitializeDependencies(
-                        _agentService.OnAgentCountChangedAsObservable(),
+                        _agentService.OnAgentCountChangedAsObservable().StartWith(_agentService.AliveAgents.Count),
                         AgentCapacityObservable,
                         _theFireService.TheFire.Light
                     ).AddToScene();

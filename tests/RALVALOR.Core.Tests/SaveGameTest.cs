@@ -1,0 +1,93 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using RALVALOR.Core.Models.Agents;
+using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Persistence;
+using RALVALOR.Core.Persistence.Autosave;
+using RALVALOR.Core.Time;
+using RALVALOR.Core.Util;
+using RALVALOR.Player;
+using Xunit;
+
+namespace RALVALOR.Core.Tests
+{
+    public class SaveGameTest : GameTest
+    {
+        [Fact]
+        public void SavedRunContinuesInAFreshGameWithTheSameTickAgentsBuildingsAndResources()
+        {
+            var player = Boot();
+            player.RunTicks(20);
+            player.Tick.Pause();
+            player.Save();
+            var savedRound = player.Tick.Round;
+            // the saved run goes on for the one tick that the continued run makes in its first frame
+            player.Tick.Resume();
+            player.RunFrame();
+            var uninterrupted = State(player);
+
+            var continued = Boot(continueRun: true);
+
+            Assert.Equal(SaveGameStatus.Exists, continued.Resolve<ISaveGameService>().Status.Value);
+            Assert.Equal(savedRound + 1, continued.Tick.Round);
+            Assert.Equal(uninterrupted, State(continued));
+            continued.RunTicks(3);
+            Assert.Equal(savedRound + 4, continued.Tick.Round);
+        }
+
+        [Fact]
+        public void SaveGameWithAlteredContentIsRefusedAndANewRunStarts()
+        {
+            var player = Boot();
+            player.RunTicks(5);
+            player.Tick.Pause();
+            player.Save();
+            var path = player.Resolve<ISaveGameStorage>().SaveGameFileIncludingPath;
+            File.WriteAllText(path, new Regex("\"round\":\\s*\\d+").Replace(File.ReadAllText(path), "\"round\":400", 1));
+
+            var continued = Boot(continueRun: true);
+
+            Assert.Equal(SaveGameStatus.DoesNotExist, continued.Resolve<ISaveGameService>().Status.Value);
+            Assert.False(continued.Resolve<ISaveGameStorage>().SaveGameExists);
+            Assert.Single(System.IO.Directory.GetFiles(Path.GetDirectoryName(path), "autosave_invalid_*.json"));
+            Assert.Equal(1, continued.Tick.Round);
+        }
+
+        [Fact]
+        public void AutoSaveSavesAtItsOptionsIntervalAndNotWhenDisabled()
+        {
+            var player = Boot();
+            var options = player.Resolve<IAutoSaveOptionRepository>();
+            var autoSave = player.Resolve<IAutoSaveService>();
+            var storage = player.Resolve<ISaveGameStorage>();
+
+            Assert.Equal(AutoSaveOption.Disabled, options.SelectedAutoSaveOption);
+            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay)));
+            Assert.False(storage.SaveGameExists);
+
+            options.SetAutoSaveOption(AutoSaveOption.OncePerDay);
+            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay - 1)));
+            Assert.False(storage.SaveGameExists);
+            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay)));
+            Assert.True(storage.SaveGameExists);
+        }
+
+        private static string State(GamePlayer player)
+        {
+            var agents = player.Resolve<IAgentService>().AliveAgents
+                .OrderBy(agent => agent.Id)
+                .Select(agent => $"{agent.Id} {agent.Name}");
+            var buildings = player.Resolve<IBuildingService>().GetBuildingsOfType<IBuilding>()
+                .OrderBy(building => building.Id)
+                .Select(building => $"{building.Id} {building.Type}");
+            var account = player.Resolve<IResourceAccountService>().Center;
+            var resources = Enums.GetValues<ResourceType>()
+                .Select(type => $"{type} {account.Amount(type):0.###}");
+            Assert.NotEmpty(agents);
+            return $"tick {player.Tick.Round}\nagents: {string.Join(", ", agents)}\n"
+                   + $"buildings: {string.Join(", ", buildings)}\nresources: {string.Join(", ", resources)}";
+        }
+    }
+}
