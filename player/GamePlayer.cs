@@ -52,10 +52,14 @@ namespace RALVALOR.Player
             Await(saveGameService.LoadAsync());
         }
 
+        // Enters the Main scene and runs its first frame, in which the scene starts (no time has passed yet).
         public void EnterMainScene()
         {
             Project.Resolve<ISceneLoader>().LoadMainScene();
+            var frameTime = UnityEngine.Time.deltaTime;
+            UnityEngine.Time.deltaTime = 0f;
             RunFrame();
+            UnityEngine.Time.deltaTime = frameTime;
         }
 
         public void RunFrame() => GameObject.RunFrame();
