@@ -23,18 +23,16 @@ namespace RALVALOR.Core.Tests
             player.Tick.Pause();
             player.Save();
             var savedRound = player.Tick.Round;
-            // the saved run goes on for the one tick that the continued run makes in its first frame
-            player.Tick.Resume();
-            player.RunFrame();
-            var uninterrupted = State(player);
+            var saved = State(player);
 
             var continued = Boot(continueRun: true);
 
             Assert.Equal(SaveGameStatus.Exists, continued.Resolve<ISaveGameService>().Status.Value);
-            Assert.Equal(savedRound + 1, continued.Tick.Round);
-            Assert.Equal(uninterrupted, State(continued));
+            Assert.Equal(savedRound, continued.Tick.Round);
+            Assert.Equal(saved, State(continued));
+            continued.Tick.Resume();
             continued.RunTicks(3);
-            Assert.Equal(savedRound + 4, continued.Tick.Round);
+            Assert.Equal(savedRound + 3, continued.Tick.Round);
         }
 
         [Fact]
@@ -52,7 +50,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(SaveGameStatus.DoesNotExist, continued.Resolve<ISaveGameService>().Status.Value);
             Assert.False(continued.Resolve<ISaveGameStorage>().SaveGameExists);
             Assert.Single(System.IO.Directory.GetFiles(Path.GetDirectoryName(path), "autosave_invalid_*.json"));
-            Assert.Equal(1, continued.Tick.Round);
+            Assert.Equal(0, continued.Tick.Round);
         }
 
         [Fact]
