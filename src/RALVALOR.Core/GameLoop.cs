@@ -1,7 +1,11 @@
 using RALVALOR.Core.AutoPlay;
+using RALVALOR.Core.Models.Run;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Persistence.Autosave;
+using RALVALOR.Core.Telemetry;
 using RALVALOR.Core.Time;
+using RALVALOR.Core.Util.UniRx;
+using UniRx;
 using UnityEngine;
 using Zenject;
 
@@ -16,6 +20,8 @@ namespace RALVALOR.Core
         private IAutoSaveService _autoSaveService;
         private ISaveGameService _saveGameService;
         private ISaveGamePersistenceService _saveGamePersistenceService;
+        private IRunService _runService;
+        private IMainSceneTelemetryService _mainSceneTelemetryService;
 
         [Inject]
         public void Construct(
@@ -24,7 +30,9 @@ namespace RALVALOR.Core
             IAutoPlayService autoPlayService,
             IAutoSaveService autoSaveService,
             ISaveGameService saveGameService,
-            ISaveGamePersistenceService saveGamePersistenceService)
+            ISaveGamePersistenceService saveGamePersistenceService,
+            IRunService runService,
+            IMainSceneTelemetryService mainSceneTelemetryService)
         {
             _worldService = worldService;
             _tickService = tickService;
@@ -32,6 +40,8 @@ namespace RALVALOR.Core
             _autoSaveService = autoSaveService;
             _saveGameService = saveGameService;
             _saveGamePersistenceService = saveGamePersistenceService;
+            _runService = runService;
+            _mainSceneTelemetryService = mainSceneTelemetryService;
         }
 
         private void Start()
@@ -43,7 +53,13 @@ namespace RALVALOR.Core
             else
             {
                 _worldService.StartMap();
+                _mainSceneTelemetryService.SendRunStartedEvent();
             }
+
+            _runService.Run.StartRunTimer();
+            _tickService.Tick.OnDayChangedAsObservable()
+                .Subscribe(_ => _mainSceneTelemetryService.SendRunStartOfDayEvent(_tickService.Tick))
+                .AddToScene();
         }
 
         private void Update()

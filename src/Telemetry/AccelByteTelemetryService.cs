@@ -8,7 +8,7 @@ using Logger = RALVALOR.Core.Util.Logging.Logger;
 
 namespace RALVALOR.Core.Telemetry
 {
-    public class AccelByteTelemetryService : ITelemetryService
+    public class AccelByteTelemetryService : ITelemetryService, IInitializable
     {
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(AccelByteTelemetryService));
         
@@ -20,6 +20,12 @@ namespace RALVALOR.Core.Telemetry
         {
             _accelByteSdkWrapper = accelByteSdkWrapper;
             _userService = userService;
+        }
+
+        // the project context starts with the game
+        public void Initialize()
+        {
+            SendEvent(new TelemetryEvent(TelemetryEventName.GameLaunched));
         }
 
         public void SendEvent(TelemetryEvent telemetryEvent)

@@ -10,11 +10,11 @@ namespace UniRx
     {
         public static IObservable<TEventArgs> FromEvent<TDelegate, TEventArgs>(Func<Action<TEventArgs>, TDelegate> conversion,
             Action<TDelegate> addHandler, Action<TDelegate> removeHandler) =>
-            Rx.FromEvent(conversion, addHandler, removeHandler);
+            Rx.FromEvent(conversion, addHandler, removeHandler, ImmediateScheduler.Instance);
 
         public static IObservable<Unit> FromEvent<TDelegate>(Func<Action, TDelegate> conversion,
             Action<TDelegate> addHandler, Action<TDelegate> removeHandler) =>
-            Rx.FromEvent<TDelegate, Unit>(h => conversion(() => h(Unit.Default)), addHandler, removeHandler);
+            Rx.FromEvent<TDelegate, Unit>(h => conversion(() => h(Unit.Default)), addHandler, removeHandler, ImmediateScheduler.Instance);
 
         public static IObservable<T> Empty<T>() => Rx.Empty<T>();
         public static IObservable<T> Return<T>(T value) => Rx.Return(value, ImmediateScheduler.Instance);

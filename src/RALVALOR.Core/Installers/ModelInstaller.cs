@@ -150,6 +150,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<SelectedAgentUiInitializer>().AsSingle();
             
             Container.BindInterfacesAndSelfTo<MapModeService>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ToggleLightingMapModeOnBuildingSelectedInitializer>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<ResourceAccountService>().AsSingle();
             Container.BindInterfacesAndSelfTo<TileFactory>().AsSingle();
@@ -204,6 +205,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<SelectedBuildingService>().AsSingle();
             Container.BindInterfacesAndSelfTo<SelectedBuildingMarkWorkersInitializer>().AsSingle();
             Container.BindInterfacesAndSelfTo<SelectedBuildingUiInitializer>().AsSingle();
+            Container.BindInterfacesAndSelfTo<SelectedBuildingAreaService>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<SunlightService>().AsSingle();
             Container.BindInterfacesAndSelfTo<FireLightClusterService>().AsSingle();

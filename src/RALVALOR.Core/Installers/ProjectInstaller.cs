@@ -1,4 +1,5 @@
 using RALVALOR.Core.Achievements;
+using RALVALOR.Core.BuildInfo;
 using RALVALOR.Core.Audio.Fabric;
 using RALVALOR.Core.DistributionPlatform;
 using RALVALOR.Core.Localization;
@@ -32,6 +33,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<DistributionPlatformService>().AsSingle();
             Container.BindInterfacesAndSelfTo<Localizer>().AsSingle();
 
+            Container.BindInterfacesAndSelfTo<BuildInfoLoader>().AsSingle();
             Container.BindInterfacesAndSelfTo<SentryCrashReporter>().AsSingle();
             Container.BindInterfacesAndSelfTo<CrashReporterInstanceHolder>().AsSingle();
             Container.BindInterfacesAndSelfTo<SentryInitializer>().AsSingle();
