@@ -19,9 +19,11 @@ using RALVALOR.Core.Models.Messages.Notifications.Definitions;
 using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Models.Weather;
 using RALVALOR.Core.Persistence.Autosave;
+using RALVALOR.Core.Scenes;
 using RALVALOR.Core.UI;
 using RALVALOR.Core.Users;
 using RALVALOR.Core.Util.CrashReporting;
+using RALVALOR.Core.Util.Logging;
 using Sentry;
 using UnityEngine;
 using Xunit;
@@ -203,6 +205,17 @@ namespace RALVALOR.Core.Tests
                 Assert.Equal(25, log.Lines.Count(line => line.Contains("[WorldService]") && line.Contains(FailingBehaviourException.Text)));
                 Assert.Equal(startRound + 25, player.Tick.Round);
             }
+        }
+
+        [Fact]
+        public void CrashReportingOutlivesTheMainScene()
+        {
+            var player = Boot();
+
+            player.Project.Resolve<ISceneLoader>().LoadMainMenuScene();
+
+            Assert.Same(player.Project.Resolve<ICrashReporter>(), CrashReporterInstanceHolder.Instance);
+            LoggerFactory.GetLogger(typeof(PlatformTest)).LogException(new InvalidOperationException("after the Main scene"));
         }
 
         [Fact]

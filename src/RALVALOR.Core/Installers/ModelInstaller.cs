@@ -140,10 +140,6 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<ActPerkService>().AsSingle();
             Container.BindInterfacesAndSelfTo<CurrentActUIInitializer>().AsSingle();
 
-            Container.BindInterfacesAndSelfTo<SentryCrashReporter>().AsSingle();
-
-            Container.BindInterfacesAndSelfTo<CrashReporterInstanceHolder>().AsSingle();
-
             Container.BindInterfacesAndSelfTo<UIElementService>().AsSingle();
             Container.BindInterfacesAndSelfTo<UIHighlightService>().AsSingle();
 

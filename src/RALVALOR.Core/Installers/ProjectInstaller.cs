@@ -1,6 +1,6 @@
 using RALVALOR.Core.Achievements;
-using RALVALOR.Core.BuildInfo;
 using RALVALOR.Core.Audio.Fabric;
+using RALVALOR.Core.BuildInfo;
 using RALVALOR.Core.DistributionPlatform;
 using RALVALOR.Core.Localization;
 using RALVALOR.Core.Persistence;
