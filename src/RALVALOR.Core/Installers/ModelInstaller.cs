@@ -140,16 +140,13 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<ActPerkService>().AsSingle();
             Container.BindInterfacesAndSelfTo<CurrentActUIInitializer>().AsSingle();
 
-            Container.BindInterfacesAndSelfTo<SentryCrashReporter>().AsSingle();
-
-            Container.BindInterfacesAndSelfTo<CrashReporterInstanceHolder>().AsSingle();
-
             Container.BindInterfacesAndSelfTo<UIElementService>().AsSingle();
             Container.BindInterfacesAndSelfTo<UIHighlightService>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<SelectedAgentUiInitializer>().AsSingle();
             
             Container.BindInterfacesAndSelfTo<MapModeService>().AsSingle();
+            Container.BindInterfacesAndSelfTo<ToggleLightingMapModeOnBuildingSelectedInitializer>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<ResourceAccountService>().AsSingle();
             Container.BindInterfacesAndSelfTo<TileFactory>().AsSingle();
@@ -204,6 +201,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<SelectedBuildingService>().AsSingle();
             Container.BindInterfacesAndSelfTo<SelectedBuildingMarkWorkersInitializer>().AsSingle();
             Container.BindInterfacesAndSelfTo<SelectedBuildingUiInitializer>().AsSingle();
+            Container.BindInterfacesAndSelfTo<SelectedBuildingAreaService>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<SunlightService>().AsSingle();
             Container.BindInterfacesAndSelfTo<FireLightClusterService>().AsSingle();

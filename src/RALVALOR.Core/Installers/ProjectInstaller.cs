@@ -1,5 +1,6 @@
 using RALVALOR.Core.Achievements;
 using RALVALOR.Core.Audio.Fabric;
+using RALVALOR.Core.BuildInfo;
 using RALVALOR.Core.DistributionPlatform;
 using RALVALOR.Core.Localization;
 using RALVALOR.Core.Persistence;
@@ -32,6 +33,7 @@ namespace RALVALOR.Core.Installers
             Container.BindInterfacesAndSelfTo<DistributionPlatformService>().AsSingle();
             Container.BindInterfacesAndSelfTo<Localizer>().AsSingle();
 
+            Container.BindInterfacesAndSelfTo<BuildInfoLoader>().AsSingle();
             Container.BindInterfacesAndSelfTo<SentryCrashReporter>().AsSingle();
             Container.BindInterfacesAndSelfTo<CrashReporterInstanceHolder>().AsSingle();
             Container.BindInterfacesAndSelfTo<SentryInitializer>().AsSingle();
