@@ -132,7 +132,7 @@ namespace RALVALOR.Core.Time
 
         public void IncreaseSpeedLevel()
         {
-            if (!CanIncreaseSpeedLevel) return;
+            if (!CanIncreaseSpeedLevel || NextSpeedLevelRequiresCheats && !GameSettings.CheatsEnabled) return;
             SpeedLevel += 1;
             OnSpeedChanged?.Invoke(this);
         }
@@ -147,6 +147,7 @@ namespace RALVALOR.Core.Time
         public void SetSpeedLevel(int speed)
         {
             if (speed - 1 < 0 || speed - 1 >= Speeds.Length || SpeedLevel == speed) return;
+            if (SpeedsRequiresCheats[speed - 1] && !GameSettings.CheatsEnabled) return;
             SpeedLevel = speed;
             OnSpeedChanged?.Invoke(this);
         }

@@ -123,6 +123,10 @@ namespace RALVALOR.Core.Models.Buildings {
         }
 
         public void Place() {
+            if (!CanBePlacedNow) {
+                return;
+            }
+
             PlaceBuildingAndSubtractCosts();
 
             BuildingToPlace = null;
@@ -132,6 +136,10 @@ namespace RALVALOR.Core.Models.Buildings {
         }
 
         public void PlaceAndContinue() {
+            if (!CanBePlacedNow) {
+                return;
+            }
+
             PlaceBuildingAndSubtractCosts();
             
             if (BuildingToPlace == null) {
@@ -181,6 +189,9 @@ namespace RALVALOR.Core.Models.Buildings {
         public bool PlacementOngoing => BuildingToPlace != null;
 
         public bool CanBePlaced => CanBePlacedAtHoveredPosition && HasEnoughResourcesToPlace;
+
+        // A building is placed only where and when the game allows it: its requirements, limit and act, its position and its costs.
+        private bool CanBePlacedNow => BuildingToPlace != null && CanBePlaced && _buildingToPlaceService.FindByType(BuildingToPlace.Type).CanBePlaced;
         
         public bool CanBePlacedAtHoveredPosition { get; private set; }
         

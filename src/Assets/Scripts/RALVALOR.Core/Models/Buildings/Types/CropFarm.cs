@@ -12,7 +12,7 @@ using UnityEngine;
 
 namespace RALVALOR.Core.Models.Buildings.Types
 {
-    public class CropFarm : Building, IWorkersBuilding, IHasBuildingArea
+    public class CropFarm : Building, IWorkersBuilding, IHasBuildingArea, IHasLocalStorage
     {
         public CropFarm()
         {
