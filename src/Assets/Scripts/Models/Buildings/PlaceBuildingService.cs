@@ -180,7 +180,7 @@ namespace RALVALOR.Core.Models.Buildings {
 
         public bool PlacementOngoing => BuildingToPlace != null;
 
-        public bool CanBePlaced => CanBePlacedAtHoveredPosition && HasEnoughResourcesToPlace;
+        public bool CanBePlaced => PlacementOngoing && CanBePlacedAtHoveredPosition && HasEnoughResourcesToPlace;
         
         public bool CanBePlacedAtHoveredPosition { get; private set; }
         

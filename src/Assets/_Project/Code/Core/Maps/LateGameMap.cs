@@ -103,6 +103,7 @@ namespace RALVALOR.Core.Maps
             TileExplorationService.Explore(MapShape.Center.GoLeft(5).GoUpLeft(10).Left);
             PlaceBuilding<LumberCamp>(MapShape.Center.GoLeft(5).GoUpLeft(10).Left);
 
+            TileExplorationService.Explore(MapShape.Center.GoRight(12).UpRight);
             PlaceBuilding<Beacon>(MapShape.Center.GoRight(12).UpRight);
 
             PlaceBuilding<RedMedicineFarm>(MapShape.Center.GoLeft(6).GoDownLeft(3));

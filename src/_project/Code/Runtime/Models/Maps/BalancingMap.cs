@@ -169,23 +169,23 @@ namespace RALVALOR.Core.Maps
             PlaceBuilding<TheFire>(center, QuadrantId.Center);
             PlaceBuilding<Stockpile>(center.GoLeft(4), QuadrantId.Center);
             PlaceBuilding<Granary>(center.GoRight(3), QuadrantId.Center);
-            PlaceBuilding<Tent>(center.GoUpRight(2), QuadrantId.Center);
+            PlaceBuilding<Tent>(center.GoUpRight(6), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpRight(3), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpRight(4), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpRight(5), QuadrantId.Center);
-            PlaceBuilding<Tent>(center.GoUpLeft(2), QuadrantId.Center);
+            PlaceBuilding<Tent>(center.GoUpLeft(6), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpLeft(3), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpLeft(4), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoUpLeft(5), QuadrantId.Center);
-            PlaceBuilding<Tent>(center.GoDownLeft(2), QuadrantId.Center);
+            PlaceBuilding<Tent>(center.GoDownLeft(6), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownLeft(3), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownLeft(4), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownLeft(5), QuadrantId.Center);
-            PlaceBuilding<Tent>(center.GoDownRight(2), QuadrantId.Center);
+            PlaceBuilding<Tent>(center.GoDownRight(6), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownRight(3), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownRight(4), QuadrantId.Center);
             PlaceBuilding<Tent>(center.GoDownRight(5), QuadrantId.Center);
-            PlaceBuilding<Tent>(center.GoDownRight(2).GoLeft(1), QuadrantId.Center);
+            PlaceBuilding<Tent>(center.GoDownRight(6).GoLeft(1), QuadrantId.Center);
             PlaceBuilding<SpiritLodge>(center.GoUpRight(4).GoLeft(3), QuadrantId.Center);
         }
 
