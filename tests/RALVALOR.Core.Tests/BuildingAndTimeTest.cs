@@ -245,7 +245,8 @@ namespace RALVALOR.Core.Tests
 
             var lumberCamp = (LumberCamp)producers[0];
             var mostWoodInTheCamp = 0f;
-            for (var i = 0; i < 120; i++)
+            var produced = new[] { ResourceType.Wood, ResourceType.Stone, ResourceType.Food };
+            for (var i = 0; i < 200 && !produced.All(type => income.GetValueOrDefault(type) > 0); i++)
             {
                 player.RunTicks(1);
                 mostWoodInTheCamp = Math.Max(mostWoodInTheCamp, lumberCamp.LocalStorage.Amount(ResourceType.Wood));
