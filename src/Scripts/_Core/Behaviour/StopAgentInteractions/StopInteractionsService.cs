@@ -144,14 +144,16 @@ namespace RALVALOR.Core.AgentBehaviour.StopAgentInteractions
 
         public void Activate(bool skipCanBeActivatedCheck = false)
         {
+            if (!skipCanBeActivatedCheck && !_stopInteractions.CanBeActivated) return;
             _perkService.Add(PerkType.StopInteractions);
             _stopInteractions.Activate(skipCanBeActivatedCheck);
         }
 
         public void RemoveInfluenceAndActivate()
         {
+            if (!_stopInteractions.CanBeActivated) return;
             _resourceAccountService.Center.Remove(ResourceType.Influence, _stopInteractions.InfluenceCosts);
-            Activate();
+            Activate(true);
         }
 
         public void Tick(Tick tick) => _stopInteractions.Tick(tick);
