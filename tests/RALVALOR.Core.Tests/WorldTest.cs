@@ -126,6 +126,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(10, Get<ILocustHiveService>().HiveCount);
             PlayFrom(11039, 1);
             Assert.Equal(0, Get<ILocustHiveService>().HiveCount);
+            Assert.True(perks.IsActive(Get<Balancing>().Disasters.WavePerk));
 
             PlayFrom(14879, 1);
             var alive = Get<IAgentService>().AliveAgents;
@@ -147,9 +148,15 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(3, hives.HiveCount);
             Assert.All(hives.Hives, hive => Assert.Equal(QuadrantId.Center, Get<IMapShapeService>().Shape.GetQuadrantId(hive.Center)));
 
-            var before = control.Status;
+            var hall = Get<IBuildingService>().PlaceBuildingUnconditionally<HuntersHall>(Center.GoRight(5));
+            Assert.Equal(GlobalShouldKillLocustHivesControlStatus.Off, control.Status);
+            Assert.False(hall.ShouldKillLocustHives);
             control.Toggle();
-            Assert.NotEqual(before, control.Status);
+            Assert.Equal(GlobalShouldKillLocustHivesControlStatus.On, control.Status);
+            Assert.True(hall.ShouldKillLocustHives);
+            Assert.True(Get<IBuildingService>().PlaceBuildingUnconditionally<HuntersHall>(Center.GoLeft(5)).ShouldKillLocustHives);
+            control.Toggle();
+            Assert.False(hall.ShouldKillLocustHives);
 
             hives.ClearAllHives();
             Assert.Equal(0, hives.HiveCount);
@@ -163,7 +170,10 @@ namespace RALVALOR.Core.Tests
             var monument = monuments.Create(Center.GoRight(12));
 
             Assert.True(monuments.Monument.IsPresent);
-            Assert.NotEmpty(monument.Districts.All);
+            var district = monument.Districts.All.First();
+            district.DeliverResource(district.MaxAvailableResourcesToDeliver);
+            Assert.Equal(1f, district.Progress);
+            Assert.Throws<InvalidOperationException>(() => district.DeliverResource(1));
             Assert.False(monument.Altar.IsBuilt);
             monument.Altar.ForceBuild();
             Assert.True(monument.Altar.IsBuilt);
@@ -188,6 +198,9 @@ namespace RALVALOR.Core.Tests
             var horn = Get<INightHornService>();
             var perks = Get<IPerkService>();
             var agent = Get<IAgentService>().ActiveAgents.First();
+            var sun = Get<ISunlightService>();
+            Assert.Equal(TimeOfDay.Night, sun.TimeOfDay);
+            Assert.Equal(0, sun.LightIntensity);
             Assert.Equal(NightHornStatus.Active, horn.Status);
             Assert.True(RetreatToLightScore(agent) > 0);
 
@@ -218,11 +231,10 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(StayOutOfWaterStatus.Active, water.Status);
             Assert.True(perks.IsActive(water.PerkType));
 
-            var sun = Get<ISunlightService>();
-            Assert.Equal(0, sun.LightIntensity);
+            Assert.Equal(TimeOfDay.Dawn, sun.TimeOfDay);
+            Assert.True(sun.LightIntensity > 0);
             PlayFrom(Tick.TicksPerHour * Tick.StartOfDayHour, 1);
             Assert.Equal(TimeOfDay.Day, sun.TimeOfDay);
-            Assert.True(sun.LightIntensity > 0);
         }
 
         private int RetreatToLightScore(Agent agent)
@@ -269,12 +281,20 @@ namespace RALVALOR.Core.Tests
         {
             Boot();
             var tiles = Get<ITileService>();
-            var swamp = tiles.GetTilesOfType<MushroomSwampTile>().First();
-            var mushrooms = swamp.Resources.Mushrooms;
-            var count = mushrooms.Count;
-            mushrooms.BeginHarvesting(1, 2);
-            Assert.Equal(2, mushrooms.EndHarvesting(1));
-            Assert.Equal(count - 2, mushrooms.Count);
+            var mushrooms = tiles.GetTilesOfType<MushroomSwampTile>().Select(tile => tile.Resources.Mushrooms).ToList();
+            foreach (var swamp in mushrooms)
+            {
+                swamp.BeginHarvesting(1, 2);
+                Assert.Equal(2, swamp.EndHarvesting(1));
+            }
+            var left = mushrooms.Sum(swamp => swamp.Count);
+            var rocks = tiles.GetTilesOfType<RockTile>().First().Resources.Rocks;
+            rocks.BeginHarvesting(1, rocks.Count);
+            rocks.EndHarvesting(1);
+            Assert.True(rocks.IsEmpty);
+            Player.RunTicks(20);
+            Assert.True(mushrooms.Sum(swamp => swamp.Count) > left);
+            Assert.True(rocks.IsEmpty);
 
             var exploration = Get<ITileExplorationService>();
             var hidden = exploration.HiddenPositionsNextToExploredOrVisible.First();
