@@ -505,7 +505,6 @@ namespace RALVALOR.Core.Tests
             ritual.MedicineType = MedicineType.Green;
             var eclipseRituals = player.Resolve<IEclipseRitualService>();
             Center.Add(ResourceType.Influence, 100);
-            var influence = Center.Amount(ResourceType.Influence);
             var tree = GreenTree;
             var concluded = new List<Agent>();
             ritual.OnRitualConcluded += attendees => concluded.AddRange(attendees);
@@ -520,6 +519,7 @@ namespace RALVALOR.Core.Tests
             var spiritual = ritual.Attendees.ToDictionary(agent => agent, agent => agent.Needs.Spiritual.Value);
 
             Assert.True(eclipseRituals.CanStartRitual);
+            var influence = Center.Amount(ResourceType.Influence);
             eclipseRituals.StartEclipseRitual();
             Assert.Equal(EclipseRitualStatus.CallingTheTribe, eclipseRituals.EclipseRitual.Status);
             Assert.Equal(influence - eclipseRituals.EclipseRitual.CostsInInfluence, Center.Amount(ResourceType.Influence));
