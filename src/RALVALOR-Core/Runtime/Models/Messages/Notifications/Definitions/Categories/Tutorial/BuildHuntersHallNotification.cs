@@ -19,9 +19,9 @@ namespace RALVALOR.Core.Models.Messages.Notifications.Definitions.Categories.Tut
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context)
         {
-            var numberOfLumberCamps = environment.GetNumberOfBuildings(BuildingType.LumberCamp);
+            var numberOfHuntersHalls = environment.GetNumberOfBuildings(BuildingType.HuntersHall);
 
-            return numberOfLumberCamps == 0;
+            return numberOfHuntersHalls == 0;
         }
     }
 }
