@@ -35,7 +35,10 @@ namespace RALVALOR.Core.Tests
         public void Dispose()
         {
             Player?.Dispose();
-            System.IO.Directory.Delete(_dataPath, true);
+            if (System.IO.Directory.Exists(_dataPath))
+            {
+                System.IO.Directory.Delete(_dataPath, true);
+            }
         }
     }
 }
