@@ -29,6 +29,7 @@ using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.StayOutOfWater;
 using RALVALOR.Core.Models.Tiers;
+using RALVALOR.Core.Models.TileDecorations;
 using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Models.Tiles.Exploration;
 using RALVALOR.Core.Models.Timeline;
@@ -292,9 +293,14 @@ namespace RALVALOR.Core.Tests
             rocks.BeginHarvesting(1, rocks.Count);
             rocks.EndHarvesting(1);
             Assert.True(rocks.IsEmpty);
+            var decorations = Get<IDecorationService>();
+            decorations.AddDecoration(DecorationType.Mushrooms01, Center.GoLeft(7));
+            Assert.True(decorations.TryGetDecoration(Center.GoLeft(7), out _));
+            Get<IBuildingService>().PlaceBuildingUnconditionally<Tent>(Center.GoLeft(7));
             Player.RunTicks(20);
             Assert.True(mushrooms.Sum(swamp => swamp.Count) > left);
             Assert.True(rocks.IsEmpty);
+            Assert.False(decorations.TryGetDecoration(Center.GoLeft(7), out _));
 
             var exploration = Get<ITileExplorationService>();
             var hidden = exploration.HiddenPositionsNextToExploredOrVisible.First();
