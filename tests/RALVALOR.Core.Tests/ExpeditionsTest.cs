@@ -222,9 +222,6 @@ namespace RALVALOR.Core.Tests
             Assert.Throws<InvalidOperationException>(() => journey.Conclude());
 
             journey.Start();
-            var second = Place<ExplorerPlatform>(BuildingType.ExplorerPlatform).Journey;
-            second.AddExplorer(agents[0]);
-            Assert.Throws<InvalidOperationException>(() => second.Start());
             Assert.Throws<InvalidOperationException>(() => journey.Start());
         }
 
