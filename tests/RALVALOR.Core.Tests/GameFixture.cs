@@ -8,7 +8,8 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Boots the game as the player does, in a data folder of its own, and shuts it down after the test.
+    // Boots the game as the player does, in a data folder of its own, runs its first tick, and shuts it down after
+    // the test.
     public abstract class GameTest : IDisposable
     {
         private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "ralvalor-tests", Guid.NewGuid().ToString());
@@ -27,6 +28,7 @@ namespace RALVALOR.Core.Tests
                 Player.Continue();
             }
             Player.EnterMainScene();
+            Player.RunTicks(1);
             return Player;
         }
 

@@ -23,16 +23,18 @@ namespace RALVALOR.Core.Tests
             player.Tick.Pause();
             player.Save();
             var savedRound = player.Tick.Round;
-            var saved = State(player);
+            // the saved run goes on for the one tick that the continued run makes in its first frame
+            player.Tick.Resume();
+            player.RunFrame();
+            var uninterrupted = State(player);
 
             var continued = Boot(continueRun: true);
 
             Assert.Equal(SaveGameStatus.Exists, continued.Resolve<ISaveGameService>().Status.Value);
-            Assert.Equal(savedRound, continued.Tick.Round);
-            Assert.Equal(saved, State(continued));
-            continued.Tick.Resume();
+            Assert.Equal(savedRound + 1, continued.Tick.Round);
+            Assert.Equal(uninterrupted, State(continued));
             continued.RunTicks(3);
-            Assert.Equal(savedRound + 3, continued.Tick.Round);
+            Assert.Equal(savedRound + 4, continued.Tick.Round);
         }
 
         [Fact]
@@ -50,7 +52,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(SaveGameStatus.DoesNotExist, continued.Resolve<ISaveGameService>().Status.Value);
             Assert.False(continued.Resolve<ISaveGameStorage>().SaveGameExists);
             Assert.Single(System.IO.Directory.GetFiles(Path.GetDirectoryName(path), "autosave_invalid_*.json"));
-            Assert.Equal(0, continued.Tick.Round);
+            Assert.Equal(1, continued.Tick.Round);
         }
 
         [Fact]
