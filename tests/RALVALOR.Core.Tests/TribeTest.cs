@@ -34,6 +34,7 @@ using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.UI;
 using RALVALOR.Core.Util;
+using RALVALOR.Player;
 using Xunit;
 
 namespace RALVALOR.Core.Tests
@@ -46,7 +47,7 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void AgentsNeedsFallOverTheTicksAndAreMetByEatingSleepingAndTalking()
         {
-            var player = Boot();
+            var player = BootInDaylight();
             var agents = player.Resolve<IAgentService>();
             var center = player.Resolve<IResourceAccountService>().Center;
             var hungry = agents.AliveAgents[0];
@@ -192,7 +193,7 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void InteractionsAreStoppedForInfluenceAndRefusedWithoutIt()
         {
-            var player = Boot();
+            var player = BootInDaylight();
             var center = player.Resolve<IResourceAccountService>().Center;
             var stopInteractions = player.Resolve<IStopInteractionsService>();
             var perks = player.Resolve<IPerkService>();
@@ -248,7 +249,7 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void AtTheEndOfTheDayTheTribeGrowsGainsInfluenceAndPanics()
         {
-            var player = Boot();
+            var player = BootInDaylight();
             var agents = player.Resolve<IAgentService>();
             var growth = player.Resolve<ITribeGrowthService>();
             var center = player.Resolve<IResourceAccountService>().Center;
@@ -288,7 +289,7 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void TheTribeShrinksWhenItsGrowthEmptiesAndDoesNotGrowWhenItIsFull()
         {
-            var player = Boot();
+            var player = BootInDaylight();
             var agents = player.Resolve<IAgentService>();
             var growth = player.Resolve<ITribeGrowthService>();
             RunUntil(() => growth.AgentCapacity >= agents.AliveAgents.Count, 60);
@@ -387,7 +388,7 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void AnAntelopeHerdSpawnsGrowsMovesAndIsHuntedForMeat()
         {
-            var player = Boot();
+            var player = BootInDaylight();
             var animals = player.Resolve<IAnimalService>();
             var buildings = player.Resolve<IBuildingService>();
             RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
@@ -401,19 +402,25 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(5, herd.Members.Count);
             Assert.All(herd.Members, antelope => Assert.True(herd.IsWithingRadius(antelope.CurrentPosition)));
             var positions = herd.Members.ToDictionary(antelope => antelope.Id, antelope => antelope.CurrentPosition);
-            var largest = herd.Members.Count;
+            hunter.Needs.Food.Set(3);
+            hunter.Needs.Sleep.Set(3);
+            var born = 0;
+            animals.OnAnimalSpawned += animal => born += animal is Antelope antelope && antelope.Herd == herd ? 1 : 0;
+            var herdHunted = false;
             var meatArrived = false;
 
-            for (var tick = 0; tick < 60 && !(meatArrived && largest > 5); tick++)
+            for (var tick = 0; tick < 120 && !(herdHunted && meatArrived && born > 0); tick++)
             {
                 player.RunTicks(1);
-                largest = Math.Max(largest, herd.Members.Count);
+                // a member's death sends the herd fleeing
+                herdHunted |= herd.FlightDestination != null;
                 meatArrived |= huntersHall.MeatStorage.Amount(ResourceType.Meat) > 0
                                || hunter.Bag.Amount(ResourceType.Meat) > 0;
             }
 
-            Assert.True(largest > 5);
+            Assert.True(born > 0);
             Assert.Contains(herd.Members, antelope => positions.TryGetValue(antelope.Id, out var start) && !Equals(start, antelope.CurrentPosition));
+            Assert.True(herdHunted);
             Assert.True(meatArrived);
         }
 
@@ -501,6 +508,14 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(SuccessStatus.Lost, game.SuccessStatus);
             Assert.True(player.Resolve<IUIElementService>().IsVisible(UIElementId.ResultWindow));
             Assert.Contains("\"Status\":\"Lost\"", log);
+        }
+
+        // The run starts at midnight; agents away from the fire's light may die a shadow death at night.
+        private GamePlayer BootInDaylight()
+        {
+            var player = Boot();
+            player.Tick.Initialize(Tick.StartOfDayHour * Tick.TicksPerHour);
+            return player;
         }
 
         private void RunUntil(Func<bool> condition, int maxTicks)
