@@ -251,7 +251,7 @@ namespace RALVALOR.Core.AutoPlay
             _actions.Add(() =>
             {
                 _positionService.Hover(position);
-                if (_placeBuildingService.PlacementOngoing && _placeBuildingService.CanBePlaced)
+                if (_placeBuildingService.CanBePlaced)
                     _placeBuildingService.Place();
             });
             return true;

@@ -191,7 +191,7 @@ namespace RALVALOR.Core.Models.Buildings {
         public bool CanBePlaced => PlacementOngoing && CanBePlacedAtHoveredPosition && HasEnoughResourcesToPlace;
 
         // A building is placed only where and when the game allows it: its requirements, limit and act, its position and its costs.
-        private bool CanBePlacedNow => BuildingToPlace != null && CanBePlaced && _buildingToPlaceService.FindByType(BuildingToPlace.Type).CanBePlaced;
+        private bool CanBePlacedNow => CanBePlaced && _buildingToPlaceService.FindByType(BuildingToPlace.Type).CanBePlaced;
         
         public bool CanBePlacedAtHoveredPosition { get; private set; }
         
