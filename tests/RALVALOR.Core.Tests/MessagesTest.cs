@@ -4,7 +4,6 @@ using System.Linq;
 using RALVALOR.Core.Achievements;
 using RALVALOR.Core.Achievements.Unlocking.Definitions;
 using RALVALOR.Core.Achievements.Unlocking.Definitions.StrengthInNumbers;
-using RALVALOR.Core.Achievements.Unlocking.Definitions.ThroughTheLongNight;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Balancings.Messages.Events;
 using RALVALOR.Core.Maps;
@@ -294,17 +293,16 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
-        public void ThroughTheLongNightUnlocksWhenAnEclipseEnds()
+        public void ThroughTheLongNightUnlocksWhenTheScheduledEclipseEnds()
         {
-            // The Main scene's disaster schedule has no eclipse: the disasters' end is raised here.
             var player = Boot();
             var achievements = player.Resolve<IAchievementService>();
-            var disasters = new EndingDisasters();
-            new ThroughTheLongNightAchievementService(disasters, () => achievements.Unlock(AchievementId.ThroughTheLongNight)).Initialize();
+            var eclipse = player.Resolve<IDisasterService>().DisasterEndTicks.Single(end => end.Item1 == DisasterType.Eclipse).Item2;
 
-            disasters.End(DisasterType.Flood);
+            JumpTo(player, eclipse - 1);
+            Assert.Equal(DisasterType.Eclipse, player.Resolve<IDisasterService>().CurrentDisaster.Value);
             Assert.False(achievements.IsUnlocked(AchievementId.ThroughTheLongNight));
-            disasters.End(DisasterType.Eclipse);
+            player.RunTicks(1);
             Assert.True(achievements.IsUnlocked(AchievementId.ThroughTheLongNight));
         }
 
@@ -485,33 +483,6 @@ namespace RALVALOR.Core.Tests
                 {
                     Warnings.Add(message.ToString());
                 }
-            }
-        }
-
-        // Only the end of a disaster, for the achievement that waits for it.
-        private class EndingDisasters : IDisasterService
-        {
-            public event DisasterTriggeredHandler OnDisasterTriggered { add { } remove { } }
-            public event DisasterEndedHandler OnDisasterEnded;
-            public event DisasterStateChangedHandler OnDisasterStateChangedHandler { add { } remove { } }
-            public event DisasterStageChangedHandler OnDisasterStageChangedHandler { add { } remove { } }
-
-            public void End(DisasterType type) => OnDisasterEnded?.Invoke(new EndedDisaster(type));
-
-            public Optional<DisasterType> CurrentDisaster => Optional.Empty<DisasterType>();
-            public Optional<IDisasterStage> CurrentStage => Optional.Empty<IDisasterStage>();
-            public IEnumerable<Tuple<DisasterType, int>> DisasterStartTicks => Enumerable.Empty<Tuple<DisasterType, int>>();
-            public IEnumerable<Tuple<DisasterType, int>> DisasterEndTicks => Enumerable.Empty<Tuple<DisasterType, int>>();
-            public Optional<DisasterType> GetDisasterAt(int round) => Optional.Empty<DisasterType>();
-            public bool DisasterEndsAt(DisasterType type, int tick) => false;
-            public bool DisasterStartsAt(DisasterType type, int tick) => false;
-            public void Tick(Tick tick) { }
-
-            private class EndedDisaster : IDisaster
-            {
-                public EndedDisaster(DisasterType type) => DisasterType = type;
-                public DisasterType DisasterType { get; }
-                public int Duration => 0;
             }
         }
     }

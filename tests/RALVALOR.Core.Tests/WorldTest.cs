@@ -8,7 +8,11 @@ using RALVALOR.Core.Models.Acts;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Types;
+using RALVALOR.Core.Models.Death;
+using RALVALOR.Core.Models.Animals;
 using RALVALOR.Core.Models.Disasters;
+using RALVALOR.Core.Models.Disasters.Definitions;
+using RALVALOR.Core.Models.Disasters.Definitions.Flood;
 using RALVALOR.Core.Models.GlobalFireControl;
 using RALVALOR.Core.Models.GlobalShouldKillLocustHivesControl;
 using RALVALOR.Core.Models.Light;
@@ -105,7 +109,7 @@ namespace RALVALOR.Core.Tests
             var disasters = Get<IDisasterService>();
             var weather = Get<IWeatherService>();
             var perks = Get<IPerkService>();
-            Assert.Equal(new[] { DisasterType.Flood, DisasterType.Locust, DisasterType.Plague },
+            Assert.Equal(new[] { DisasterType.Eclipse, DisasterType.Flood, DisasterType.Locust, DisasterType.Plague, DisasterType.SecondEclipse, DisasterType.Cataclysm },
                 disasters.DisasterStartTicks.OrderBy(start => start.Item2).Select(start => start.Item1));
 
             PlayFrom(4799, 1);
@@ -132,6 +136,41 @@ namespace RALVALOR.Core.Tests
             PlayFrom(16319, 1);
             Assert.False(disasters.CurrentDisaster.IsPresent);
             Assert.DoesNotContain(Get<IAgentService>().AliveAgents, agent => perks.AgentHasPerk(agent.Id, PerkType.Sick));
+        }
+
+        [Fact]
+        public void AFloodOnTheGeneratedMapLeavesDryTilesAndTheTribeAlive()
+        {
+            Boot();
+            var drowned = 0;
+            Get<IDeathService>().OnDeathAppeared += (type, _, _) => drowned += type == DeathType.Water ? 1 : 0;
+            var flood = Get<DisasterDefinitions>().Schedule.OfType<FloodDisasterScheduleEntry>().First();
+            var round = flood.StartAtTick;
+            Get<IStayOutOfWaterService>().Toggle(); // the player keeps the tribe out of the water, as its button does
+            foreach (var stage in flood.Stages.Take(3))
+            {
+                PlayFrom(round - 1, 1);
+                round += stage.Duration;
+            }
+            Player.RunTicks(240);
+
+            Assert.Equal(3, Get<IDisasterService>().CurrentStage.Value.Definition.Stage);
+            Assert.Contains(Get<ITileService>().Tiles, tile => tile.TileWater.WaterLevel == WaterLevel.None);
+            Assert.Equal(0, drowned);
+            Assert.NotEmpty(Get<IAgentService>().AliveAgents);
+        }
+
+        [Fact]
+        public void TheGeneratedMapHasRocksToadPondsRuinsWithRelicsDecorationsAndHerdsWithinTheirCapacity()
+        {
+            Boot();
+            var tiles = Get<ITileService>();
+            Assert.NotEmpty(tiles.GetTilesOfType<RockTile>());
+            Assert.NotEmpty(tiles.GetTilesOfType<ToadPondTile>());
+            Assert.Contains(tiles.GetTilesOfType<RuinTile>(), ruin => ruin.Resources.Relic.Count > 0);
+            Assert.NotEmpty(Get<IDecorationService>().GetDecorations());
+            Assert.NotEmpty(Get<IAnimalService>().Herds);
+            Assert.All(Get<IAnimalService>().Herds.Select(herd => herd.ToDto().Size), size => Assert.InRange(size.InitialSize, 1, size.Capacity));
         }
 
         [Fact]
@@ -164,9 +203,14 @@ namespace RALVALOR.Core.Tests
         {
             Boot();
             var monuments = Get<IMonumentService>();
-            var monument = monuments.Create(Center.GoRight(12));
+            Get<IBuildingService>().PlaceBuildingUnconditionally<Stockpile>(Center.GoRight(4));
+            Get<IBuildingService>().PlaceBuildingUnconditionally<Granary>(Center.GoLeft(4));
+            PlayFrom(18718, 1);
+            Assert.False(monuments.Monument.IsPresent);
+            PlayFrom(18719, 1);
 
-            Assert.True(monuments.Monument.IsPresent);
+            Assert.Equal(DisasterType.Cataclysm, Get<IDisasterService>().CurrentDisaster.Value);
+            var monument = monuments.Monument.Value;
             var district = monument.Districts.All.First();
             district.DeliverResource(district.MaxAvailableResourcesToDeliver);
             Assert.Equal(1f, district.Progress);

@@ -1,0 +1,11 @@
+using System;
+using RALVALOR.Core.Models.Tiles;
+
+namespace RALVALOR.Core.Maps.Generators.Parameters
+{
+	[Serializable]
+	public class MapGeneratorRockResourceParameter : MapGeneratorResourceParameter
+	{
+		public override TileType Type => TileType.Rock;
+	}
+}
