@@ -604,8 +604,10 @@ namespace RALVALOR.Core.Tests
             RunTicksUntil(() => Player.Tick.Round % frequency == 0, frequency);
         }
 
-        [Fact]
-        public void AgentsJoinFaithFactionsAndTheirReligiousSchismHeatsUpStartsAndIsWonByASide()
+        [Theory]
+        [InlineData(FactionType.GreenFaith)]
+        [InlineData(FactionType.YellowFaith)]
+        public void AgentsJoinFaithFactionsAndTheirReligiousSchismHeatsUpStartsAndIsWonByASide(FactionType side)
         {
             var player = Boot();
             RecordShownEvents();
@@ -652,6 +654,9 @@ namespace RALVALOR.Core.Tests
 
             Assert.Equal(InnerConflictStatus.Ongoing, innerConflicts.GetStatus(InnerConflictType.YgReligiousSchism));
             Assert.True(innerConflicts.IsFactionInAnyConflictOfStatus(FactionType.GreenFaith, InnerConflictStatus.Ongoing));
+            Assert.True(innerConflicts.IsFactionInAnyConflictOfStatus(FactionType.YellowFaith, InnerConflictStatus.Ongoing));
+            var greenWins = side == FactionType.GreenFaith;
+            var (winner, loser) = greenWins ? (green, yellow) : (yellow, green);
             Answer(EventId.YgReligiousSchismStart, EventOption.One);
             var scoringEvents = new List<EventId>();
             while (schism.Status == InnerConflictStatus.Ongoing)
@@ -660,28 +665,31 @@ namespace RALVALOR.Core.Tests
                 innerConflicts.Tick(player.Tick);
                 if (schism.Step != step)
                 {
-                    // the green faith's side of each scoring event
+                    // the side's option of each scoring event (the green faith's is the first only in Hatred Made Manifest)
                     var eventId = _shownEvent.EventDefinition.Id;
                     scoringEvents.Add(eventId);
-                    Answer(eventId, eventId == EventId.YgHatredMadeManifest ? EventOption.One : EventOption.Two);
+                    Answer(eventId, (eventId == EventId.YgHatredMadeManifest) == greenWins ? EventOption.One : EventOption.Two);
                 }
             }
 
             Assert.Equal(schism.Definition.Steps, scoringEvents.Distinct().Count());
-            Assert.Equal(-player.Resolve<Balancing>().InnerConflict.PointsToWin, schism.Score);
+            // below zero the first faction (green) leads
+            Assert.Equal((greenWins ? -1 : 1) * player.Resolve<Balancing>().InnerConflict.PointsToWin, schism.Score);
             Assert.Equal(InnerConflictStatus.Fighting, schism.Status);
-            Assert.Same(green, schism.Result.Winner);
-            Answer(EventId.YgReligiousSchismGWinFight, EventOption.One);
+            Assert.Same(winner, schism.Result.Winner);
+            Answer(greenWins ? EventId.YgReligiousSchismGWinFight : EventId.YgReligiousSchismYWinFight, EventOption.One);
             while (schism.Status == InnerConflictStatus.Fighting)
             {
                 innerConflicts.Tick(player.Tick);
             }
 
             Assert.Equal(InnerConflictStatus.Resolved, schism.Status);
-            Answer(EventId.YgReligiousSchismGEnd, EventOption.One);
-            Assert.Equal(FactionStatus.Disabled, yellow.Status);
-            Assert.False(player.Resolve<ISpiritualUpgradesService>().GetTree(SpiritualUpgradeTreeType.Yellow).Enabled);
-            Assert.True(player.Resolve<IPerkService>().FindAllByType(PerkType.YgReligiousSchismGreenEnd).Any());
+            Answer(greenWins ? EventId.YgReligiousSchismGEnd : EventId.YgReligiousSchismYEnd, EventOption.One);
+            Assert.Equal(FactionStatus.Disabled, loser.Status);
+            var loserTree = greenWins ? SpiritualUpgradeTreeType.Yellow : SpiritualUpgradeTreeType.Green;
+            Assert.False(player.Resolve<ISpiritualUpgradesService>().GetTree(loserTree).Enabled);
+            var endPerk = greenWins ? PerkType.YgReligiousSchismGreenEnd : PerkType.YgReligiousSchismYellowEnd;
+            Assert.True(player.Resolve<IPerkService>().FindAllByType(endPerk).Any());
         }
 
         [Fact]
