@@ -361,6 +361,12 @@ namespace RALVALOR.Core.Tests
             var discontent = agent.Discontent.Value;
             var fear = agent.Fear.Value;
 
+            // raising them takes the center's influence (the tribe window pays it)
+            Assert.False(stability.CanBeIncremented);
+            Assert.False(tolerance.CanBeIncremented);
+            player.Resolve<IResourceAccountService>().Center.Add(ResourceType.Influence, Math.Max(stability.ChangeCosts, tolerance.ChangeCosts));
+            Assert.True(stability.CanBeIncremented);
+            Assert.True(tolerance.CanBeIncremented);
             stability.Increment();
             tolerance.Increment();
             agent.Discontent.CalculateDiscontent();
