@@ -35,8 +35,18 @@ namespace UnityEngine
 
         public static T FromJson<T>(string json) => (T)FromJson(json, typeof(T));
 
-        public static object FromJson(string json, Type type) =>
-            string.IsNullOrEmpty(json) ? null : FillNulls(JsonConvert.DeserializeObject(json, type, Settings), 0);
+        // As Unity does, malformed JSON is refused with an ArgumentException.
+        public static object FromJson(string json, Type type)
+        {
+            try
+            {
+                return string.IsNullOrEmpty(json) ? null : FillNulls(JsonConvert.DeserializeObject(json, type, Settings), 0);
+            }
+            catch (JsonException e)
+            {
+                throw new ArgumentException("JSON parse error: " + e.Message, e);
+            }
+        }
 
         public static void FromJsonOverwrite(string json, object objectToOverwrite)
         {

@@ -37,15 +37,20 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(savedRound + 4, continued.Tick.Round);
         }
 
-        [Fact]
-        public void SaveGameWithAlteredContentIsRefusedAndANewRunStarts()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void SaveGameWithAlteredContentOrNotJsonIsRefusedAndANewRunStarts(bool cutToAThird)
         {
             var player = Boot();
             player.RunTicks(5);
             player.Tick.Pause();
             player.Save();
             var path = player.Resolve<ISaveGameStorage>().SaveGameFileIncludingPath;
-            File.WriteAllText(path, new Regex("\"round\":\\s*\\d+").Replace(File.ReadAllText(path), "\"round\":400", 1));
+            var content = File.ReadAllText(path);
+            File.WriteAllText(path, cutToAThird
+                ? content.Substring(0, content.Length / 3)
+                : new Regex("\"round\":\\s*\\d+").Replace(content, "\"round\":400", 1));
 
             var continued = Boot(continueRun: true);
 

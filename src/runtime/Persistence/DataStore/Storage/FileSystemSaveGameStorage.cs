@@ -105,10 +105,19 @@ namespace RALVALOR.Core.Persistence
 
         private async UniTask DeserializeSaveGameAsync(string content)
         {
+            Exception exception = null;
             var thread = new System.Threading.Thread(() =>
             {
-                _saveGame = JsonUtility.FromJson<SaveGameDto>(content);
-                SaveGame.ActualSignature = ComputeSignature(content, SaveGame.Signature);
+                try
+                {
+                    _saveGame = JsonUtility.FromJson<SaveGameDto>(content);
+                    SaveGame.ActualSignature = ComputeSignature(content, SaveGame.Signature);
+                }
+                catch (Exception e)
+                {
+                    // kept for the caller: an exception left on this thread would end the process
+                    exception = e;
+                }
             })
             {
                 Name = "DeserializeSaveGame"
@@ -120,6 +129,11 @@ namespace RALVALOR.Core.Persistence
                 () => thread.ThreadState == System.Threading.ThreadState.Stopped,
                 PlayerLoopTiming.Update
             );
+
+            if (exception != null)
+            {
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(exception).Throw();
+            }
         }
 
         private string SignatureStart => GetSignatureStart(_prettyFormat);
