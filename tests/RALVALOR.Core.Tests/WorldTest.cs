@@ -199,7 +199,7 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
-        public void TheMonumentIsPlacedItsAltarBuiltAndAVictimSacrificed()
+        public void TheScheduledCataclysmCreatesTheMonumentItsAltarIsBuiltAndAVictimSacrificed()
         {
             Boot();
             var monuments = Get<IMonumentService>();
@@ -325,8 +325,8 @@ namespace RALVALOR.Core.Tests
             var mushrooms = tiles.GetTilesOfType<MushroomSwampTile>().Select(tile => tile.Resources.Mushrooms).ToList();
             foreach (var swamp in mushrooms)
             {
-                swamp.BeginHarvesting(1, 2);
-                Assert.Equal(2, swamp.EndHarvesting(1));
+                swamp.BeginHarvesting(1, 1);
+                Assert.Equal(1, swamp.EndHarvesting(1));
             }
             var left = mushrooms.Sum(swamp => swamp.Count);
             var rocks = tiles.GetTilesOfType<RockTile>().First().Resources.Rocks;
