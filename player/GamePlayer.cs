@@ -6,12 +6,15 @@ using RALVALOR.Core;
 using RALVALOR.Core.Installers;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.CutScenes.Intro;
 using RALVALOR.Core.Models.Game;
 using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Models.StartingChoices;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Scenes;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util;
+using UniRx;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Zenject;
@@ -19,11 +22,13 @@ using Zenject;
 namespace RALVALOR.Player
 {
     // Does the Unity player's part: the project context from the game's ProjectInstaller, the Main scene (its
-    // SceneContext with the MainSceneInstaller, and the GameLoop) when the game enters it, and the frames.
+    // SceneContext with the MainSceneInstaller, and the GameLoop) when the game enters it, and the frames. It does the
+    // intro video view's part (ends the cut scene) and the starting choice window's (selects an option).
     public class GamePlayer : IDisposable
     {
         private GameObject _mainScene;
         private SceneContext _sceneContext;
+        private string _startingChoice;
 
         public GamePlayer(float frameTime = Tick.StandardTickTime)
         {
@@ -52,9 +57,11 @@ namespace RALVALOR.Player
             Await(saveGameService.LoadAsync());
         }
 
-        // Enters the Main scene and runs its first frame, in which the scene starts (no time has passed yet).
-        public void EnterMainScene()
+        // Enters the Main scene and runs its first frame, in which the scene starts (no time has passed yet). A starting
+        // choice, when shown, gets the option of the given id, else the first option.
+        public void EnterMainScene(string startingChoice = null)
         {
+            _startingChoice = startingChoice;
             Project.Resolve<ISceneLoader>().LoadMainScene();
             var frameTime = UnityEngine.Time.deltaTime;
             UnityEngine.Time.deltaTime = 0f;
@@ -124,6 +131,16 @@ namespace RALVALOR.Player
             _sceneContext.Installers.Add(_mainScene.AddComponent<MainSceneInstaller>());
             _mainScene.AddComponent<GameLoop>();
             _sceneContext.Run();
+
+            var intro = Scene.Resolve<IIntroCutSceneService>();
+            intro.OnIntroCutScenePlayedAsObservable().ObserveOnMainThread().Subscribe(_ => intro.Skip());
+            var startingChoice = Scene.Resolve<IStartingChoiceService>();
+            startingChoice.OnStartingChoiceShown += () =>
+            {
+                var option = _startingChoice ?? startingChoice.Options.First().OptionId;
+                Console.WriteLine($"starting choice: {option}");
+                startingChoice.SelectOption(option);
+            };
         }
 
         private void OnSceneUnloaded(UnityEngine.SceneManagement.Scene scene)

@@ -1,5 +1,8 @@
+using Cysharp.Threading.Tasks;
 using RALVALOR.Core.AutoPlay;
+using RALVALOR.Core.Models.CutScenes.Intro;
 using RALVALOR.Core.Models.Run;
+using RALVALOR.Core.Models.StartingChoices;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Persistence.Autosave;
 using RALVALOR.Core.Telemetry;
@@ -11,7 +14,8 @@ using Zenject;
 
 namespace RALVALOR.Core
 {
-    // The game loop of the Main scene: starts the map (or restores the save game) and advances the world tick by tick.
+    // The game loop of the Main scene: starts the map after the intro cut scene and the starting choice (or restores the
+    // save game) and advances the world tick by tick.
     public class GameLoop : MonoBehaviour
     {
         private IWorldService _worldService;
@@ -22,6 +26,9 @@ namespace RALVALOR.Core
         private ISaveGamePersistenceService _saveGamePersistenceService;
         private IRunService _runService;
         private IMainSceneTelemetryService _mainSceneTelemetryService;
+        private IIntroCutSceneService _introCutSceneService;
+        private IStartingChoiceService _startingChoiceService;
+        private bool _isStarted;
 
         [Inject]
         public void Construct(
@@ -32,7 +39,9 @@ namespace RALVALOR.Core
             ISaveGameService saveGameService,
             ISaveGamePersistenceService saveGamePersistenceService,
             IRunService runService,
-            IMainSceneTelemetryService mainSceneTelemetryService)
+            IMainSceneTelemetryService mainSceneTelemetryService,
+            IIntroCutSceneService introCutSceneService,
+            IStartingChoiceService startingChoiceService)
         {
             _worldService = worldService;
             _tickService = tickService;
@@ -42,9 +51,11 @@ namespace RALVALOR.Core
             _saveGamePersistenceService = saveGamePersistenceService;
             _runService = runService;
             _mainSceneTelemetryService = mainSceneTelemetryService;
+            _introCutSceneService = introCutSceneService;
+            _startingChoiceService = startingChoiceService;
         }
 
-        private void Start()
+        private async UniTask Start()
         {
             if (_saveGameService.ShouldLoadFromSaveGame && _saveGameService.Status.Value == SaveGameStatus.Exists)
             {
@@ -52,7 +63,14 @@ namespace RALVALOR.Core
             }
             else
             {
+                await _introCutSceneService.Play();
+                if (_startingChoiceService.ShouldShow)
+                {
+                    await _startingChoiceService.Show();
+                }
+
                 _worldService.StartMap();
+                _startingChoiceService.ApplyDelayedEffects();
                 _mainSceneTelemetryService.SendRunStartedEvent();
             }
 
@@ -60,12 +78,13 @@ namespace RALVALOR.Core
             _tickService.Tick.OnDayChangedAsObservable()
                 .Subscribe(_ => _mainSceneTelemetryService.SendRunStartOfDayEvent(_tickService.Tick))
                 .AddToScene();
+            _isStarted = true;
         }
 
         private void Update()
         {
             var tick = _tickService.Tick;
-            if (tick.IsPaused)
+            if (!_isStarted || tick.IsPaused)
             {
                 return;
             }

@@ -91,12 +91,14 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         private bool _started;
+        private System.Threading.Tasks.Task _start;
 
         internal void RunAwake()
         {
             Invoke("Awake");
         }
 
+        // An async Start (a UniTask) that fails throws from the next frame, where Unity would log what UniTask reports.
         internal void RunFrame()
         {
             if (!enabled)
@@ -104,17 +106,23 @@ namespace UnityEngine
             if (!_started)
             {
                 _started = true;
-                Invoke("Start");
+                _start = Invoke("Start") is Cysharp.Threading.Tasks.UniTask start ? start.AsTask() : null;
+            }
+            else if (_start is { IsFaulted: true })
+            {
+                var failed = _start;
+                _start = null;
+                failed.GetAwaiter().GetResult();
             }
             Invoke("Update");
         }
 
-        private void Invoke(string method)
+        private object Invoke(string method)
         {
             var methodInfo = GetType().GetMethod(method,
                 System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic,
                 null, Type.EmptyTypes, null);
-            methodInfo?.Invoke(this, null);
+            return methodInfo?.Invoke(this, null);
         }
     }
 

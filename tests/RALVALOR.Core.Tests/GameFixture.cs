@@ -9,7 +9,8 @@ using Xunit;
 namespace RALVALOR.Core.Tests
 {
     // Boots the game as the player does, in a data folder of its own, runs its first tick, and shuts it down after
-    // the test.
+    // the test. The starting choice gets the given option: by default MoreResources, which keeps the tribe that the
+    // scene's data starts with (the first option offered would be a random one).
     public abstract class GameTest : IDisposable
     {
         private readonly string _dataPath = Path.Combine(Path.GetTempPath(), "ralvalor-tests", Guid.NewGuid().ToString());
@@ -19,7 +20,7 @@ namespace RALVALOR.Core.Tests
             Application.persistentDataPath = _dataPath;
         }
 
-        protected GamePlayer Boot(bool continueRun = false)
+        protected GamePlayer Boot(bool continueRun = false, string startingChoice = "MoreResources")
         {
             Player?.Dispose();
             Player = new GamePlayer();
@@ -27,7 +28,7 @@ namespace RALVALOR.Core.Tests
             {
                 Player.Continue();
             }
-            Player.EnterMainScene();
+            Player.EnterMainScene(startingChoice);
             Player.RunTicks(1);
             return Player;
         }

@@ -7,7 +7,6 @@ using RALVALOR.Core.Achievements.Unlocking.Definitions.StrengthInNumbers;
 using RALVALOR.Core.Achievements.Unlocking.Definitions.ThroughTheLongNight;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Balancings.Messages.Events;
-using RALVALOR.Core.Maps;
 using RALVALOR.Core.Models;
 using RALVALOR.Core.Models.Acts;
 using RALVALOR.Core.Models.Agents;
@@ -21,15 +20,14 @@ using RALVALOR.Core.Models.Messages.Notifications;
 using RALVALOR.Core.Models.Messages.Notifications.Definitions;
 using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.Perks.Services;
+using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceStorages;
-using RALVALOR.Core.Models.Run;
 using RALVALOR.Core.Models.StartingChoices;
-using RALVALOR.Core.Models.StartingChoices.Options;
-using RALVALOR.Core.Models.StartingChoices.Options.Effects;
-using RALVALOR.Core.Models.StartingChoices.Options.Effects.AddStartingMembers;
+using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Models.Tiles.Exploration;
 using RALVALOR.Core.Models.Tutorials;
 using RALVALOR.Core.Models.Game;
+using RALVALOR.Core.Scenes;
 using RALVALOR.Core.Time;
 using RALVALOR.Core.Util;
 using RALVALOR.Player;
@@ -366,90 +364,67 @@ namespace RALVALOR.Core.Tests
         // ---- Job 26: starting choices ----
 
         [Fact]
-        public void StartingChoiceAppliesTheSelectedOptionsEffects()
+        public void NewRunStartsWithTheSelectedStartingChoice_UnknownOptionChangesNothing()
         {
-            var player = Boot();
-            var startingChoice = player.Resolve<IStartingChoiceService>();
-            var map = player.Resolve<MapConfiguration>();
-            var members = map.NumberOfAgents;
-            Assert.False(startingChoice.ShouldShow); // the development settings leave it out
-            var shown = false;
-            startingChoice.OnStartingChoiceShown += () => shown = true;
+            // a first run already shows the choice: the run count counts it
+            var player = Boot(startingChoice: "MoreMembers");
+            var agents = player.Resolve<IAgentService>().AliveAgents.Count;
+            var stone = player.Resolve<IResourceAccountService>().Center.Amount(ResourceType.Stone);
+            Assert.Contains(CenterForest(player), player.Resolve<ITileExplorationService>().HiddenPositions.Contains);
 
-            var show = startingChoice.Show();
-            player.RunFrame();
-            Assert.True(shown);
-            Assert.False(show.AsTask().IsCompleted);
-            var effect = Assert.Single(startingChoice.GetEffects("MoreMembers"));
-            Assert.IsType<AddStartingMembersEffectResult>(effect);
-            Assert.Equal(StartingChoiceEffectApplicationTiming.Instant, effect.ApplicationTiming);
-
-            startingChoice.SelectOption("MoreMembers");
-            startingChoice.ApplyDelayedEffects();
-            player.Await(show);
-            Assert.Equal(members + 2, map.NumberOfAgents);
-        }
-
-        [Fact]
-        public void DelayedStartingChoiceEffectsWaitForTheMap_UnknownOptionChangesNothing()
-        {
-            var player = Boot();
-            var map = player.Resolve<MapConfiguration>();
-            var members = map.NumberOfAgents;
-            var startingChoice = player.Resolve<IStartingChoiceService>();
-            var show = startingChoice.Show();
+            // the next run: an unknown option is refused, and the run waits for an option without a tick
             var log = new CapturingLogger();
             RALVALOR.Core.Util.Logging.Logger.Instance = log;
             try
             {
-                startingChoice.SelectOption("NoSuchOption");
-                Assert.Empty(startingChoice.GetEffects("NoSuchOption"));
+                player.EnterMainScene("NoSuchOption");
             }
             finally
             {
                 RALVALOR.Core.Util.Logging.Logger.Instance = Debug.unityLogger;
             }
             player.RunFrame();
-            Assert.False(show.AsTask().IsCompleted);
-            Assert.Equal(members, map.NumberOfAgents);
             Assert.Contains(log.Warnings, line => line.Contains("No option with id NoSuchOption found"));
+            Assert.Equal(0, player.Tick.Round);
+            Assert.Empty(player.Resolve<IAgentService>().AliveAgents);
 
-            // an option whose effect waits for the generated map: the forest of the center is revealed
-            var definitions = JsonUtility.FromJson<StartingChoiceOptionDefinitions>(
-                "{\"definitions\": [" +
-                "{\"optionId\": \"Scouts\", \"icon\": {}, \"effects\": [{\"$type\": \"RALVALOR.Core.Models.StartingChoices.Options.Effects.RevealTilesOfTypeInCenter.RevealTilesOfTypeInCenterEffect, RALVALOR.Core\", \"tileType\": 1}]}," +
-                "{\"optionId\": \"A\", \"icon\": {}, \"effects\": []}, {\"optionId\": \"B\", \"icon\": {}, \"effects\": []}]}");
-            var scouts = new StartingChoiceService(definitions, new Balancing(), player.Resolve<IRunService>(), player.Resolve<IStartingChoiceEffects>());
-            scouts.Initialize();
-            var exploration = player.Resolve<ITileExplorationService>();
-            var explored = exploration.ExploredPositions.Count;
-
-            scouts.SelectOption("Scouts");
-            Assert.Equal(explored, exploration.ExploredPositions.Count);
-            scouts.ApplyDelayedEffects();
-            var revealed = exploration.ExploredPositions.Count;
-            Assert.True(revealed > explored);
+            player.Resolve<IStartingChoiceService>().SelectOption("FewerMembers");
+            player.RunTicks(1);
+            Assert.Equal(agents - 3, player.Resolve<IAgentService>().AliveAgents.Count);
+            Assert.Equal(stone + 100, player.Resolve<IResourceAccountService>().Center.Amount(ResourceType.Stone));
+            // its delayed effect, once the map exists: the forest of the center is revealed
+            var forest = CenterForest(player);
+            Assert.NotEmpty(forest);
+            Assert.DoesNotContain(forest, player.Resolve<ITileExplorationService>().HiddenPositions.Contains);
         }
 
         // ---- Job 27: intro cut scene ----
 
         [Fact]
-        public void IntroCutScenePlaysUntilSkipped()
+        public void NewRunPlaysTheIntroCutSceneUntilSkippedBeforeTheMapStarts()
         {
             var player = Boot();
-            var intro = player.Resolve<IIntroCutSceneService>();
-            Assert.Throws<InvalidOperationException>(() => intro.Skip());
-            var played = false;
-            intro.OnIntroCutScenePlayed += () => played = true;
+            // the next run, watched from the entry into its scene (before the scene's first frame)
+            var agentsWhenSkipped = -1;
+            player.Project.Resolve<ISceneLoader>().OnSceneEnter += _ =>
+            {
+                var intro = player.Resolve<IIntroCutSceneService>();
+                Assert.Throws<InvalidOperationException>(() => intro.Skip());
+                intro.OnIntroCutScenePlayedAsObservable().ObserveOnMainThread() // after the player's skip
+                    .Subscribe(_ => agentsWhenSkipped = player.Resolve<IAgentService>().AliveAgents.Count);
+            };
 
-            var play = intro.Play();
-            player.RunFrame();
-            Assert.True(played);
-            Assert.False(play.AsTask().IsCompleted);
-
-            intro.Skip();
-            player.Await(play);
+            player.EnterMainScene();
+            Assert.Equal(0, agentsWhenSkipped);
+            Assert.NotEmpty(player.Resolve<IAgentService>().AliveAgents);
+            Assert.Throws<InvalidOperationException>(() => player.Resolve<IIntroCutSceneService>().Skip());
         }
+
+        private static HashSet<Position> CenterForest(GamePlayer player) =>
+            player.Resolve<ITileService>().GetForQuadrant(QuadrantId.Center)
+                .Where(tile => tile.Type == TileType.Forest)
+                .Select(tile => tile.Position)
+                .ToHashSet();
 
         // Sets the tick to one before the given round and runs that round's tick.
         private static void JumpTo(GamePlayer player, int round)
