@@ -359,7 +359,7 @@ namespace RALVALOR.Core.Tests
             upgrade.Modifications.All(modifications => modifications.FindAllById(upgrade.Definition.Type).Any());
 
         [Fact]
-        public void SpiritualPointsUnlockTheGreenTreeUpToTwiceBornWhichBringsTheDisappearedBack()
+        public void SpiritualPointsUnlockTheGreenTreeUpToTwiceBornWhichBringsTheDisappearedBackOnce()
         {
             var player = Boot();
             var tree = GreenTree;
@@ -387,27 +387,31 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(3f, Center.Amount(ResourceType.Relic));
             Assert.True(tree.NextUpgradeIsFinal);
             Assert.False(modifiers.Agent.SpiritualUpgrades.TwiceBornActive);
+            var lostBefore = agents[2];
+            lostBefore.Disappear(DisappearingReason.Starvation);
+            player.RunTicks(1);
             GatherPointsForNextUpgrade(agents[0]);
             tree.FinalChosen();
             Assert.True(tree.IsUnlocked(SpiritualUpgradeType.TwiceBorn));
             Assert.True(modifiers.Agent.SpiritualUpgrades.TwiceBornActive);
+            Assert.False(lostBefore.IsDisappeared);
 
+            // the world's tick in which it disappears is the first of its rebirth time
             var lost = agents[1];
             lost.Disappear(DisappearingReason.Starvation);
-            player.RunTicks(1);
-            var twiceBorn = player.Resolve<ITwiceBornService>();
             var rebirthTime = player.Resolve<SpiritualUpgrades>().TwiceBornUpgrade.TicksUntilRebirth;
-            // the world's tick in which it disappeared was the first of its rebirth time
-            for (var tick = 2; tick < rebirthTime; tick++)
-            {
-                twiceBorn.Tick(player.Tick);
-            }
-
+            player.RunTicks(rebirthTime - 1);
             Assert.True(lost.IsDisappeared);
-            twiceBorn.Tick(player.Tick);
+            player.RunTicks(1);
             Assert.False(lost.IsDisappeared);
             Assert.Equal(player.Resolve<SpiritualUpgrades>().TwiceBornUpgrade.DistanceFromFireSpawnRadius, fire.DistanceTo(lost.CurrentPosition));
             Assert.True(player.Resolve<IPerkService>().AgentHasPerk(lost.Id, PerkType.TwiceBorn));
+            Assert.True(player.Resolve<IPerkService>().AgentHasPerk(lostBefore.Id, PerkType.TwiceBorn));
+
+            // no one twice
+            lost.Disappear(DisappearingReason.Starvation);
+            player.RunTicks(rebirthTime);
+            Assert.True(lost.IsDisappeared);
         }
 
         [Fact]
@@ -451,37 +455,6 @@ namespace RALVALOR.Core.Tests
             tree.FirstOptionChosen();
             Assert.Equal(0f, Center.Amount(ResourceType.Relic));
             Assert.Equal(4, tree.ChosenUpgrades.Count);
-        }
-
-        [Fact]
-        public void TwiceBornBringsBackAtOnceWhoDisappearedBeforeButNoOneTwice()
-        {
-            var player = Boot();
-            var tree = GreenTree;
-            var agents = Agents;
-            var lost = agents[1];
-            lost.Disappear(DisappearingReason.Starvation);
-            player.RunTicks(1);
-            var twiceBorn = player.Resolve<ITwiceBornService>();
-            var rebirthTime = player.Resolve<SpiritualUpgrades>().TwiceBornUpgrade.TicksUntilRebirth;
-            for (var tick = 0; tick < rebirthTime; tick++)
-            {
-                twiceBorn.Tick(player.Tick);
-            }
-
-            Assert.True(lost.IsDisappeared);
-            tree.ForceUnlock(SpiritualUpgradeType.TwiceBorn);
-            Assert.False(lost.IsDisappeared);
-            Assert.True(player.Resolve<IPerkService>().AgentHasPerk(lost.Id, PerkType.TwiceBorn));
-
-            lost.Disappear(DisappearingReason.Starvation);
-            player.RunTicks(1);
-            for (var tick = 0; tick < rebirthTime; tick++)
-            {
-                twiceBorn.Tick(player.Tick);
-            }
-
-            Assert.True(lost.IsDisappeared);
         }
 
         #endregion
@@ -598,6 +571,14 @@ namespace RALVALOR.Core.Tests
             }
         }
 
+        // A conflict that heats up within some ticks and is decided within the given ticks, so that the game's own ticks
+        // can play it through.
+        private void ShortenConflicts(IInnerConflict conflict, int duration)
+        {
+            UnityEngine.JsonUtility.FromJsonOverwrite("{\"progressForConflictStart\": 0.1}", Player.Resolve<Balancing>().InnerConflict);
+            UnityEngine.JsonUtility.FromJsonOverwrite($"{{\"duration\": {duration}, \"fightingDurationInTicks\": 10}}", conflict.Definition);
+        }
+
         private void RunTicksUntilFactionsUpdate()
         {
             var frequency = Player.Resolve<Balancing>().Factions.UpdateFrequency;
@@ -647,10 +628,8 @@ namespace RALVALOR.Core.Tests
 
             var innerConflicts = player.Resolve<IInnerConflictService>();
             var schism = innerConflicts.InnerConflicts.Single(conflict => conflict.Definition.Type == InnerConflictType.YgReligiousSchism);
-            for (var tick = 0; tick < Time.Tick.TicksPerDay * 30 && schism.Status != InnerConflictStatus.Ongoing; tick++)
-            {
-                innerConflicts.Tick(player.Tick);
-            }
+            ShortenConflicts(schism, 60);
+            RunTicksUntil(() => schism.Status == InnerConflictStatus.Ongoing, 100);
 
             Assert.Equal(InnerConflictStatus.Ongoing, innerConflicts.GetStatus(InnerConflictType.YgReligiousSchism));
             Assert.True(innerConflicts.IsFactionInAnyConflictOfStatus(FactionType.GreenFaith, InnerConflictStatus.Ongoing));
@@ -662,7 +641,7 @@ namespace RALVALOR.Core.Tests
             while (schism.Status == InnerConflictStatus.Ongoing)
             {
                 var step = schism.Step;
-                innerConflicts.Tick(player.Tick);
+                player.RunTicks(1);
                 if (schism.Step != step)
                 {
                     // the side's option of each scoring event (the green faith's is the first only in Hatred Made Manifest)
@@ -678,10 +657,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(InnerConflictStatus.Fighting, schism.Status);
             Assert.Same(winner, schism.Result.Winner);
             Answer(greenWins ? EventId.YgReligiousSchismGWinFight : EventId.YgReligiousSchismYWinFight, EventOption.One);
-            while (schism.Status == InnerConflictStatus.Fighting)
-            {
-                innerConflicts.Tick(player.Tick);
-            }
+            RunTicksUntil(() => schism.Status == InnerConflictStatus.Resolved, schism.Definition.FightingDurationInTicks + 1);
 
             Assert.Equal(InnerConflictStatus.Resolved, schism.Status);
             Answer(greenWins ? EventId.YgReligiousSchismGEnd : EventId.YgReligiousSchismYEnd, EventOption.One);
@@ -736,10 +712,8 @@ namespace RALVALOR.Core.Tests
             ActivateFaithFactions();
             var innerConflicts = player.Resolve<IInnerConflictService>();
             var schism = innerConflicts.InnerConflicts.Single();
-            for (var tick = 0; tick < Time.Tick.TicksPerDay; tick++)
-            {
-                innerConflicts.Tick(player.Tick);
-            }
+            ShortenConflicts(schism, 1);
+            player.RunTicks(Time.Tick.TicksPerHour);
 
             Assert.Equal(InnerConflictStatus.Inactive, schism.Status);
             Assert.Equal(0f, schism.Progress);
@@ -751,10 +725,10 @@ namespace RALVALOR.Core.Tests
             innerConflicts.AddScore(InnerConflictType.YgReligiousSchism, FactionType.YellowFaith, 2);
             innerConflicts.AddScore(InnerConflictType.YgReligiousSchism, FactionType.GreenFaith, 1);
             Assert.Equal(1, schism.Score);
-            for (var tick = 0; tick < schism.Definition.Duration + 1 && schism.Status == InnerConflictStatus.Ongoing; tick++)
-            {
-                innerConflicts.Tick(player.Tick);
-            }
+            // its one scoring event moves the score by a point
+            player.RunTicks(1);
+            Answer(_shownEvent.EventDefinition.Id, EventOption.One);
+            player.RunTicks(1);
 
             Assert.Equal(InnerConflictStatus.Resolved, schism.Status);
             Assert.True(schism.Result.IsDraw);

@@ -307,11 +307,13 @@ namespace RALVALOR.Core.Tests
         // ---- Job 25: tutorials ----
 
         [Fact]
-        public void TutorialStepsAdvanceAsTheirConditionsAreMetAndFinishEndsIt()
+        public void TutorialStepsAdvanceAsTheirConditionsAreMet_FinishOrTheLastStepEndsIt_StartBeginsAgain()
         {
             var player = Boot();
             var tutorials = player.Resolve<ITutorialsService>();
             var tutorial = tutorials.ActiveTutorial;
+            ITutorial finished = null;
+            tutorials.OnActiveTutorialFinished += t => finished = t;
             Assert.Equal(TutorialId.EarlyGameBasics, tutorial.Id);
             Assert.Equal(TutorialStepId.EarlyGameBasics_Stockpile, tutorial.CurrentStep.Id);
             Assert.False(tutorial.CurrentStep.AllConditionsFulfilled);
@@ -324,24 +326,16 @@ namespace RALVALOR.Core.Tests
             Assert.True(tutorial.CurrentStep.AllConditionsFulfilled);
             tutorials.Continue();
             Assert.Equal(TutorialStepId.EarlyGameBasics_Granary, tutorial.CurrentStep.Id);
-
-            ITutorial finished = null;
-            tutorials.OnActiveTutorialFinished += t => finished = t;
             tutorials.Finish();
             Assert.Same(tutorial, finished);
             Assert.Null(tutorials.ActiveTutorial);
             Assert.False(tutorial.Active);
-        }
 
-        [Fact]
-        public void TutorialFinishesAfterItsLastStepAndStartsAgainAtTheFirst()
-        {
-            var player = Boot();
-            var tutorials = player.Resolve<ITutorialsService>();
-            var tutorial = tutorials.ActiveTutorial;
-            ITutorial finished = null;
-            tutorials.OnActiveTutorialFinished += t => finished = t;
-
+            finished = null;
+            tutorials.Start(TutorialId.EarlyGameBasics);
+            Assert.Same(tutorial, tutorials.ActiveTutorial);
+            Assert.True(tutorial.Active);
+            Assert.Equal(0, tutorial.CurrentStep.Index);
             while (!tutorial.IsLastStep)
             {
                 tutorials.Continue();
@@ -352,11 +346,6 @@ namespace RALVALOR.Core.Tests
             tutorials.Continue();
             Assert.Same(tutorial, finished);
             Assert.Null(tutorials.ActiveTutorial);
-
-            tutorials.Start(TutorialId.EarlyGameBasics);
-            Assert.Same(tutorial, tutorials.ActiveTutorial);
-            Assert.True(tutorial.Active);
-            Assert.Equal(0, tutorial.CurrentStep.Index);
         }
 
         // ---- Job 26: starting choices ----

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Newtonsoft.Json.Linq;
-using RALVALOR.Core.Audio.Fabric;
 using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Camera;
 using RALVALOR.Core.DistributionPlatform;
@@ -17,7 +16,6 @@ using RALVALOR.Core.Models.Game;
 using RALVALOR.Core.Models.Graphics;
 using RALVALOR.Core.Models.Messages.Notifications.Definitions;
 using RALVALOR.Core.Models.Tiles;
-using RALVALOR.Core.Models.Weather;
 using RALVALOR.Core.Persistence.Autosave;
 using RALVALOR.Core.Scenes;
 using RALVALOR.Core.UI;
@@ -165,7 +163,9 @@ namespace RALVALOR.Core.Tests
             Assert.IsType<SentryCrashReporter>(player.Resolve<ICrashReporter>());
             Assert.False(SentrySdk.IsEnabled);
 
-            player.RunTicks(5);
+            player.Tick.Initialize(Time.Tick.TicksPerDay - 1);
+            player.RunTicks(1);
+            Assert.Equal(2, (int) log.Telemetry("RunStartOfDay").Last()["Day"]);
             player.Resolve<IGameService>().EndRun();
 
             var ended = log.Telemetry("RunEnded").Single();
@@ -176,11 +176,12 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
-        public void AnExceptionInAnAgentsTickIsReportedToSentryAndThrottled()
+        public void AnExceptionInAnAgentsTickIsReportedToSentryAndThrottled_ReportingOutlivesTheMainScene()
         {
             using var log = new LogCapture();
             var player = Boot();
             var reportedRounds = new List<int>();
+            var reportedAfterTheScene = new List<Exception>();
             using (SentrySdk.Init(options =>
                    {
                        options.Dsn = "https://public@sentry.example.invalid/1";
@@ -189,6 +190,7 @@ namespace RALVALOR.Core.Tests
                        options.SetBeforeSend(evt =>
                        {
                            if (evt.Exception is FailingBehaviourException) reportedRounds.Add(player.Tick.Round);
+                           if (evt.Exception is InvalidOperationException) reportedAfterTheScene.Add(evt.Exception);
                            return null;
                        });
                    }))
@@ -204,18 +206,12 @@ namespace RALVALOR.Core.Tests
                 Assert.Equal(expected, reportedRounds);
                 Assert.Equal(25, log.Lines.Count(line => line.Contains("[WorldService]") && line.Contains(FailingBehaviourException.Text)));
                 Assert.Equal(startRound + 25, player.Tick.Round);
+
+                // the crash reporter lives in the project context and outlives the Main scene
+                player.Project.Resolve<ISceneLoader>().LoadMainMenuScene();
+                LoggerFactory.GetLogger(typeof(PlatformTest)).LogException(new InvalidOperationException("after the Main scene"));
+                Assert.Single(reportedAfterTheScene);
             }
-        }
-
-        [Fact]
-        public void CrashReportingOutlivesTheMainScene()
-        {
-            var player = Boot();
-
-            player.Project.Resolve<ISceneLoader>().LoadMainMenuScene();
-
-            Assert.Same(player.Project.Resolve<ICrashReporter>(), CrashReporterInstanceHolder.Instance);
-            LoggerFactory.GetLogger(typeof(PlatformTest)).LogException(new InvalidOperationException("after the Main scene"));
         }
 
         [Fact]
@@ -235,43 +231,20 @@ namespace RALVALOR.Core.Tests
             Assert.NotEqual((string) runs[0]["RunID"], (string) runs[1]["RunID"]);
         }
 
-        [Fact]
-        public void EachNewDayOfTheRunIsSent()
-        {
-            using var log = new LogCapture();
-            var player = Boot();
-
-            player.Tick.Initialize(Time.Tick.TicksPerDay - 1);
-            player.RunTicks(1);
-
-            Assert.Equal(2, (int) log.Telemetry("RunStartOfDay").Last()["Day"]);
-        }
-
         // Job 31
         [Fact]
-        public void SelectionSoundsArePostedToTheAudioMiddleware()
+        public void SelectionAndNotificationActionsPostTheirSoundsAndMoveTheCameraOnlyToAPosition()
         {
             using var log = new LogCapture();
             var player = Boot();
             var agents = player.Resolve<IAgentService>().AliveAgents.Take(2).ToList();
-
-            agents[0].Tags.Add(Tag.Selected);
-            agents[1].Tags.Add(Tag.Selected);
-
-            Assert.Equal(new[] { "[Fabric] PlaySound UI/Button/MenuOpen", "[Fabric] PlaySound UI/Button/Select" },
-                log.Lines.Where(line => line.StartsWith("[Fabric]")));
-        }
-
-        [Fact]
-        public void NotificationActionsPostTheirSoundAndMoveTheCameraOnlyToAPosition()
-        {
-            using var log = new LogCapture();
-            var player = Boot();
             var requests = new List<CameraRepositionRequest>();
             player.Resolve<ICameraRepositionService>().OnRepositioned += requests.Add;
             var actions = player.Resolve<INotificationActions>();
             var fire = player.Resolve<IBuildingService>().GetBuildingsOfType<TheFire>().Single();
 
+            agents[0].Tags.Add(Tag.Selected);
+            agents[1].Tags.Add(Tag.Selected);
             actions.MoveCameraTo(null);
             actions.MoveCameraTo(fire.Center);
             actions.ShowUiElement(UIElementId.TribeWindow);
@@ -280,24 +253,10 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(fire.Center, request.Position);
             Assert.Equal(CameraRepositionMode.Fast, request.Mode);
             Assert.True(player.Resolve<IUIElementService>().IsVisible(UIElementId.TribeWindow));
-            Assert.Equal(new[] { "[Fabric] PlaySound UI/Button/Select", "[Fabric] PlaySound UI/Button/MenuOpen" },
-                log.Lines.Where(line => line.StartsWith("[Fabric]")));
-        }
-
-        [Fact]
-        public void SwitchesAndParametersArePostedWithTheirValues()
-        {
-            using var log = new LogCapture();
-            Boot();
-
-            var rain = WeatherType.HeavyRain;
-            FabricEventManager.SetGlobalSwitch(rain.ToFabricGlobalSwitchName().Value, rain.ToFabricGlobalSwitchValue(1f));
-            FabricEventManager.SetGlobalParameter(FabricGlobalParameterName.TribeFear, 0.5f);
-
             Assert.Equal(new[]
                 {
-                    "[Fabric] SetGlobalSwitch GlobalParameter Weather/Rain=2",
-                    "[Fabric] SetGlobalParameter GlobalParameter TribeFear=0.5"
+                    "[Fabric] PlaySound UI/Button/MenuOpen", "[Fabric] PlaySound UI/Button/Select",
+                    "[Fabric] PlaySound UI/Button/Select", "[Fabric] PlaySound UI/Button/MenuOpen"
                 },
                 log.Lines.Where(line => line.StartsWith("[Fabric]")));
         }

@@ -65,18 +65,25 @@ namespace RALVALOR.Core.Tests
         {
             var player = Boot();
             var options = player.Resolve<IAutoSaveOptionRepository>();
-            var autoSave = player.Resolve<IAutoSaveService>();
-            var storage = player.Resolve<ISaveGameStorage>();
 
             Assert.Equal(AutoSaveOption.Disabled, options.SelectedAutoSaveOption);
-            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay)));
-            Assert.False(storage.SaveGameExists);
-
+            Assert.False(SavedAt(player, Tick.TicksPerDay));
             options.SetAutoSaveOption(AutoSaveOption.OncePerDay);
-            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay - 1)));
-            Assert.False(storage.SaveGameExists);
-            player.Await(autoSave.Tick(new Tick(Tick.TicksPerDay)));
-            Assert.True(storage.SaveGameExists);
+            Assert.False(SavedAt(player, 2 * Tick.TicksPerDay - 1));
+            Assert.True(SavedAt(player, 2 * Tick.TicksPerDay));
+        }
+
+        // Plays the given round, then the frames that a save started in it takes (the game is paused while it saves).
+        private static bool SavedAt(GamePlayer player, int round)
+        {
+            player.Tick.Initialize(round - 1);
+            player.RunTicks(1);
+            while (player.Tick.IsPaused)
+            {
+                player.RunFrame();
+                System.Threading.Thread.Sleep(1);
+            }
+            return player.Resolve<ISaveGameStorage>().SaveGameExists;
         }
 
         private static string State(GamePlayer player)
