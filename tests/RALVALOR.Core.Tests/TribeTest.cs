@@ -418,8 +418,8 @@ namespace RALVALOR.Core.Tests
             for (var tick = 0; tick < 120 && !(herdHunted && meatArrived && born > 0); tick++)
             {
                 player.RunTicks(1);
-                // a member's death sends the herd fleeing
-                herdHunted |= herd.FlightDestination != null;
+                // a member's death sends the herd fleeing (the hunter may hunt one of the map's herds instead)
+                herdHunted |= animals.Herds.Any(hunted => hunted.FlightDestination != null);
                 meatArrived |= huntersHall.MeatStorage.Amount(ResourceType.Meat) > 0
                                || hunter.Bag.Amount(ResourceType.Meat) > 0;
             }
