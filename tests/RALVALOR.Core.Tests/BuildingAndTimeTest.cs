@@ -246,7 +246,8 @@ namespace RALVALOR.Core.Tests
             var lumberCamp = (LumberCamp)producers[0];
             var mostWoodInTheCamp = 0f;
             var produced = new[] { ResourceType.Wood, ResourceType.Stone, ResourceType.Food };
-            for (var i = 0; i < 200 && !produced.All(type => income.GetValueOrDefault(type) > 0); i++)
+            // Within a day every worker has had its night's sleep (the run starts at midnight) and has delivered.
+            for (var i = 0; i < Tick.TicksPerDay && !produced.All(type => income.GetValueOrDefault(type) > 0); i++)
             {
                 player.RunTicks(1);
                 mostWoodInTheCamp = Math.Max(mostWoodInTheCamp, lumberCamp.LocalStorage.Amount(ResourceType.Wood));
@@ -363,13 +364,18 @@ namespace RALVALOR.Core.Tests
             var placed = new List<BuildingType>();
             Resolve<IBuildingService>().OnBuildingPlacedAsObservable().Subscribe(building => placed.Add(building.Type));
 
-            player.RunTicks(30);
-
             var order = new[]
             {
                 BuildingType.Stockpile, BuildingType.LumberCamp, BuildingType.LumberCamp, BuildingType.LumberCamp,
-                BuildingType.LumberCamp, BuildingType.Granary, BuildingType.HuntersHall, BuildingType.Tent, BuildingType.Tent
+                BuildingType.LumberCamp, BuildingType.Granary, BuildingType.HuntersHall, BuildingType.Tent, BuildingType.Tent,
+                BuildingType.LumberCamp, BuildingType.LumberCamp, BuildingType.StonePit, BuildingType.CropFarm
             };
+            // The starting resources pay for all of them: on every map they stand within the first day.
+            for (var i = 0; i < Tick.TicksPerDay && placed.Count < order.Length; i++)
+            {
+                player.RunTicks(1);
+            }
+
             Assert.True(placed.Count >= order.Length, $"placed: {string.Join(", ", placed)}");
             Assert.Equal(order, placed.Take(order.Length));
 

@@ -49,10 +49,14 @@ namespace RALVALOR.Core.Tests
             var shown = new List<(int Tick, IEvent Event)>();
             events.OnTriggered += evt => shown.Add((player.Tick.Round, evt));
 
-            // The run has gone on for two days (the events' time conditions hold); a new timespan begins.
-            JumpTo(player, 3000);
+            // The run has gone on for days (the events' time conditions hold) and the Eclipse is over: a new timespan
+            // begins without a disaster, so that the draw is among the act's events, not the disasters' (none of which
+            // is for the Eclipse).
+            var disasters = player.Resolve<IDisasterService>();
+            JumpTo(player, disasters.DisasterEndTicks.Single(end => end.Item1 == DisasterType.Eclipse).Item2);
             var scheduled = RegularEventSchedule(player);
             Assert.Equal(2, scheduled.Count);
+            Assert.False(disasters.GetDisasterAt(scheduled[0]).IsPresent);
             JumpTo(player, scheduled[0]);
 
             var regular = Assert.Single(shown, entry => entry.Tick == scheduled[0] && entry.Event.EventDefinition.Type == EventType.Regular).Event;
