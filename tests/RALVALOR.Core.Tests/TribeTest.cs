@@ -21,6 +21,8 @@ using RALVALOR.Core.Models.Messages.Events.Definitions;
 using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.Perks.Services;
 using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Models.StayOutOfWater;
+using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Models.Tribe.Discontent;
 using RALVALOR.Core.Models.Tribe.Fear;
 using RALVALOR.Core.Models.Tribe.Growth;
@@ -242,6 +244,38 @@ namespace RALVALOR.Core.Tests
             Assert.DoesNotContain(agent, agents.AliveAgents);
             Assert.Contains(agent, agents.DisappearedAgents);
             Assert.Throws<ArgumentOutOfRangeException>(() => deathService.Kill(agents.AliveAgents[0], (DeathType) 99));
+        }
+
+        [Fact]
+        public void WeirdAgentsWithOnlyWaterAroundKeepBeingWeirdWithoutFailingWhileTheTribeStaysOutOfTheWater()
+        {
+            var player = Boot();
+            var agents = player.Resolve<IAgentService>();
+            var tiles = player.Resolve<ITileService>();
+            player.Resolve<IStayOutOfWaterService>().Toggle();
+            var weird = new List<Agent>();
+            // dry tiles in the fire's light, away from buildings and each other, whose neighbours all take water
+            foreach (var tile in player.Resolve<ITheFireService>().TheFire.Center.AtDistance(4).Where(tiles.Exists).Select(tiles.Get))
+            {
+                if (tile.Building.IsPresent || tile.NeighbouringTilesExclusive.Any(neighbour => neighbour.Building.IsPresent)
+                    || weird.Any(agent => agent.CurrentPosition.DistanceTo(tile.Position) < 3))
+                {
+                    continue;
+                }
+                foreach (var neighbour in tile.NeighbouringTilesExclusive)
+                {
+                    neighbour.TileWater.Raise(player.Tick.Round);
+                }
+                var agent = agents.SpawnAgent(tile.Position);
+                player.Resolve<IPerkService>().Add(PerkType.BeingWeird, agent.Id);
+                weird.Add(agent);
+            }
+
+            var log = CaptureLog(() => player.RunTicks(40));
+
+            Assert.NotEmpty(weird);
+            Assert.All(weird, agent => Assert.Equal(BehaviourType.BeingWeird, agent.CurrentBehaviour));
+            Assert.DoesNotContain("[Exception]", log);
         }
 
         // ---- Job 7: the tribe ----
@@ -549,8 +583,10 @@ namespace RALVALOR.Core.Tests
         private static string CaptureLog(Action action)
         {
             var console = Console.Out;
+            var errors = Console.Error;
             var log = new StringWriter();
             Console.SetOut(log);
+            Console.SetError(log);
             try
             {
                 action();
@@ -558,6 +594,7 @@ namespace RALVALOR.Core.Tests
             finally
             {
                 Console.SetOut(console);
+                Console.SetError(errors);
             }
             return log.ToString();
         }

@@ -24,6 +24,7 @@ namespace RALVALOR.Core.Tasks.Special.BeingWeird
                 context.Environment.Pathfinding.Moves
                     .Where(m => context.Environment.Pathfinding.IsExplored(m.To))
                     .Where(m => context.Environment.Pathfinding.PathExists(m.To))
+                    .Cast<Movement?>()
                     .TakeRandomOne()
             )
             .End()
