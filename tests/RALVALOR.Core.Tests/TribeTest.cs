@@ -278,6 +278,21 @@ namespace RALVALOR.Core.Tests
             Assert.DoesNotContain("[Exception]", log);
         }
 
+        [Fact]
+        public void TwoFillingCropsPerksBothAddToTheFoodNeedThatIsSatisfied()
+        {
+            var player = Boot();
+            var perks = player.Resolve<IPerkService>();
+            var food = player.Resolve<IAgentService>().AliveAgents[0].Needs.Food;
+            food.Set(-3);
+
+            perks.Add(PerkType.FillingCrops); // as the Filling Crops event's second option does, twice
+            perks.Add(PerkType.FillingCrops);
+            food.Satisfy(1);
+
+            Assert.Equal(0, food.Value);
+        }
+
         // ---- Job 7: the tribe ----
 
         [Fact]

@@ -92,7 +92,7 @@ namespace RALVALOR.Core.Modifications
                 var secondValue = value();
                 return (firstValue, secondValue) switch
                 {
-                    (int first, int second) => first + second,
+                    (int first, int second) => (object) (first + second),
                     (float first, float second) => first + second,
                     _ => throw new ArgumentException("Only int and float are supported")
                 };
