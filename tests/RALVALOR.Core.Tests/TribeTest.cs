@@ -449,7 +449,11 @@ namespace RALVALOR.Core.Tests
             RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
             var huntersHall = buildings.GetBuildingsOfType<HuntersHall>().First();
             var hunter = huntersHall.Workers.Registrants.First();
-            var center = huntersHall.Center.AtDistance(3).First(position => player.Resolve<RALVALOR.Core.Models.Tiles.ITileService>().Exists(position));
+            // The night horn is on from the start: the tribe, the hunter too, stays in the light, so the hunter reaches
+            // only the animals there. The herd grazes by the fire, where all of its radius is lit.
+            var tiles = player.Resolve<ITileService>();
+            var center = player.Resolve<ITheFireService>().TheFire.Center.AtDistance(3).First(position =>
+                position.WithinDistance(3).All(tile => tiles.Exists(tile) && tiles.Get(tile).Lightable.FireLightIntensity > 0));
 
             var herd = animals.SpawnAntelopeHerd(center, new HerdSize(10, 5, 3));
 
@@ -467,7 +471,8 @@ namespace RALVALOR.Core.Tests
             for (var tick = 0; tick < 120 && !(herdHunted && meatArrived && born > 0); tick++)
             {
                 player.RunTicks(1);
-                // a member's death sends the herd fleeing (the hunter may hunt one of the map's herds instead)
+                // a member's death sends the herd fleeing (the hunter hunts the nearest animal in reach: on some maps
+                // one of the map's herds grazes there too)
                 herdHunted |= animals.Herds.Any(hunted => hunted.FlightDestination != null);
                 meatArrived |= huntersHall.MeatStorage.Amount(ResourceType.Meat) > 0
                                || hunter.Bag.Amount(ResourceType.Meat) > 0;

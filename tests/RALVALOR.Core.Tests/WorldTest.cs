@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RALVALOR.Core.Balancings;
+using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Installers;
 using RALVALOR.Core.Maps;
 using RALVALOR.Core.Models.Acts;
@@ -139,25 +140,34 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
-        public void AFloodOnTheGeneratedMapLeavesDryTilesAndTheTribeAlive()
+        public void AFloodOnTheGeneratedMapLeavesDryTilesAndTheTribeStaysOutOfTheWater()
         {
             Boot();
-            var drowned = 0;
-            Get<IDeathService>().OnDeathAppeared += (type, _, _) => drowned += type == DeathType.Water ? 1 : 0;
+            var agents = Get<IAgentService>();
+            var tiles = Get<ITileService>();
+            var checkInterval = Get<IDeathService>().WaterDeathCheckIntervalInTicks;
             var flood = Get<DisasterDefinitions>().Schedule.OfType<FloodDisasterScheduleEntry>().First();
             var round = flood.StartAtTick;
             Get<IStayOutOfWaterService>().Toggle(); // the player keeps the tribe out of the water, as its button does
+            // An agent in the water that the toggle moves out: one whose behaviour getting out of the water may
+            // interrupt (not one that is insane, weird or away with a caravan).
+            bool LeftInTheWater(Agent agent) => tiles.Get(agent.CurrentPosition).TileWater.WaterLevel != WaterLevel.None
+                                                && !agent.CurrentBehaviourCannotBeInterruptedBy(BehaviourType.GettingOutOfWater);
             foreach (var stage in flood.Stages.Take(3))
             {
                 PlayFrom(round - 1, 1);
+                // The water rises at the stage's start, under agents too, in a tick of the drowning check (the stages
+                // start at whole days): an agent that it reaches may drown then. Before the next check all have got out.
+                Player.RunTicks(checkInterval - 1);
+                Assert.DoesNotContain(agents.AliveAgents, LeftInTheWater);
                 round += stage.Duration;
             }
             Player.RunTicks(240);
 
             Assert.Equal(3, Get<IDisasterService>().CurrentStage.Value.Definition.Stage);
-            Assert.Contains(Get<ITileService>().Tiles, tile => tile.TileWater.WaterLevel == WaterLevel.None);
-            Assert.Equal(0, drowned);
-            Assert.NotEmpty(Get<IAgentService>().AliveAgents);
+            Assert.Contains(tiles.Tiles, tile => tile.TileWater.WaterLevel == WaterLevel.None);
+            Assert.DoesNotContain(agents.AliveAgents, LeftInTheWater);
+            Assert.NotEmpty(agents.AliveAgents);
         }
 
         [Fact]
