@@ -5,6 +5,7 @@ using RALVALOR.Core.Balancings;
 using RALVALOR.Core.BehaviourTree;
 using RALVALOR.Core.Installers;
 using RALVALOR.Core.Maps;
+using RALVALOR.Core.Maps.Generators.Parameters;
 using RALVALOR.Core.Models.Acts;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
@@ -133,7 +134,9 @@ namespace RALVALOR.Core.Tests
             PlayFrom(14879, 1);
             var alive = Get<IAgentService>().AliveAgents;
             Assert.Equal(DisasterType.Plague, disasters.CurrentDisaster.Value);
-            Assert.Equal((int)Math.Ceiling(alive.Count * 0.1), alive.Count(agent => perks.AgentHasPerk(agent.Id, PerkType.Sick)));
+            // the plague makes its share of the tribe sick with one perk; the sick may pass it on when they interact
+            var plague = perks.FindAllByType(PerkType.Sick).OrderBy(perk => perk.Id).First();
+            Assert.Equal((int)Math.Ceiling(alive.Count * 0.1), plague.AgentIdRestrictions.Count);
             PlayFrom(16319, 1);
             Assert.False(disasters.CurrentDisaster.IsPresent);
             Assert.DoesNotContain(Get<IAgentService>().AliveAgents, agent => perks.AgentHasPerk(agent.Id, PerkType.Sick));
@@ -300,13 +303,34 @@ namespace RALVALOR.Core.Tests
         public void EachMapTypeGeneratesAMapAndTheSameSeedGivesTheSameMap()
         {
             Boot();
-            var generated = Enum.GetValues<MapType>().ToDictionary(type => type, type => Generate(type, 7));
+            var generated = Enum.GetValues<MapType>().ToDictionary(type => type, type => Generate(type, 7, Tiles));
             Assert.All(generated.Values, tiles => Assert.NotEmpty(tiles));
-            Assert.Equal(generated[MapType.GeneratedMap], Generate(MapType.GeneratedMap, 7));
+            Assert.Equal(generated[MapType.GeneratedMap], Generate(MapType.GeneratedMap, 7, Tiles));
         }
 
-        // A Main scene of its own, from the game's installer, where MapTypeFactory makes the map of the given type.
-        private static IDictionary<Position, (TileType, TileStyle, int)> Generate(MapType type, int seed)
+        [Fact]
+        public void EachHerdOfAQuadrantIsPlacedWhereNoOtherHerdIs()
+        {
+            Boot();
+            // six herds of the centre quadrant, each drawn among the six places next to the quadrant's centre
+            var herd = "{\"distanceFromCenterCondition\": true, \"minDistance\": 1, \"maxDistance\": 1}";
+            var herds = $"{{\"antelopeHerds\": [{string.Join(", ", Enumerable.Repeat(herd, 6))}]}}";
+
+            var nextToTheCentre = Generate(MapType.GeneratedMap, 7,
+                container => container.Resolve<IAnimalService>().Herds.Select(placed => Position.Of(placed.ToDto().Center))
+                    .Where(center => center.DistanceTo(container.Resolve<IMapShapeService>().Shape.Center) == 1).ToList(),
+                container => JsonUtility.FromJsonOverwrite(herds, container.Resolve<MapGeneratorParameter>().CenterQuadrantResources));
+
+            Assert.Equal(6, nextToTheCentre.Distinct().Count());
+        }
+
+        private static IDictionary<Position, (TileType, TileStyle, int)> Tiles(DiContainer container) =>
+            container.Resolve<ITileService>().Tiles
+                .ToDictionary(tile => tile.Position, tile => (tile.Type, tile.Style, tile.Resources.TotalResourceCount));
+
+        // A Main scene of its own, from the game's installer, where MapTypeFactory makes the map of the given type
+        // (with the map generator's parameters set up as given).
+        private static T Generate<T>(MapType type, int seed, Func<DiContainer, T> result, Action<DiContainer> setUp = null)
         {
             var scene = new GameObject("Main");
             var context = scene.AddComponent<SceneContext>();
@@ -315,10 +339,10 @@ namespace RALVALOR.Core.Tests
             try
             {
                 JsonUtility.FromJsonOverwrite($"{{\"mapType\":{(int)type}}}", context.Container.Resolve<MapConfiguration>());
+                setUp?.Invoke(context.Container);
                 UnityEngine.Random.InitState(seed);
                 context.Container.Instantiate<MapTypeFactory>().Create().StartAsync().IterateAll();
-                return context.Container.Resolve<ITileService>().Tiles
-                    .ToDictionary(tile => tile.Position, tile => (tile.Type, tile.Style, tile.Resources.TotalResourceCount));
+                return result(context.Container);
             }
             finally
             {

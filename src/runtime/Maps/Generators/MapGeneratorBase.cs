@@ -597,7 +597,7 @@ namespace RALVALOR.Core.Maps.Generators
         {
             var center = MapShape.GetQuadrant(quadrantId).Center;
             var position = MapShape.GetQuadrant(quadrantId).Positions
-                .Where(p => parameter.HasCorrectDistanceFromCenter(center, p))
+                .Where(p => parameter.HasCorrectDistanceFromCenter(center, p) && !AntelopeHerds.ContainsKey(p))
                 .TakeRandomOne();
             var size = Random.Range(parameter.NumberOfAnimalsMin, parameter.NumberOfAnimalsMax + 1);
             AntelopeHerds.Add(position, new HerdSize(parameter.Capacity, size, parameter.Radius));
