@@ -246,8 +246,9 @@ namespace RALVALOR.Core.Tests
             var lumberCamp = (LumberCamp)producers[0];
             var mostWoodInTheCamp = 0f;
             var produced = new[] { ResourceType.Wood, ResourceType.Stone, ResourceType.Food };
-            // Within a day every worker has had its night's sleep (the run starts at midnight) and has delivered.
-            for (var i = 0; i < Tick.TicksPerDay && !produced.All(type => income.GetValueOrDefault(type) > 0); i++)
+            // Within a day every worker has had its night's sleep (the run starts at midnight) and has delivered. The
+            // stockpile's worker may bring in another lumber camp's wood (AutoPlay places some) before this camp's first.
+            for (var i = 0; i < Tick.TicksPerDay && !(produced.All(type => income.GetValueOrDefault(type) > 0) && mostWoodInTheCamp > 0); i++)
             {
                 player.RunTicks(1);
                 mostWoodInTheCamp = Math.Max(mostWoodInTheCamp, lumberCamp.LocalStorage.Amount(ResourceType.Wood));
