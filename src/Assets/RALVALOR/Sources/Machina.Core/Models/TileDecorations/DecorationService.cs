@@ -102,7 +102,7 @@ namespace RALVALOR.Core.Models.TileDecorations
                         {
                             if (!DecorationCanBePlacedAt(tile))
                             {
-                                throw new ArgumentException($"Cannot place decoration at {tile}");
+                                continue;
                             }
 
                             var decorationType = tileTypeBiomeSettings.GetSelection();
