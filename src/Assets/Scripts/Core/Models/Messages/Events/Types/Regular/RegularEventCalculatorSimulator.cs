@@ -45,7 +45,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Types.Regular {
         private int EventsToSimulatePerAct => _eventsToSimulate / _allActs.Count;
 
         private ActId GetCurrentActForSimulation() {
-            int index = _currentEventStep / EventsToSimulatePerAct;
+            int index = System.Math.Min(_currentEventStep / EventsToSimulatePerAct, _allActs.Count - 1);
             return _allActs[index];
         }
 
