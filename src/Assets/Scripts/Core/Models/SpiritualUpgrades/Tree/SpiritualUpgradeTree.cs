@@ -301,7 +301,15 @@ namespace RALVALOR.Core.Models.SpiritualUpgrades.Tree
             {
                 throw new ArgumentException($"Progress {SpiritualPointsCurrent} must not be less than {SpiritualPointsGoal}");
             }
-            SpiritualPointsCurrent -= SpiritualPointsGoal;
+            if (HasFreeUpgrade)
+            {
+                FreeUpgrades--;
+            }
+            else
+            {
+                _mainResourceStorage.Remove(ResourceType.Relic, RelicsGoal);
+                SpiritualPointsCurrent -= SpiritualPointsGoal;
+            }
             AddUpgrade(FinalOption);
         }
 
