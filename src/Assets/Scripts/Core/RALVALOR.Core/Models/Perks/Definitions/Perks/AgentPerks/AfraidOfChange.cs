@@ -40,7 +40,7 @@ namespace RALVALOR.Core.Models.Perks.Definitions.Perks.AgentPerks
         public override IEnumerable<IModifications> GetModifications(Balancing.Modifiers modifiers)
         {
             yield return modifiers.Agent.Discontent.Modifications;
-            yield return modifiers.Agent.Opinions.ImprovementFaction.OffsetModifications;
+            yield return modifiers.Agent.Opinions.ControlFaction.OffsetModifications;
         }
     }
 }
