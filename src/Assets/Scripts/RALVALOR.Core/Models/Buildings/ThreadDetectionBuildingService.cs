@@ -47,7 +47,7 @@ namespace RALVALOR.Core.Models.Buildings
 		{
 			_threadDetector.Mark("PlaceBuilding-2");
 
-			_buildingService.PlaceBuilding(building, true);
+			_buildingService.PlaceBuilding(building, skipChecks);
 		}
 
 		public void PlaceBuilding<T>(T building) where T : IBuilding
