@@ -29,7 +29,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                 ResourceType.RedMedicine,
                 FrontEquipment.RedMedicine,
                 balancing => balancing.Buildings.RedMedicineFarm.Task,
-                modifiers => modifiers.Buildings.YellowMedicineFarm.Task,
+                modifiers => modifiers.Buildings.RedMedicineFarm.Task,
                 environment => environment.Poppies,
                 BehaviourStep.RedMedicineFarm_DeliveringRedMedicine,
                 BehaviourStep.RedMedicineFarm_DeliveringRedMedicineToAccount,
