@@ -84,7 +84,12 @@ namespace RALVALOR.Core.Models.Tutorials {
 		}
 
 		public void Load() {
-			_repository.FindAll().ForEach(dto => _tutorialsById[dto.Id]?.Initialize(dto.Active, dto.CurrentStepIndex));
+			_repository.FindAll().ForEach(dto => {
+				ITutorial tutorial;
+				if (_tutorialsById.TryGetValue(dto.Id, out tutorial)) {
+					tutorial.Initialize(dto.Active, dto.CurrentStepIndex);
+				}
+			});
 			ResumeActiveTutorial();
 		}
 	}
