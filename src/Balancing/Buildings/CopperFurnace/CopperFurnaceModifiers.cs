@@ -15,7 +15,7 @@ namespace RALVALOR.Core.Balancings.Buildings.CopperFurnace
 
         public ISinglePropertyFloatModifications RequiredWoodPerProductionCycleModifications { get; }
         
-        public CopperFurnaceModifiers() : base(BuildingType.CopperOreMine)
+        public CopperFurnaceModifiers() : base(BuildingType.CopperFurnace)
         {
             RequiredWoodPerProductionCycleModifications = new SinglePropertyFloatModifications<CopperFurnaceModifiers>
             (ModifierCategoryId.CopperFurnaceWoodRequirement ,Models.Buildings.BuildingType.CopperFurnace, 
