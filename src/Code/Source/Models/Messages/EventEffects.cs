@@ -146,7 +146,8 @@ namespace RALVALOR.Core.Models.Messages
             IDictionary<NeedType, int> needs,
             IDictionary<FactionType, int> factionOpinions, int fear = -1)
         {
-            var spawnPosition = _theFireService.TheFire.Center.AtDistance(distanceFromTheFire).TakeRandomOne();
+            var spawnPosition = (_theFireService.TheFire == null ? Position.Origin : _theFireService.TheFire.Center)
+                .AtDistance(distanceFromTheFire).TakeRandomOne();
             for (var i = 0; i < count; i++)
             {
                 var agent = _agentService.SpawnAgent(spawnPosition, QuadrantId.Center);
