@@ -114,7 +114,7 @@ namespace RALVALOR.Core.Models.Agents
                 {
                     return building.Type;
                 });
-            }, () => dto.QuadrantId,
+            }, () => result.QuadrantId,
                () => _tileService.Get(result.CurrentPosition).TileWater.WaterLevel,
                () => result.Factions.AllFactions.ToList(),
                () => result.EmploymentType);
