@@ -147,6 +147,7 @@ namespace RALVALOR.Core.AgentBehaviour
                 
                 var swim = context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => 
                     tile.TileWater.WaterLevel == WaterLevel.High)
+                    && movement != null
                     && context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.NeighbouringTilesExclusive
                             .First(t => t.Position.Equals(movement!.Value.To))
                             .TileWater.WaterLevel == WaterLevel.High);
