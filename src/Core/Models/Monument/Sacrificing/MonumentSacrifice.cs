@@ -89,6 +89,17 @@ namespace RALVALOR.Core.Models.Monument.Sacrificing
             _elapsedSacrificeTicks = dto.ElapsedSacrificeTicks;
             State = dto.State;
             Victim = dto.VictimId == -1 ? null : agentResolver(dto.VictimId);
+
+            if (Victim != null)
+            {
+                var agent = Victim;
+                agent
+                    .OnDisappearedAsObservable()
+                    .Where(tuple => tuple.Item2 != DisappearingReason.SacrificedInMonument)
+                    .TakeWhile(_ => IsVictim(agent.Id))
+                    .Subscribe(_ => PickRandomVictim())
+                    .AddToScene();
+            }
         }
 
         public bool IsVictim(int agentId)
@@ -133,6 +144,7 @@ namespace RALVALOR.Core.Models.Monument.Sacrificing
         private void SetVictim(Agent agent)
         {
             Victim = agent;
+            _elapsedSacrificeTicks = 0;
 
             if (Victim == null)
             {
