@@ -34,7 +34,7 @@ namespace RALVALOR.Core.Models.Tiles.GrowingResources
                 _baseCount = value - _modifiers.ResourceCountOffset;
                 if (countChanged)
                 {
-                    OnCountChanged?.Invoke(oldCount, _baseCount);
+                    OnCountChanged?.Invoke(oldCount, value);
                 }
             }
         }
