@@ -79,8 +79,6 @@ namespace RALVALOR.Core.Models.TradeRoutes
                 throw new ArgumentException($"Passenger {passenger} is already trade passenger");
             }
 
-            passenger.IsTradePassenger = true;
-
             if (passengerToReplace == null)
             {
                 if (Passengers.Count >= NumberOfPassengerSlots)
@@ -88,10 +86,12 @@ namespace RALVALOR.Core.Models.TradeRoutes
                     throw new ArgumentException("Passengers already at capacity");
                 }
 
+                passenger.IsTradePassenger = true;
                 _passengers.Add(passenger);
                 return;
             }
 
+            passenger.IsTradePassenger = true;
             passengerToReplace.IsTradePassenger = false;
             var index = _passengers.IndexOf(passengerToReplace);
             _passengers[index] = passenger;
