@@ -114,7 +114,7 @@ namespace RALVALOR.Core.Models.TradeRoutes
 
                 if (key == resourceType)
                 {
-                    return CapacityPerSlot - key.GetRequiredCapacity() * value >= amount;
+                    return CapacityPerSlot - key.GetRequiredCapacity() * value >= key.GetRequiredCapacity() * amount;
                 }
             }
 
