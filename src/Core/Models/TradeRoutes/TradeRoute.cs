@@ -202,7 +202,7 @@ namespace RALVALOR.Core.Models.TradeRoutes
 
             IsDisabled = true;
 
-            StopRoute();
+            if (Status != TradeRouteStatus.Stopped) StopRoute();
 
             var agent = _tradePostWorkerFunc(Id);
 
