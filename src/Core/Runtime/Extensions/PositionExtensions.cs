@@ -82,6 +82,10 @@ namespace RALVALOR.Core.Util
             {
                 xo = -yo - zo;
             }
+            else if (yDiff > zDiff)
+            {
+                yo = -xo - zo;
+            }
             else
             {
                 zo = -xo - yo;
@@ -296,7 +300,7 @@ namespace RALVALOR.Core.Util
                 }
             }
 
-            return allPositionsWithinOutline;
+            return includeOutline ? allPositionsWithinOutline : allPositionsWithinOutline.Except(outlineSet);
         }
     }
 }
