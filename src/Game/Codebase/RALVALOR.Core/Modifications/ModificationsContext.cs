@@ -147,9 +147,15 @@ namespace RALVALOR.Core.Modifications
 			{
 				CurrentContext = this;
 				CurrentSecondaryContext = secondary;
-				action();
-				CurrentSecondaryContext = null;
-				CurrentContext = null;
+				try
+				{
+					action();
+				}
+				finally
+				{
+					CurrentSecondaryContext = null;
+					CurrentContext = null;
+				}
 			}
 		}
 	}
