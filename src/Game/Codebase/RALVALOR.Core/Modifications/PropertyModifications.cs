@@ -7,6 +7,7 @@ namespace RALVALOR.Core.Modifications
 	public class PropertyModifications
 	{
 		private volatile IReadOnlyList<Modification> _all = new List<Modification>();
+		private volatile IReadOnlyList<Modification> _effective = new List<Modification>();
 
 		public PropertyModifications(Modification modification)
 		{
@@ -20,9 +21,11 @@ namespace RALVALOR.Core.Modifications
 				modification
 			};
 
-			UpdateEffectiveModifications(modifications);
+			var effective = new List<Modification>(modifications);
+			UpdateEffectiveModifications(effective);
 
 			_all = modifications;
+			_effective = effective;
 		}
 
 		public int RemoveAll(Predicate<Modification> predicate)
@@ -31,15 +34,17 @@ namespace RALVALOR.Core.Modifications
 
 			var removed = modifications.RemoveAll(predicate);
 
-			UpdateEffectiveModifications(modifications);
+			var effective = new List<Modification>(modifications);
+			UpdateEffectiveModifications(effective);
 
 			_all = modifications;
+			_effective = effective;
 			return removed;
 		}
 
 		public IReadOnlyList<Modification> FindAll()
 		{
-			return _all;
+			return _effective;
 		}
 
 		private static void UpdateEffectiveModifications(List<Modification> modifications)
