@@ -144,7 +144,10 @@ namespace RALVALOR.Core.BehaviourTree {
 
         public virtual TK GoToBuilding<TBuilding, TOrder>(int id, BehaviourStep step, Func<Context<T>, TBuilding, bool> condition, Func<TBuilding, TOrder> orderByDescending) where TBuilding : IBuilding {
             return Do(id, step, context => {
-                                    TBuilding building = context.Environment.Buildings.All<TBuilding>().Where(b => condition(context, b)).OrderByDescending(orderByDescending).First();
+                                    TBuilding building = context.Environment.Buildings.All<TBuilding>().Where(b => condition(context, b)).OrderByDescending(orderByDescending).FirstOrDefault();
+                                    if (building == null) {
+                                        return Done.Instance;
+                                    }
                                     Movement? movement = context.Environment.Pathfinding.NextTowards(building);
                                     if (movement == null) {
                                         return Done.Instance;
