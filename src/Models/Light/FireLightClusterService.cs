@@ -29,7 +29,8 @@ namespace RALVALOR.Core.Models.Light {
         }
 
         public bool IsInSameCluster(Position position, Position otherPosition) {
-            return ClusterIndex(position) == ClusterIndex(otherPosition);
+            var index = ClusterIndex(position);
+            return index >= 0 && index == ClusterIndex(otherPosition);
         }
 
         public void Initialize() {
