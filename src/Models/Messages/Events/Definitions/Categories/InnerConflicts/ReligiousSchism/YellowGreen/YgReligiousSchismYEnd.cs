@@ -23,7 +23,7 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.InnerConfl
         public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
         {
             effects.AddPerk(PerkType.YgReligiousSchismYellowEnd);
-            effects.AddPerk(PerkType.RunningAwayPerk, new FactionType[1]);
+            effects.AddPerk(PerkType.RunningAwayPerk, new[] {FactionType.GreenFaith});
 
             effects.DisableFaction(FactionType.GreenFaith);
             effects.DisableSpiritualTree(SpiritualUpgradeTreeType.Green);
