@@ -46,7 +46,7 @@ namespace RALVALOR.Core.Models.Tribe.Stability
             -2 => -.25f,
             -1 => -.1f,
             0 => 0f,
-            1 => AgentLossFraction,
+            1 => .1f,
             2 => .25f,
             3 => .25f,
             _ => throw new ArgumentOutOfRangeException()
@@ -69,7 +69,7 @@ namespace RALVALOR.Core.Models.Tribe.Stability
         
         public StabilityDto ToDto()
         {
-            return new StabilityDto(Value);
+            return new StabilityDto(BaseValue);
         }
     }
 }
