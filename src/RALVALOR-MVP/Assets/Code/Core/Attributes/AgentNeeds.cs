@@ -58,7 +58,7 @@ namespace RALVALOR.Core.Attributes
 
         public int EnabledNeeds => GetEnabledNeeds().Count();
 
-        public float Average => (float)GetEnabledNeeds().Average(need => need.Value);
+        public float Average => EnabledNeeds == 0 ? 0f : (float)GetEnabledNeeds().Average(need => need.Value);
 
         public AgentNeedsDto ToDto()
         {
