@@ -7,7 +7,7 @@ namespace RALVALOR.Core.Maps.Shapes
 {
     public class Shape : IShape
     {
-        public Shape() { }
+        public Shape() : this(Enumerable.Empty<Position>()) { }
 
         public Shape(IEnumerable<Position> positions)
         {
