@@ -28,7 +28,7 @@ public class HuntersHall1BoneKnives : BuildingUpgradeDefinition
 
     public HuntersHall1BoneKnives() =>
 
-        tier = TierId.Tier2;
+        tier = TierId.Tier1;
 
 
 
