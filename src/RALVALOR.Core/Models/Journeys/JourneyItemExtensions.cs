@@ -16,7 +16,7 @@ namespace RALVALOR.Core.Models.Journeys
                 JourneyItem.RelaxingHerbs => PerkType.Journey_RelaxingHerbs,
                 JourneyItem.RegalCloak => PerkType.Journey_RegalCloak,
                 JourneyItem.TheSkyDisk => PerkType.Journey_TheSkyDisk,
-                _ => default
+                _ => (PerkType?)null
             };
         }
 
