@@ -21,7 +21,7 @@ namespace RALVALOR.Core.Models
         protected T GetPreviousOf([CanBeNull] T element, IList<T> allElements)
         {
             var previousIndex = allElements.IndexOf(element) - 1;
-            if (previousIndex == -1)
+            if (previousIndex < 0)
                 previousIndex = allElements.Count - 1;
             return allElements[previousIndex];
         }
