@@ -124,7 +124,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                         return false;
                     }
 
-                    return PathExistsToSector(context, closestSector);
+                    return closestSector != null && PathExistsToSector(context, closestSector);
                 })
                 .GoTo(id: 3, step: BehaviourStep.ExplorerPlatform_GoingTowardsUnexploredSector,
                     movementFunc: context =>
