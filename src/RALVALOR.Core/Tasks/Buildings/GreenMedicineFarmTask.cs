@@ -25,7 +25,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             ResourceType.GreenMedicine,
             FrontEquipment.GreenMedicine,
             balancing => balancing.Buildings.GreenMedicineFarm.Task,
-            modifiers => modifiers.Buildings.YellowMedicineFarm.Task,
+            modifiers => modifiers.Buildings.GreenMedicineFarm.Task,
             environment => environment.Toads,
             BehaviourStep.GreenMedicineFarm_DeliveringGreenMedicine,
             BehaviourStep.GreenMedicineFarm_DeliveringGreenMedicineToAccount,
