@@ -42,6 +42,10 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.InnerConfl
             List<Agent> validAgents = environment.Agents
             .Where(agent => 
             agent.Factions.IsInFaction(FactionType.GreenFaith)).ToList();
+            if (validAgents.Count == 0)
+            {
+                return false;
+            }
             context.Agent = validAgents.TakeRandomOne();
             return true;
         }
