@@ -189,7 +189,10 @@ namespace RALVALOR.Core.Models.Agents
         private void AddToAgentsByPosition(Agent agent, Position position)
         {
             InitializeAgentsByPosition(position);
-            _agentsByPosition[position].Add(agent);
+            if (! _agentsByPosition[position].Contains(agent))
+            {
+                _agentsByPosition[position].Add(agent);
+            }
         }
 
         private void RemoveToAgentsByPosition(Agent agent, Position position)
@@ -318,6 +321,7 @@ namespace RALVALOR.Core.Models.Agents
                 foreach ((var agent, var reason) in _agentsToReappear)
                 {
                     DisappearedAgents.Remove(agent);
+                    _agentIdsToDisappear.Remove(agent.Id);
                     ActiveAgents.Add(agent);
                     AliveAgents.Add(agent);
                     InitializeAgentsByPosition(agent);
