@@ -90,6 +90,7 @@ namespace RALVALOR.Core.Models.Journeys {
                     _inventory.Remove(foodSlotIdentifier, amount);
                     FoodChange -= amount;
                     explorer.Needs.Food.Satisfy(_balancing.SatisfyFoodNeedPerFoodAmount);
+                    remainingToSatisfy = 0;
                 }
             }
         }
