@@ -138,6 +138,7 @@ namespace RALVALOR.Core.Models.Rituals
         {
             if (Status == RitualStatus.Preparing)
             {
+                _lastTick = tick.Round;
                 return;
             }
 
