@@ -39,7 +39,7 @@ namespace RALVALOR.Core.Models.Water
         private readonly WaterBlockingElements _waterBlockingElements = new WaterBlockingElements();
         private readonly IDictionary<(Position position, Position otherPosition), bool> _isInSameLandClusterCache = new Dictionary<(Position position, Position otherPosition), bool>();
 
-        private IList<TileCluster> _waterClusterCache = new List<TileCluster>();
+        private IList<TileCluster> _waterClusterCache;
 
         [Inject]
         public WaterService(ITileService tileService, ITickService tickService, IBuildingService buildingService)
