@@ -80,7 +80,7 @@ namespace RALVALOR.Core.UI
             MouseIsOverAgent
             || MouseIsOverBuilding
             || MouseIsOverPlaceBuilding
-            || (MouseIsOverCaravan && MouseIsOverWorldUI)
+            || MouseIsOverCaravan || MouseIsOverWorldUI
             || MouseIsOverLocustHive
             || IsPointerOverGameObject;
 
