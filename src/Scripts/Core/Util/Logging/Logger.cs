@@ -29,14 +29,14 @@ namespace RALVALOR.Core.Util.Logging
             
             if (!skipReporting)
             {
-                CrashReporterInstanceHolder.Instance.Report(exception);
+                CrashReporterInstanceHolder.Instance?.Report(exception);
             }
         }
         
         public void LogException(Exception exception, string message)
         {
             Log($"{message}: {exception}", LoggingLevel.Exception);
-            CrashReporterInstanceHolder.Instance.Report(exception);
+            CrashReporterInstanceHolder.Instance?.Report(exception);
         }
         
         private void Log(object message, LoggingLevel loggingLevel)
