@@ -109,7 +109,7 @@ namespace RALVALOR.Core.Models.Journeys.Events {
 			_chosenOptionIndex,
 			_chosenOptionOutcomeIndex,
 			this.Options.Select(o => o.ToDto()),
-            ChosenOptionOutcomeEffectResults.Select(result => result.ToDto()),
+            (ChosenOptionOutcomeEffectResults ?? Enumerable.Empty<IJourneyEventEffectResult>()).Select(result => result.ToDto()),
 			ContinueOrReturnStatus,
             StatsChanges.ToDto());
 		
