@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Journeys.Perks;
 using RALVALOR.Core.Util.Logging;
@@ -44,7 +45,10 @@ namespace RALVALOR.Core.Models.Journeys.Inventory {
         }
 		
         public void TransferAllToOtherInventory(IJourneyInventory otherInventory) {
-            _inventory.TransferAllToOtherInventory(otherInventory);
+            foreach (var slot in _inventory.Slots.ToArray()) {
+                var amount = slot.Amount;
+                Remove(slot, amount - otherInventory.AddUntilSlotIsFull(slot.Identifier, amount));
+            }
         }
 		
         public int Amount(IJourneyInventorySlotIdentifier identifier) {
@@ -109,7 +113,7 @@ namespace RALVALOR.Core.Models.Journeys.Inventory {
                 while(numberOfPerksToRemove > 0) {
                     numberOfPerksToRemove--;
                     var item = journeyItemSlotIdentifier.Item;
-                    if (_appliedJourneyItemPerks.ContainsKey(item)) {
+                    if (_appliedJourneyItemPerks.ContainsKey(item) && _appliedJourneyItemPerks[item].Count > 0) {
                         _appliedJourneyItemPerks[item][0].RemoveModification();
                         _appliedJourneyItemPerks[item].RemoveAt(0);
                     }
