@@ -28,7 +28,7 @@ namespace RALVALOR.Core.Models.SpiritualUpgrades.Definitions.Upgrades.Yellow
             );
             modifiers.Agent.Movement.MovementTimeModifications.Add(
                 Type,
-                () => movementTimeDecreaseMultiplier
+                () => -movementTimeDecreaseMultiplier
             );
 
             modifiers.Agent.BasicTraits.BasicTraitsDisabledModifications.Enable(Type);
