@@ -563,6 +563,8 @@ namespace RALVALOR.Core.Localization
         {
             var perks =
                 ModificationLocalizationInstanceHolder.PerkService.FindAllByType(perkId.Type).ToList();
+            if (perks.Count == 0)
+                return $"{perkId.Type.ToNameLocaKey().Localize()}: {localizedValue}";
 
             IPerk perk = perks.Count <= 1 ? perks[0] : new GroupedPerk(perks);
             string localizedDecayInfo = perk.Definition is IDecayablePerkDefinition decayable
