@@ -134,7 +134,7 @@ namespace RALVALOR.Core.Util
 
         public static implicit operator Optional<T>(T value)
         {
-            return new Optional<T>(value);
+            return new Optional<T>(value, value != null);
         }
     }
 }
