@@ -287,14 +287,14 @@ namespace RALVALOR.Core.AgentBehaviour
                         {
                             var ritual = spiritLodge.Ritual;
                             if (ritual.Status == RitualStatus.CallingTheTribe)
-                                return true;
+                                return context.Modifiers.Agent.Ritual.CanJoin(ritual);
                             if (ritual is { Status: RitualStatus.Ongoing } && ritual.HasJoined(agent))
                                 return true;
                             if (ritual is { Status: RitualStatus.Cooldown } && ritual.HasJoined(agent))
                                 return true;
                             if (ritual is { Status: RitualStatus.Ending } && ritual.HasJoined(agent))
                                 return true;
-                            return !context.Modifiers.Agent.Ritual.CanJoin(ritual);
+                            return false;
 
                         }))
                         return null;
