@@ -18,7 +18,7 @@ namespace RALVALOR.Core.Models.Perks.Definitions.Perks.TribePerks
 		public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive,int[] agentIdRestrictions, Factions.Philosophical.PhilosophyType[] philosophicalGroupRestrictions, Buildings.BuildingType[] assignedBuildingRestrictions, Quadrants.QuadrantId[] quadrantRestrictions, Factions.FactionType[] factionRestrictions)
 		{
 			modifiers.Buildings.AllBuildings.ProductionOutcomeModifications.Add(
-				perkId, () => productionModification, agentIdRestrictions, philosophicalGroupRestrictions, assignedBuildingRestrictions, quadrantRestrictions, factionRestrictions);
+				perkId, () => Math.Sign(productionModification) * Math.Max(0f, Math.Abs(productionModification) - decayPerTimeUnit * (ticksActive() / decayTimeInTicks)), agentIdRestrictions, philosophicalGroupRestrictions, assignedBuildingRestrictions, quadrantRestrictions, factionRestrictions);
 		}
 
 		public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
@@ -27,7 +27,7 @@ namespace RALVALOR.Core.Models.Perks.Definitions.Perks.TribePerks
 			yield return modifiers.Buildings.AllBuildings.ProductionOutcomeModifications;
 		}
 
-		public float StartingValue => productionModification;
+		public float StartingValue => Math.Abs(productionModification);
 		public float DecayPerTimeUnit => decayPerTimeUnit;
 		public int DecayTimeInTicks => decayTimeInTicks;
 	}
