@@ -59,7 +59,7 @@ namespace RALVALOR.Core.Modifications
 
         public bool HasValue => EffectType != ModificationEffectType.Enabling;
 
-        public bool HasRestrictions => _agentIds.Count > 0
+        public bool HasRestrictions => _agentIds.Count > 0 || _journeyId >= 0
            || _philosophicalGroups.Count > 0 || _assignedBuildingRestrictions.Count > 0 || QuadrantRestrictions.Count > 0
            || WaterLevelRestrictions.Count > 0 || FactionRestrictions.Count > 0 || EmploymentRestrictions.Count > 0;
 
