@@ -59,7 +59,7 @@ namespace RALVALOR.Core.Environments
 
         public bool StorageHasResourcesForActiveDistrict =>
             ActiveDistrict.IsPresent &&
-            GetAccountBuildingForActiveMonumentResource().Account.HasAny(ActiveDistrict.Value.ResourceType);
+            GetAccountBuildingForActiveMonumentResource()?.Account.HasAny(ActiveDistrict.Value.ResourceType) == true;
 
         public IMonumentSacrifice Sacrifice => _monumentService.Monument.Value.Sacrifice;
 
