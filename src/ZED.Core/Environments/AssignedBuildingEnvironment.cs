@@ -27,7 +27,7 @@ namespace RALVALOR.Core.Environments
 
         protected override IEnumerable<Position> InSight<T>(Func<T, bool> condition)
         {
-            if (Subject.AssignedBuilding.IsEmpty || !condition((T)Subject.AssignedBuilding.Value))
+            if (Subject.AssignedBuilding.IsEmpty || !(Subject.AssignedBuilding.Value is T) || !condition((T)Subject.AssignedBuilding.Value))
             {
                 WithRestriction(null);
                 return Enumerable.Empty<Position>();
