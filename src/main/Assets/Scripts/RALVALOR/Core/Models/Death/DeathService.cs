@@ -76,7 +76,7 @@ namespace RALVALOR.Core.Models.Death
 				agent.ModificationsContext.Run(() =>
 				{
 					if (isWaterDeathFulfilled          && _waterDeath.ShouldKill(agent))  Kill(agent, _waterDeath);
-					if (isShadowDeathFulfilled && _shadowDeath.ShouldKill(agent)) Kill(agent, _shadowDeath);
+					else if (isShadowDeathFulfilled && _shadowDeath.ShouldKill(agent)) Kill(agent, _shadowDeath);
 				});
 			});
 		}
