@@ -132,7 +132,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             .IsOnBuilding<IHasMaterialAccountBuilding>((context, building) =>
             {
                 var furnace = (CopperFurnace)context.Subject.AssignedBuilding!.Value;
-                if (building.Account.HasAny(ResourceType.CopperOre))
+                if (building.Account.HasAny(ResourceType.CopperOre) && furnace.GetMaxPossibleAmountNeeded(ResourceType.CopperOre) > 0)
                 {
                     if (furnace.LowCopperOreSupply || !building.Account.HasAny(ResourceType.Wood))
                     {
@@ -167,9 +167,10 @@ namespace RALVALOR.Core.Tasks.Buildings
                 })
             .End()
 
-            .IsOnBuilding<IHasMaterialAccountBuilding>((_, building) =>
+            .IsOnBuilding<IHasMaterialAccountBuilding>((context, building) =>
             {
-                if (building.Account.HasAny(ResourceType.Wood))
+                var furnace = (CopperFurnace)context.Subject.AssignedBuilding!.Value;
+                if (building.Account.HasAny(ResourceType.Wood) && furnace.GetMaxPossibleAmountNeeded(ResourceType.Wood) > 0)
                 {
                     return true;
                 }
@@ -204,7 +205,7 @@ namespace RALVALOR.Core.Tasks.Buildings
             .IsBuildingInSight<IHasMaterialAccountBuilding>((context, building) =>
             {
                 var furnace = (CopperFurnace)context.Subject.AssignedBuilding!.Value;
-                if (building.Account.HasAny(ResourceType.CopperOre))
+                if (building.Account.HasAny(ResourceType.CopperOre) && furnace.GetMaxPossibleAmountNeeded(ResourceType.CopperOre) > 0)
                 {
                     if (furnace.LowCopperOreSupply || !building.Account.HasAny(ResourceType.Wood))
                     {
@@ -217,9 +218,10 @@ namespace RALVALOR.Core.Tasks.Buildings
             .GoToBuilding<IHasMaterialAccountBuilding>(5, BehaviourStep.CopperFurnace_SupplyingCopperOre)
             .End()
 
-            .IsBuildingInSight<IHasMaterialAccountBuilding>((_, building) =>
+            .IsBuildingInSight<IHasMaterialAccountBuilding>((context, building) =>
             {
-                if (building.Account.HasAny(ResourceType.Wood))
+                var furnace = (CopperFurnace)context.Subject.AssignedBuilding!.Value;
+                if (building.Account.HasAny(ResourceType.Wood) && furnace.GetMaxPossibleAmountNeeded(ResourceType.Wood) > 0)
                 {
                     return true;
                 }
