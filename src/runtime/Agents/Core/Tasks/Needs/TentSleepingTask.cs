@@ -22,6 +22,7 @@ namespace RALVALOR.Core.Tasks.Needs
                 context =>
                 {
                     context.Environment.Buildings.DoOn<Tent>(tent => tent.Beds.Unregister(context.Subject));
+                    context.Subject.Visibility.Show();
                     context.Subject.CurrentBehaviour = BehaviourType.None;
                     return Status.Success;
                 }
