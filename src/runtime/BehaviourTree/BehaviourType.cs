@@ -122,7 +122,7 @@ namespace RALVALOR.Core.BehaviourTree
         {
             return behaviourType switch
             {
-                BehaviourType.CopperOreMine => buildingsModifiers.StonePit.Task.ExploreRadiusOffset,
+                BehaviourType.CopperOreMine => buildingsModifiers.CopperOreMine.Task.ExploreRadiusOffset,
                 BehaviourType.CropFarm => buildingsModifiers.CropFarm.Task.ExploreRadiusOffset,
                 BehaviourType.Excavation => buildingsModifiers.Excavation.Task.ExploreRadiusOffset,
                 BehaviourType.ExplorerPlatform => buildingsModifiers.ExplorerPlatform.Task.ExploreRadiusOffset,
