@@ -175,6 +175,12 @@ namespace RALVALOR.Core.Maps.Generators
                     .ToHashSet();
 
                 var position = positions.TakeRandomOne();
+                if (position == null)
+                {
+                    FailureReason = "Could not find initial adjacent position";
+                    return null;
+                }
+
                 result.Clear();
                 result.Add(position);
 
@@ -599,6 +605,12 @@ namespace RALVALOR.Core.Maps.Generators
             var position = MapShape.GetQuadrant(quadrantId).Positions
                 .Where(p => parameter.HasCorrectDistanceFromCenter(center, p) && !AntelopeHerds.ContainsKey(p))
                 .TakeRandomOne();
+            if (position == null)
+            {
+                Logger.LogWarning($"No free position for an antelope herd in quadrant {quadrantId}");
+                return;
+            }
+
             var size = Random.Range(parameter.NumberOfAnimalsMin, parameter.NumberOfAnimalsMax + 1);
             AntelopeHerds.Add(position, new HerdSize(parameter.Capacity, size, parameter.Radius));
         }
