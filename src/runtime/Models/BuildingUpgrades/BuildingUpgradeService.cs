@@ -80,7 +80,8 @@ namespace RALVALOR.Core.Models.BuildingUpgrades
         {
             foreach (var dto in _repository.FindAll())
             {
-                _nodes[dto.Id].RestoreUnlock(dto.NumberOfUnlocks);
+                if (_nodes.TryGetValue(dto.Id, out var node))
+                    node.RestoreUnlock(dto.NumberOfUnlocks);
             }
         }
 
