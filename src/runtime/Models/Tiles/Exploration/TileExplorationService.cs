@@ -398,7 +398,11 @@ namespace RALVALOR.Core.Models.Tiles.Exploration {
                 return;
             }
 
-            if (_permanentlyVisiblePositions[position] > 1) {
+            if (!_permanentlyVisiblePositions.TryGetValue(position, out int count)) {
+                return;
+            }
+
+            if (count > 1) {
                 _permanentlyVisiblePositions[position]--;
                 return;
             }
