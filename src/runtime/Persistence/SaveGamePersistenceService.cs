@@ -63,6 +63,7 @@ namespace RALVALOR.Core.Persistence
             catch (System.Exception e)
             {
                 Logger.LogException(e);
+                _saveGameSaveGamePersistenceStatusService.SetDone();
                 return false;
             }
 
