@@ -1,6 +1,20 @@
 // Stand-in for UnityEngine.SceneManagement (Unity engine, the host): scenes are names; loading one ends the
 // active scene (sceneUnloaded) and makes the new one active (sceneLoaded). The player builds what a scene holds.
+// LoadSceneAsync loads at once; its AsyncOperation is done, and a handler added to `completed` is called at once, as
+// Unity calls one that is added after the operation completed.
 using System;
+
+namespace UnityEngine
+{
+    public class AsyncOperation
+    {
+        public event Action<AsyncOperation> completed
+        {
+            add => value(this);
+            remove { }
+        }
+    }
+}
 
 namespace UnityEngine.SceneManagement
 {
@@ -31,6 +45,12 @@ namespace UnityEngine.SceneManagement
                 sceneUnloaded?.Invoke(_activeScene);
             _activeScene = new Scene { name = sceneName };
             sceneLoaded?.Invoke(_activeScene, mode);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            LoadScene(sceneName, mode);
+            return new AsyncOperation();
         }
     }
 }

@@ -24,11 +24,14 @@ namespace RALVALOR.Core.Scenes
 
             Logger.LogInfo($"Entering scene {sceneId}");
             IsLoading = true;
-            SceneManager.LoadScene(sceneId.ToString());
-            IsLoading = false;
+            AsyncOperation operation = SceneManager.LoadSceneAsync(sceneId.ToString());
+            operation.completed += _ =>
+            {
+                IsLoading = false;
 
-            CurrentSceneId = sceneId;
-            OnSceneEnter?.Invoke(sceneId);
+                CurrentSceneId = sceneId;
+                OnSceneEnter?.Invoke(sceneId);
+            };
         }
 
         public void LoadMainMenuScene() => EnterScene(SceneId.MainMenu);
