@@ -115,7 +115,7 @@ namespace RALVALOR.Core.Models.Messages.Notifications {
 
         public void Load()
         {
-            _repository.FindAll().ForEach(dto =>
+            _repository.FindAll().Where(dto => _definitions.ContainsKey(dto.NotificationId)).ForEach(dto =>
             {
                 if (_definitions[dto.NotificationId].StillDisplay(_tickService.Tick.Round, dto.ShownAtTick))
                 {
