@@ -29,7 +29,7 @@ namespace RALVALOR.Core.Models.Tribe.Tolerance {
 	        }
 
 	        public ToleranceDto ToDto() {
-		        return new ToleranceDto(Value);
+		        return new ToleranceDto(BaseValue);
 	        }
         }
 }
