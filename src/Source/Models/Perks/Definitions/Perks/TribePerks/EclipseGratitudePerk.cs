@@ -17,7 +17,7 @@ namespace RALVALOR.Core.Models.Perks.Definitions.Perks.TribePerks
 
 		public override void Apply(PerkId perkId, Modifiers modifiers, Func<int> ticksActive, int[] agentIdRestrictions, Factions.Philosophical.PhilosophyType[] philosophicalGroupRestrictions, Buildings.BuildingType[] assignedBuildingRestrictions, Quadrants.QuadrantId[] quadrantRestrictions, Factions.FactionType[] factionRestrictions)
 		{
-			modifiers.Agent.Discontent.Modifications.Add(perkId, () => discontentModification, agentIdRestrictions, philosophicalGroupRestrictions, assignedBuildingRestrictions, quadrantRestrictions, factionRestrictions);
+			modifiers.Agent.Discontent.Modifications.Add(perkId, () => discontentModification + this.Decay(ticksActive()), agentIdRestrictions, philosophicalGroupRestrictions, assignedBuildingRestrictions, quadrantRestrictions, factionRestrictions);
 		}
 
 		public override IEnumerable<IModifications> GetModifications(Modifiers modifiers)
@@ -25,7 +25,7 @@ namespace RALVALOR.Core.Models.Perks.Definitions.Perks.TribePerks
 			yield return modifiers.Agent.Discontent.Modifications;
 		}
 
-		public float StartingValue => discontentModification;
+		public float StartingValue => Math.Abs(discontentModification);
 		public float DecayPerTimeUnit => decayPerTimeUnit;
 		public int DecayTimeInTicks => decayTimeInTicks;
 	}
