@@ -33,6 +33,7 @@ using RALVALOR.Core.Models.SpiritualUpgrades.Definitions;
 using RALVALOR.Core.Models.SpiritualUpgrades.Definitions.Upgrades.Green.TwiceBornUpgrade;
 using RALVALOR.Core.Models.SpiritualUpgrades.Tree;
 using RALVALOR.Core.Models.TradeRoutes;
+using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util;
 using Xunit;
 
@@ -225,6 +226,38 @@ namespace RALVALOR.Core.Tests
             Assert.Throws<InvalidOperationException>(() => journey.Start());
         }
 
+        [Fact]
+        public void JourneyWaitingForAnEventOptionIsSaved()
+        {
+            var player = Boot();
+            var journey = Place<ExplorerPlatform>(BuildingType.ExplorerPlatform).Journey;
+            Agents.Take(2).ToList().ForEach(explorer => journey.AddExplorer(explorer));
+            Load(journey, ResourceType.Food, 10);
+            journey.Start();
+
+            Assert.False(NextEvent(journey).WasChosen);
+            player.Save();
+            Assert.True(player.Resolve<ISaveGameStorage>().SaveGameExists);
+        }
+
+        [Fact]
+        public void JourneyStepFeedsAHungryExplorerWhileAnotherIsFull()
+        {
+            Boot();
+            var journey = Place<ExplorerPlatform>(BuildingType.ExplorerPlatform).Journey;
+            Agents.Take(2).ToList().ForEach(explorer => journey.AddExplorer(explorer));
+            Load(journey, ResourceType.Food, 12);
+            journey.Start();
+            var full = journey.Explorers.Registration.Registrants[0];
+            var hungry = journey.Explorers.Registration.Registrants[1];
+            full.Needs.Food.Set(3);
+            hungry.Needs.Food.Set(-3);
+
+            journey.CreateStatsChanges().Calculate();
+
+            Assert.Equal(3, hungry.Needs.Food.Value);
+        }
+
         #endregion
 
         #region Caravans, trade routes and outposts (job 11)
@@ -391,7 +424,9 @@ namespace RALVALOR.Core.Tests
             lostBefore.Disappear(DisappearingReason.Starvation);
             player.RunTicks(1);
             GatherPointsForNextUpgrade(agents[0]);
+            var relicsGoal = tree.RelicsGoal;
             tree.FinalChosen();
+            Assert.Equal(3f - relicsGoal, Center.Amount(ResourceType.Relic));
             Assert.True(tree.IsUnlocked(SpiritualUpgradeType.TwiceBorn));
             Assert.True(modifiers.Agent.SpiritualUpgrades.TwiceBornActive);
             Assert.False(lostBefore.IsDisappeared);
@@ -506,6 +541,24 @@ namespace RALVALOR.Core.Tests
             Assert.Empty(player.Resolve<IPerkService>().FindAllByType(PerkType.EclipseRitualConcluded));
             RunTicksUntil(() => eclipseRituals.EclipseRitual.Status == EclipseRitualStatus.Ending, 80);
             Assert.NotEmpty(player.Resolve<IPerkService>().FindAllByType(PerkType.EclipseRitualConcluded));
+        }
+
+        [Fact]
+        public void AgentsThatMayOnlyAttendRedRitualsDoNotJoinAGreenRitual()
+        {
+            var player = Boot();
+            Center.Add(ResourceType.Wood, 200);
+            Center.Add(ResourceType.Stone, 200);
+            Place<Tent>(BuildingType.Tent);
+            var ritual = Place<SpiritLodge>(BuildingType.SpiritLodge).Ritual;
+            Center.Add(ResourceType.GreenMedicine, 20);
+            ritual.MedicineType = MedicineType.Green;
+            player.Resolve<Modifiers>().Agent.Ritual.OnlyAttendRedMedicineRitualModifications.Enable(this);
+
+            ritual.Start();
+            RunTicksUntil(() => ritual.Status == RitualStatus.Ongoing, 60);
+
+            Assert.All(ritual.Attendees, agent => Assert.True(agent.IsAssignedTo(BuildingType.SpiritLodge)));
         }
 
         [Fact]

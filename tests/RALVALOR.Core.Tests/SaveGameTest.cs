@@ -1,9 +1,15 @@
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models.Agents;
+using RALVALOR.Core.Models.BuildingUpgrades;
+using RALVALOR.Core.Models.BuildingUpgrades.Definitions;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Models.Tribe.Stability;
+using RALVALOR.Core.Models.Tribe.Tolerance;
+using RALVALOR.Core.Models.Water;
 using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Persistence.Autosave;
 using RALVALOR.Core.Time;
@@ -35,6 +41,65 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(uninterrupted, State(continued));
             continued.RunTicks(3);
             Assert.Equal(savedRound + 4, continued.Tick.Round);
+        }
+
+        [Fact]
+        public void SaveHoldingAnUpgradeThatIsNoLongerConfiguredContinuesWithTheSameState()
+        {
+            var player = Boot();
+            player.RunTicks(20);
+            player.Tick.Pause();
+            // as a save game of an earlier version holds it
+            player.Resolve<ISaveGamePersistenceService>().Persist();
+            var upgrades = player.Resolve<IBuildingUpgradeRepository>();
+            upgrades.Save(new BuildingUpgradeDto((BuildingUpgradeType)999, 1));
+            upgrades.Write(player.Resolve<ISaveGameService>().SaveGame.GameData);
+            player.Await(player.Resolve<ISaveGameService>().SaveAsync());
+            player.Tick.Resume();
+            player.RunFrame();
+            var uninterrupted = State(player);
+
+            var continued = Boot(continueRun: true);
+
+            Assert.Equal(uninterrupted, State(continued));
+        }
+
+        [Fact]
+        public void FloodedTilesAreStillUnderWaterInTheContinuedRun()
+        {
+            var player = Boot();
+            var water = player.Resolve<IWaterService>();
+            water.RaiseWaterLevels(0.2f);
+            var flooded = water.WaterClusters.Sum(cluster => cluster.Positions.Count);
+            player.Tick.Pause();
+            player.Save();
+
+            var continued = Boot(continueRun: true);
+
+            Assert.NotEqual(0, flooded);
+            Assert.Equal(flooded, continued.Resolve<IWaterService>().WaterClusters.Sum(cluster => cluster.Positions.Count));
+        }
+
+        [Fact]
+        public void StabilityAndToleranceKeepTheirBaseValueOverASaveWhileAnOffsetIsActive()
+        {
+            var player = Boot();
+            player.Tick.Pause();
+            var stability = player.Resolve<IStabilityService>().Stability;
+            var tolerance = player.Resolve<IToleranceService>().Tolerance;
+            stability.Set(0);
+            tolerance.Set(0);
+            var modifiers = player.Resolve<Modifiers>();
+            modifiers.Stability.StabilityOffsetModifications.Add(this, () => 1);
+            modifiers.Tolerance.ToleranceOffsetModifications.Add(this, () => 1);
+            Assert.Equal(1, stability.Value);
+            Assert.Equal(1, tolerance.Value);
+            player.Save();
+
+            var continued = Boot(continueRun: true);
+
+            Assert.Equal(0, continued.Resolve<IStabilityService>().Stability.BaseValue);
+            Assert.Equal(0, continued.Resolve<IToleranceService>().Tolerance.BaseValue);
         }
 
         [Theory]

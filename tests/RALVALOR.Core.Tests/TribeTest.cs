@@ -247,6 +247,22 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
+        public void TheShadowDeathMultiplierOfActOneIgnoredDuringAnEclipseCountsAgainAfterIt()
+        {
+            var player = Boot();
+            var perks = player.Resolve<IPerkService>();
+            var shadowDeath = player.Resolve<Modifiers>().Death.ShadowDeath;
+            Assert.True(perks.IsActive(PerkType.ActOne_ThroughDarknessAndFog));
+            var actOne = shadowDeath.ProbabilityMultiplier;
+
+            perks.Add(PerkType.EclipseDisaster);
+            Assert.NotEqual(actOne, shadowDeath.ProbabilityMultiplier);
+            perks.RemoveAll(PerkType.EclipseDisaster);
+
+            Assert.Equal(actOne, shadowDeath.ProbabilityMultiplier);
+        }
+
+        [Fact]
         public void WeirdAgentsWithOnlyWaterAroundKeepBeingWeirdWithoutFailingWhileTheTribeStaysOutOfTheWater()
         {
             var player = Boot();
