@@ -23,10 +23,10 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #12: time controls, placing buildings, work and production, building upgrades, AutoPlay.
+    // Time controls, placing buildings, work and production, building upgrades, AutoPlay.
     public class BuildingAndTimeTest : GameTest
     {
-        // Job 2
+        // Time controls
 
         [Fact]
         public void TimeControls_PauseStopsTheTicks_ResumeGoesOn_HigherSpeedRunsMoreTicksInTheSameFrameTime()
@@ -104,7 +104,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(round + 1, tick.Round);
         }
 
-        // Job 3
+        // Placing buildings
 
         [Fact]
         public void PlaceBuilding_TakesItsCostFromTheQuadrantsAccount_PlaceAndContinue_Refund()
@@ -221,7 +221,7 @@ namespace RALVALOR.Core.Tests
             Assert.True(wood > 10);
         }
 
-        // Job 4
+        // Work and production
 
         [Fact]
         public void Production_WorkersInTheirBuildingsRaiseWoodStoneAndFoodInTheAccount_LocalStoragesFillUpToCapacity()
@@ -295,7 +295,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(1, lumberCamp.Workers.Count);
         }
 
-        // Job 5
+        // Building upgrades
 
         [Fact]
         public void BuildingUpgrade_WhoseConditionsHoldUnlocksAndItsEffectApplies()
@@ -356,7 +356,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(1, sharperAxes.TimesUnlocked);
         }
 
-        // Job 28
+        // AutoPlay
 
         [Fact]
         public void AutoPlay_PlacesBuildingsInItsOrderAndAnswersShownEventsAfterTwoSeconds()

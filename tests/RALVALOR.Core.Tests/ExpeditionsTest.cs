@@ -39,7 +39,7 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #15: journeys, caravans, trade routes and outposts, spiritual upgrades, rituals, factions (jobs 10 to 14).
+    // Journeys, caravans, trade routes and outposts, spiritual upgrades, rituals, factions.
     public class ExpeditionsTest : GameTest
     {
         private IHistoryResourceStorage Center => Player.Resolve<IResourceAccountService>().Center;
@@ -68,7 +68,7 @@ namespace RALVALOR.Core.Tests
             throw new InvalidOperationException($"{type} cannot be placed near {near}");
         }
 
-        #region Journeys (job 10)
+        #region Journeys
 
         private static IJourneyInventorySlotIdentifier Slot(ResourceType type) => new JourneyResourceInventorySlotIdentifier(type);
 
@@ -260,7 +260,7 @@ namespace RALVALOR.Core.Tests
 
         #endregion
 
-        #region Caravans, trade routes and outposts (job 11)
+        #region Caravans, trade routes and outposts
 
         // What the camera view does when the camera is repositioned: the position it shows is focused.
         private void FollowTheCamera()
@@ -377,7 +377,7 @@ namespace RALVALOR.Core.Tests
 
         #endregion
 
-        #region Spiritual upgrades and Twice Born (job 12)
+        #region Spiritual upgrades and Twice Born
 
         private ISpiritualUpgradeTree GreenTree => Player.Resolve<ISpiritualUpgradesService>().GetTree(SpiritualUpgradeTreeType.Green);
 
@@ -494,7 +494,7 @@ namespace RALVALOR.Core.Tests
 
         #endregion
 
-        #region Rituals and eclipse rituals (job 13)
+        #region Rituals and eclipse rituals
 
         [Fact]
         public void RitualAtTheSpiritLodgeAndEclipseRitualRunAndEndWithTheirEffects()
@@ -591,7 +591,7 @@ namespace RALVALOR.Core.Tests
 
         #endregion
 
-        #region Factions, philosophies and inner conflicts (job 14)
+        #region Factions, philosophies and inner conflicts
 
         private IEvent _shownEvent;
 

@@ -36,10 +36,10 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #14: events, notifications, achievements, tutorials, starting choices, intro cut scene.
+    // Events, notifications, achievements, tutorials, starting choices, intro cut scene.
     public class MessagesTest : GameTest
     {
-        // ---- Job 8: events ----
+        // ---- events ----
 
         [Fact]
         public void RegularEventComesAtItsTimespanTickAndItsOptionStartsTheChain()
@@ -191,7 +191,7 @@ namespace RALVALOR.Core.Tests
             Assert.Throws<KeyNotFoundException>(() => events.ShowEvent(withoutDefinition));
         }
 
-        // ---- Job 9: notifications ----
+        // ---- notifications ----
 
         [Fact]
         public void NotificationsAppearWhileTheirConditionsHoldAndGoAwayAfterTheirDisplayTime()
@@ -242,7 +242,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(blueprints.Skip(1).Reverse().Select(b => b.Id), notifications.ActiveNotifications.Select(n => n.Definition.Id));
         }
 
-        // ---- Job 24: achievements ----
+        // ---- achievements ----
 
         [Fact]
         public void AchievementsUnlockByTheirDefinitionsAndStayUnlockedInANewRun()
@@ -308,7 +308,7 @@ namespace RALVALOR.Core.Tests
             Assert.True(achievements.IsUnlocked(AchievementId.ThroughTheLongNight));
         }
 
-        // ---- Job 25: tutorials ----
+        // ---- tutorials ----
 
         [Fact]
         public void TutorialStepsAdvanceAsTheirConditionsAreMet_FinishOrTheLastStepEndsIt_StartBeginsAgain()
@@ -352,7 +352,7 @@ namespace RALVALOR.Core.Tests
             Assert.Null(tutorials.ActiveTutorial);
         }
 
-        // ---- Job 26: starting choices ----
+        // ---- starting choices ----
 
         [Fact]
         public void NewRunStartsWithTheSelectedStartingChoice_UnknownOptionChangesNothing()
@@ -389,7 +389,7 @@ namespace RALVALOR.Core.Tests
             Assert.DoesNotContain(forest, player.Resolve<ITileExplorationService>().HiddenPositions.Contains);
         }
 
-        // ---- Job 27: intro cut scene ----
+        // ---- intro cut scene ----
 
         [Fact]
         public void NewRunPlaysTheIntroCutSceneUntilSkippedBeforeTheMapStarts()

@@ -28,11 +28,11 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #11: settings and UI state (job 29), telemetry, crash reporting and distribution platform (job 30), audio
-    // (job 31), each through the started game and the stand-ins behind it.
+    // Settings and UI state, telemetry, crash reporting and distribution platform, audio, each through the started game
+    // and the stand-ins behind it.
     public class PlatformTest : GameTest
     {
-        // Job 29
+        // Settings and UI state
         [Fact]
         public void SettingsAreKeptAcrossStartsAndSelectionDrivesTheUi()
         {
@@ -147,7 +147,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(new Color(1f, 0.75f, 0.55f, 1f), sunlight.Color);
         }
 
-        // Job 30
+        // Telemetry, crash reporting and distribution platform
         [Fact]
         public void RunTelemetryIsSentToTheBackendWithoutSteamOrSentry()
         {
@@ -231,7 +231,7 @@ namespace RALVALOR.Core.Tests
             Assert.NotEqual((string) runs[0]["RunID"], (string) runs[1]["RunID"]);
         }
 
-        // Job 31
+        // Audio
         [Fact]
         public void SelectionAndNotificationActionsPostTheirSoundsAndMoveTheCameraOnlyToAPosition()
         {

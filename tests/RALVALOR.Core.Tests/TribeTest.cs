@@ -41,10 +41,10 @@ using Xunit;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #13: the agents' lives (job 6), the tribe (job 7), animals (job 19) and game over (job 22).
+    // The agents' lives, the tribe, animals and game over.
     public class TribeTest : GameTest
     {
-        // ---- Job 6: agents' lives ----
+        // ---- agents' lives ----
 
         [Fact]
         public void AgentsNeedsFallOverTheTicksAndAreMetByEatingSleepingAndTalking()
@@ -309,7 +309,7 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(0, food.Value);
         }
 
-        // ---- Job 7: the tribe ----
+        // ---- the tribe ----
 
         [Fact]
         public void AtTheEndOfTheDayTheTribeGrowsGainsInfluenceAndPanics()
@@ -454,7 +454,7 @@ namespace RALVALOR.Core.Tests
                 cohesion.Cohesion);
         }
 
-        // ---- Job 19: animals ----
+        // ---- animals ----
 
         [Fact]
         public void AnAntelopeHerdSpawnsGrowsMovesAndIsHuntedForMeat()
@@ -529,7 +529,7 @@ namespace RALVALOR.Core.Tests
             Assert.Throws<ArgumentException>(() => HerdGrowthCalculator.TicksUntilNextSpawn(4, 1, 2, 3));
         }
 
-        // ---- Job 22: game over ----
+        // ---- game over ----
 
         [Fact]
         public void RunIsWonAtTheGameOverTickShowingTheResultWindowDeletingTheSaveGameAndSendingTheEndRunEvent()

@@ -46,7 +46,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Tests
 {
-    // Issue #16: medicine, disasters, monument, night horn and fire, map and tiles, acts and timeline.
+    // Medicine, disasters, monument, night horn and fire, map and tiles, acts and timeline.
     public class WorldTest : GameTest
     {
         private T Get<T>() => Player.Resolve<T>();
