@@ -64,12 +64,12 @@ namespace RALVALOR.Core.Models.Tribe {
             OnChanged?.Invoke();
         }
 
-        public IDisposable InitializeDependencies(IObservable<IInfluenceableValue> toleranceChange,
+        public IDisposable InitializeDependencies(IObservable<IInfluenceableValue> valueChange,
             IObservable<Unit> changeCosts, IObservable<ResourceStorages.IResourceStorage> resourcesChange,
             IObservable<Unit> agentLossCostModificationObservable,
             IObservable<Tuple<int, int>> agentCountChangedObservableWithSafeAgents,
             IObservable<Unit> agentSentOnJourneyObservable) {
-            return toleranceChange.CombineLatest(changeCosts, resourcesChange, agentLossCostModificationObservable,
+            return valueChange.CombineLatest(changeCosts, resourcesChange, agentLossCostModificationObservable,
                     agentCountChangedObservableWithSafeAgents, agentSentOnJourneyObservable, Tuple.Create)
                 .Subscribe(tuple => {
                     var (value, _, resources, _, (agentsCount, availableAgentsCount), _) = tuple;

@@ -22,7 +22,7 @@ namespace RALVALOR.Core.Util
                 }
             }
 
-            Position leftmosthexgonar = pointOnHull;
+            Position leftmostPoint = pointOnHull;
             do
             {
                 // 将当前点加入凸包中
@@ -43,7 +43,7 @@ namespace RALVALOR.Core.Util
                 }
 
                 pointOnHull = endPointOnHull;
-            } while (!pointOnHull.Equals(leftmosthexgonar));
+            } while (!pointOnHull.Equals(leftmostPoint));
 
             return hull;
         }

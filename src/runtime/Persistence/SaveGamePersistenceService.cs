@@ -14,7 +14,7 @@ namespace RALVALOR.Core.Persistence
         private readonly IList<IPersistenceService> _persistenceServices;
         private readonly IList<IPersistenceObserver> _persistenceObservers;
         private readonly IList<IRepository> _repositories;
-        private readonly SaveGameSaveGamePersistenceStatusService _saveGameSaveGamePersistenceStatusService;
+        private readonly SaveGameSaveGamePersistenceStatusService _saveGamePersistenceStatusService;
 
         [Inject]
         public SaveGamePersistenceService(
@@ -22,19 +22,19 @@ namespace RALVALOR.Core.Persistence
             IList<IPersistenceService> persistenceServices,
             IList<IPersistenceObserver> persistenceObservers,
             IList<IRepository> repositories,
-            SaveGameSaveGamePersistenceStatusService saveGameSaveGamePersistenceStatusService
+            SaveGameSaveGamePersistenceStatusService saveGamePersistenceStatusService
         )
         {
             _saveGameService = saveGameService;
             _persistenceServices = persistenceServices;
             _persistenceObservers = persistenceObservers;
             _repositories = repositories;
-            _saveGameSaveGamePersistenceStatusService = saveGameSaveGamePersistenceStatusService;
+            _saveGamePersistenceStatusService = saveGamePersistenceStatusService;
         }
 
         public void Persist()
         {
-            _saveGameSaveGamePersistenceStatusService.SetPersisting();
+            _saveGamePersistenceStatusService.SetPersisting();
             var stopwatch = Stopwatch.StartNew();
 
             var gameData = _saveGameService.SaveGame.GameData;
@@ -45,12 +45,12 @@ namespace RALVALOR.Core.Persistence
             stopwatch.Stop();
             Logger.LogDebug($"Persisting of save game done in {stopwatch.ElapsedMilliseconds}ms");
 
-            _saveGameSaveGamePersistenceStatusService.SetDone();
+            _saveGamePersistenceStatusService.SetDone();
         }
 
         public bool Restore()
         {
-            _saveGameSaveGamePersistenceStatusService.SetRestoring();
+            _saveGamePersistenceStatusService.SetRestoring();
             var stopwatch = Stopwatch.StartNew();
 
             var gameData = _saveGameService.SaveGame.GameData;
@@ -63,14 +63,14 @@ namespace RALVALOR.Core.Persistence
             catch (System.Exception e)
             {
                 Logger.LogException(e);
-                _saveGameSaveGamePersistenceStatusService.SetDone();
+                _saveGamePersistenceStatusService.SetDone();
                 return false;
             }
 
             stopwatch.Stop();
             Logger.LogDebug($"Restoring of save game done in {stopwatch.ElapsedMilliseconds}ms");
 
-            _saveGameSaveGamePersistenceStatusService.SetDone();
+            _saveGamePersistenceStatusService.SetDone();
             return true;
         }
     }

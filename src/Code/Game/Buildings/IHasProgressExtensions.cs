@@ -5,7 +5,7 @@ namespace RALVALOR.Core.Models.Buildings
 {
 public static class HasProgressExtensions
 {
-    public static IObservable<IHasProgress> OnProgressChangedAObservable(this IHasProgress hasProgress)
+    public static IObservable<IHasProgress> OnProgressChangedAsObservable(this IHasProgress hasProgress)
     {
         return Observable
             .FromEvent<ProgressChangedHandler, IHasProgress>(

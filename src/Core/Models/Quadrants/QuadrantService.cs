@@ -76,7 +76,7 @@ namespace RALVALOR.Core.Models.Quadrants
 
             InitializeQuadrants();
 
-            _tileService.OnAllTilesPlacedAObservable()
+            _tileService.OnAllTilesPlacedAsObservable()
                 .Subscribe(_ => LoadResourcesInQuadrants())
                 .AddToScene();
 

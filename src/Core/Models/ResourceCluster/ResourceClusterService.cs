@@ -32,7 +32,7 @@ namespace RALVALOR.Core.Models.ResourceClusters
 
         public void Initialize()
         {
-            _tileService.OnAllTilesPlacedAObservable().Subscribe(_ => CreateClusters()).AddToScene();
+            _tileService.OnAllTilesPlacedAsObservable().Subscribe(_ => CreateClusters()).AddToScene();
         }
 
         public bool TryGetClusterAt(Position position, out ResourceCluster? resourceCluster)

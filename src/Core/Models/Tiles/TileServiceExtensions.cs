@@ -4,7 +4,7 @@ using UniRx;
 
 namespace RALVALOR.Core.Models.Tiles {
     public static class TileServiceExtensions {
-        public static IObservable<Unit> OnAllTilesPlacedAObservable(this ITileService tileService) {
+        public static IObservable<Unit> OnAllTilesPlacedAsObservable(this ITileService tileService) {
             return Observable.FromEvent<AllTilesPlacedHandler, Unit>(
                 h => () => {
                     h(Unit.Default);
@@ -14,7 +14,7 @@ namespace RALVALOR.Core.Models.Tiles {
             );
         }
 
-        public static IObservable<IEnumerable<Position>> OnTilesPunchedAObservable(this ITileService tileService) {
+        public static IObservable<IEnumerable<Position>> OnTilesPunchedAsObservable(this ITileService tileService) {
             return Observable.FromEvent<TilesPunchedHandler, IEnumerable<Position>>(
                 h => punchedPositions => {
                     h(punchedPositions);

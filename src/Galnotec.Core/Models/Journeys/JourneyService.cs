@@ -357,8 +357,8 @@ namespace RALVALOR.Core.Models.Journeys
                         Events.Options.Outcomes.Effects.Types.GetResources.GetResourcesEffectResultDto gResDto => gResDto.ToModel(),
                         Events.Options.Outcomes.Effects.Types.LoseResources.LoseResourcesEffectResultDto loseResDto => loseResDto.ToModel(),
                         Events.Options.Outcomes.Effects.Types.Needs.ChangeNeedEffectResultDto changeNeedDto => changeNeedDto.ToModel(),
-                        Events.Options.Outcomes.Effects.Types.RandomExplorersDie.RandomExplorersDieEffectResultDto red => red.ToModel(findAgent),
-                        Events.Options.Outcomes.Effects.Types.ExplorerJoins.ExplorerJoinsResultDto ej => ej.ToModel(findAgent),
+                        Events.Options.Outcomes.Effects.Types.RandomExplorersDie.RandomExplorersDieEffectResultDto randomExplorersDieDto => randomExplorersDieDto.ToModel(findAgent),
+                        Events.Options.Outcomes.Effects.Types.ExplorerJoins.ExplorerJoinsResultDto explorerJoinsDto => explorerJoinsDto.ToModel(findAgent),
                         Events.Options.Outcomes.Effects.Types.ChangeDiscontent.ChangeDiscontentEffectResultDto
                             changeDcDto => changeDcDto.ToModel(),
                         Events.Options.Outcomes.Effects.Types.ChangeFear.ChangeFearEffectResultDto

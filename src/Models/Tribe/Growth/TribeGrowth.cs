@@ -12,7 +12,7 @@ namespace RALVALOR.Core.Models.Tribe.Growth
 {
     public static class TribeGrowthExtensions
     {
-        public static IObservable<ITribeGrowth> OnChangedAObservable(this ITribeGrowth tribeGrowth)
+        public static IObservable<ITribeGrowth> OnChangedAsObservable(this ITribeGrowth tribeGrowth)
         {
             return Observable.FromEvent<TribeGrowthChangedHandler, ITribeGrowth>(
                 h => () => h(tribeGrowth),

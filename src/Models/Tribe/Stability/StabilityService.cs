@@ -49,10 +49,10 @@ namespace RALVALOR.Core.Models.Tribe.Stability
             _stability = new Stability(_modifiers, _balancing.Stability.StabilityToStartWith,
                 _balancing.Stability.StabilityChangeInfluenceBaseCosts);
 
-            var onToleranceChangedObservable = _stability.OnChangedAsObservable();
-            var toleranceCostMultiplierModificationChanged = _modifiers.Stability.ChangeCostsMultiplierModifications.OnChangedAsObservable();
+            var onStabilityChangedObservable = _stability.OnChangedAsObservable();
+            var stabilityCostMultiplierModificationChanged = _modifiers.Stability.ChangeCostsMultiplierModifications.OnChangedAsObservable();
             var changeCostsByResourceStorageChanged = _centerAccount.OnChangedAsObservable();
-            var toleranceCostAgentLossModificationChanged = _modifiers.Stability.ChangeCostsAgentLossModifications.OnChangedAsObservable();
+            var stabilityCostAgentLossModificationChanged = _modifiers.Stability.ChangeCostsAgentLossModifications.OnChangedAsObservable();
             var agentCountChanged = _agentService.OnAgentCountChangedAsObservable()
                 .Select(agentCount =>
                     Tuple.Create(agentCount, _agentService.SafeAgentsToDisappear.Count())).StartWith(
@@ -62,8 +62,8 @@ namespace RALVALOR.Core.Models.Tribe.Stability
                 _agentService.AgentsOnJourney.ObserveCountChanged(skipInitialValue: false).AsUnitObservable()
                     .StartWith(Unit.Default);
 
-            _stability.InitializeDependencies(onToleranceChangedObservable, toleranceCostMultiplierModificationChanged,
-                    changeCostsByResourceStorageChanged, toleranceCostAgentLossModificationChanged,
+            _stability.InitializeDependencies(onStabilityChangedObservable, stabilityCostMultiplierModificationChanged,
+                    changeCostsByResourceStorageChanged, stabilityCostAgentLossModificationChanged,
                     agentCountChanged, agentCountOnJourneyChanged)
                 .AddToScene();
 

@@ -26,7 +26,7 @@ namespace RALVALOR.Core.Models.Agents
         public void Initialize()
         {
             _agentService.ActiveAgents
-                .Observe(agent => agent.Tags.OnTagAddedAObservable()
+                .Observe(agent => agent.Tags.OnTagAddedAsObservable()
                     .Where(tag => tag == Tag.Selected)
                     .Select(_ => agent))
                 .Subscribe(SetSelection)

@@ -134,16 +134,16 @@ namespace RALVALOR.Core.AgentBehaviour
                     if (context.Modifiers.Agent.Behaviour.IgnoresNightHorn)
                         return Scoring.NoScore();
 
-                    var retreathToLightScoreOffset = context.Modifiers.Agent.Behaviour.RetreatToLightScoreOffset;
+                    var retreatToLightScoreOffset = context.Modifiers.Agent.Behaviour.RetreatToLightScoreOffset;
                 
-                    if (retreathToLightScoreOffset == 0)
+                    if (retreatToLightScoreOffset == 0)
                         return Scoring.NoScore();
                 
                     if (context.Environment.Tiles.IsOn<Models.Tiles.ITile>(tile => tile.Lightable.FireLightIntensity > 0))
                         return Scoring.NoScore();
                 
                     var offset = context.Subject.CurrentBehaviour == BehaviourType.RetreatToLight ? 20 : 0;
-                    return Scoring.FromScore(retreathToLightScoreOffset + offset, context, Tasks.Special.RetreatToLightTask.PreconditionFulfilled, BehaviourType.RetreatToLight);
+                    return Scoring.FromScore(retreatToLightScoreOffset + offset, context, Tasks.Special.RetreatToLightTask.PreconditionFulfilled, BehaviourType.RetreatToLight);
                 }, context => context.Subject.CurrentBehaviour = BehaviourType.RetreatToLight)
                 .Splice(Tasks.Special.RetreatToLightTask.Behaviour)
 
@@ -197,10 +197,10 @@ namespace RALVALOR.Core.AgentBehaviour
                     if (context.Subject.CurrentBehaviourCannotBeInterruptedBy(BehaviourType.Rioting))
                         return null;
 
-                    var ridingScoreOffset = context.Modifiers.Agent.Behaviour.RiotingScoreOffset;
+                    var riotingScoreOffset = context.Modifiers.Agent.Behaviour.RiotingScoreOffset;
                 
-                    if (ridingScoreOffset > 0)
-                        return ridingScoreOffset;
+                    if (riotingScoreOffset > 0)
+                        return riotingScoreOffset;
 
                     return null;
                 }, context => context.Subject.CurrentBehaviour = BehaviourType.Rioting)

@@ -678,7 +678,7 @@ namespace RALVALOR.Core.Maps.Generators
 
         private void CheckTreesAroundTheFireWithinOuterRadiusCondition()
         {
-            var numOfTrees = GetActualTreesInTheFireFireRange();
+            var numOfTrees = GetActualTreesWithinTheFireOuterRadius();
             if (numOfTrees < Parameter.TreesWithinTheFireOuterRadiusMin)
             {
                 FailureReason = $"Number of trees within The Fire outer radius {TheFireOuterRadius} is off. " +
@@ -786,7 +786,7 @@ namespace RALVALOR.Core.Maps.Generators
             return GetActualTrees(MapShape.Center.WithinDistance(Parameter.ForestRadiusAroundCenter));
         }
 
-        private int GetActualTreesInTheFireFireRange()
+        private int GetActualTreesWithinTheFireOuterRadius()
         {
             return GetActualTrees(MapShape.Center.WithinDistance(TheFireOuterRadius));
         }

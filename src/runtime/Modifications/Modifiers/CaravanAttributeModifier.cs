@@ -5,16 +5,16 @@ namespace RALVALOR.Core.Modifications.Modifiers
 {
     public class CaravanAttributeModifier : IModifierId
     {
-        private readonly CaravanAttributeType _caravanAttributeTypeAttributeType;
+        private readonly CaravanAttributeType _caravanAttributeType;
 
         public CaravanAttributeModifier(CaravanAttributeType caravanAttributeType)
         {
-            _caravanAttributeTypeAttributeType = caravanAttributeType;
+            _caravanAttributeType = caravanAttributeType;
         }
 
         public string Localize()
         {
-            return _caravanAttributeTypeAttributeType.ToNameLocaKey().Localize();
+            return _caravanAttributeType.ToNameLocaKey().Localize();
         }
     }
 }

@@ -71,7 +71,7 @@ namespace RALVALOR.Core.Models.Buildings {
                 .Subscribe(HoveredPositionChanged)
                 .AddToScene();
             
-            _tileService.OnAllTilesPlacedAObservable()
+            _tileService.OnAllTilesPlacedAsObservable()
                 .SelectMany(_ => _tileService.Tiles)
                 .Where(tile => tile.Resources.Trees is not NoGrowthResources<Tree>)
                 .Select(tile => tile.Resources.Trees.OnResourcesChangedAsObservable()

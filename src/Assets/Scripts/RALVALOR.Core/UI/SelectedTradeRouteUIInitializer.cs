@@ -8,19 +8,19 @@ namespace RALVALOR.Core.UI
 {
     public class SelectedTradeRouteUIInitializer : IInitializable
     {
-        private readonly ISelectedTradeRouteService _selectedBuildingService;
+        private readonly ISelectedTradeRouteService _selectedTradeRouteService;
         private readonly IUIElementService _uiElementService;
 
         [Inject]
-        public SelectedTradeRouteUIInitializer(ISelectedTradeRouteService selectedBuildingService, IUIElementService uiElementService)
+        public SelectedTradeRouteUIInitializer(ISelectedTradeRouteService selectedTradeRouteService, IUIElementService uiElementService)
         {
-            _selectedBuildingService = selectedBuildingService;
+            _selectedTradeRouteService = selectedTradeRouteService;
             _uiElementService = uiElementService;
         }
 
         public void Initialize()
         {
-            _selectedBuildingService.OnSelectionChangedAsObservable()
+            _selectedTradeRouteService.OnSelectionChangedAsObservable()
                 .SmartObserveOnMainThread()
                 .Subscribe(value => {
                     if (value.Item2 != null) {
@@ -33,7 +33,7 @@ namespace RALVALOR.Core.UI
             _uiElementService.OnUIElementHiddenAsObservable()
                 .Where(id => id == UIElementId.TradeRouteSelectedWindow)
                 .Subscribe(_ => {
-                    _selectedBuildingService.ClearSelection();
+                    _selectedTradeRouteService.ClearSelection();
                 }).AddToScene();
         }
     }

@@ -152,10 +152,10 @@ namespace RALVALOR.Core.Models.Tiles.Water
                     potentialWaterClusterTiles.Remove(item);
                     for (var i = 0; i < item.NeighbouringTilesExclusive.Count; i++)
                     {
-                        var celebratingTile = item.NeighbouringTilesExclusive[i];
-                        if (potentialWaterClusterTiles.Contains(celebratingTile))
+                        var neighbouringTile = item.NeighbouringTilesExclusive[i];
+                        if (potentialWaterClusterTiles.Contains(neighbouringTile))
                         {
-                            queue.Push(celebratingTile);
+                            queue.Push(neighbouringTile);
                         }
                     }
                 }

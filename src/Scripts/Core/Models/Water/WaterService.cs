@@ -51,7 +51,7 @@ namespace RALVALOR.Core.Models.Water
         
         public void Initialize()
         {
-            _tileService.OnAllTilesPlacedAObservable()
+            _tileService.OnAllTilesPlacedAsObservable()
                 .Subscribe(_ =>
                 {
                     foreach (var tile in _tileService.Tiles)

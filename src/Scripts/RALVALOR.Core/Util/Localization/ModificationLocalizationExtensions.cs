@@ -599,9 +599,9 @@ namespace RALVALOR.Core.Localization
             return $"{TribeAttributeType.Stability.ToNameLocaKey().Localize()}: {localizedValue}";
         }
 
-        private static string LocalizeJourneyItemPerk(JourneyItemPerkId journeyEventId, string localizedValue)
+        private static string LocalizeJourneyItemPerk(JourneyItemPerkId journeyItemPerkId, string localizedValue)
         {
-            return $"{journeyEventId.Type.ToNameLocaKey().Localize()}: {localizedValue}";
+            return $"{journeyItemPerkId.Type.ToNameLocaKey().Localize()}: {localizedValue}";
         }
 
         private static string LocalizeMedicineEffectType(MedicineConsumptionType medicineConsumptionType,

@@ -69,7 +69,7 @@ namespace RALVALOR.Core.Models.Tiles.Exploration {
             };
 
         public void Initialize() {
-            _tileService.OnAllTilesPlacedAObservable().SmartObserveOnMainThread().Subscribe(_ => {
+            _tileService.OnAllTilesPlacedAsObservable().SmartObserveOnMainThread().Subscribe(_ => {
                 foreach (ITile tile in _tileService.Tiles) {
                     GetPositions(tile).Add(tile.Position);
 

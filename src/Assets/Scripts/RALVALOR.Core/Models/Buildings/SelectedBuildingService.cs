@@ -29,7 +29,7 @@ namespace RALVALOR.Core.Models.Buildings
 		public void Initialize()
 		{
 			_buildingService
-				.Observe(building => building.Tags.OnTagAddedAObservable()
+				.Observe(building => building.Tags.OnTagAddedAsObservable()
 					.Where(tag => tag == Tag.Selected)
 					.Select(_ => building)).Subscribe(SetSelection).AddToScene();
 

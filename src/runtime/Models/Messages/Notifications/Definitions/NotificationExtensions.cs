@@ -6,10 +6,10 @@ namespace RALVALOR.Core.Models.Messages.Notifications.Definitions
 {
     public static class NotificationExtensions
     {
-        public static LocaKey ToTitleLocaKey(this NotificationId eventId) =>
-            new(TableReferenceId.Notifications, $"notifications.{eventId}.title");
+        public static LocaKey ToTitleLocaKey(this NotificationId notificationId) =>
+            new(TableReferenceId.Notifications, $"notifications.{notificationId}.title");
 
-        public static LocaKey ToDescriptionLocaKey(this NotificationId eventId) =>
-            new(TableReferenceId.Notifications, $"notifications.{eventId}.description");
+        public static LocaKey ToDescriptionLocaKey(this NotificationId notificationId) =>
+            new(TableReferenceId.Notifications, $"notifications.{notificationId}.description");
     }
 }

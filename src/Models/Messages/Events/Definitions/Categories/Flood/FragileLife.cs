@@ -45,8 +45,8 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.Flood
 
         public override void OptionOneSelect(IMessageEnvironment environment, IMessageContext context, IEventEffects effects, IEventChainContext eventChainContext)
         {
-            var disapperingAgents = context.Agents.ToArray();
-            effects.AddPerk(PerkType.RisingFever, disapperingAgents);
+            var affectedAgents = context.Agents.ToArray();
+            effects.AddPerk(PerkType.RisingFever, affectedAgents);
         }
     }
 }

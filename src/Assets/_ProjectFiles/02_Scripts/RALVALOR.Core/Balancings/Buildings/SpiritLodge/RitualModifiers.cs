@@ -16,10 +16,10 @@ namespace RALVALOR.Core.Balancings.Buildings.SpiritLodge
     {
         [SerializeField] private float spiritualUpgradesProgressMultiplier = 1;
 
-        private ISinglePropertyFloatModifications _faithProgressModifications;
+        private ISinglePropertyFloatModifications _spiritualUpgradesProgressModifications;
 
         public ISinglePropertyFloatModifications SpiritualUpgradesProgressModifications =>
-            _faithProgressModifications ??=
+            _spiritualUpgradesProgressModifications ??=
                 new SinglePropertyFloatModifications<RitualModifiers>(
                     ModifierCategoryId.RitualSpiritualUpgradesProgress, BuildingType.SpiritLodge,
                     nameof(SpiritualUpgradesProgressMultiplier), m => m.SpiritualUpgradesProgressMultiplier);

@@ -66,14 +66,14 @@ namespace RALVALOR.Core.Models.Death.Water
 		{
 			var cluster = _waterService.ClusterAt(agent.CurrentPosition);
 
-			var witWater = cluster.Positions
+			var positionsWithWater = cluster.Positions
 			                      .Where(position => WaterLevelsForTentacleSpawn.Contains(_tileService.Get(position).TileWater.WaterLevel))
 			                      .ToList();
 
 			for (var range = _balancing.DesiredSpawnRange; range > 0; range--)
 			{
 				var validPositions = agent.CurrentPosition.AtDistance(range)
-				                     .Intersect(witWater)
+				                     .Intersect(positionsWithWater)
 				                     .ToList();
 
 				if (validPositions.Count > 0)
@@ -82,7 +82,7 @@ namespace RALVALOR.Core.Models.Death.Water
 				}
 			}
 
-			return witWater.TakeRandomOne();
+			return positionsWithWater.TakeRandomOne();
 		}
 
 		public bool PreconditionFulfilled(Tick tick)

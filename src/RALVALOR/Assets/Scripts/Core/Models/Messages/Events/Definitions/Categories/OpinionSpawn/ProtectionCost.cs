@@ -58,17 +58,17 @@ namespace RALVALOR.Core.Models.Messages.Events.Definitions.Categories.OpinionSpa
 
         public override bool ConditionsFulfilled(IMessageEnvironment environment, IMessageContext context, IEventChainContext eventChainContext)
         {
-            var agentsWithPerquisitions = environment.Agents.Where(agent => agent.BasicTraits.Neuroticism.Value >= minimumNeuroticism)
+            var eligibleAgents = environment.Agents.Where(agent => agent.BasicTraits.Neuroticism.Value >= minimumNeuroticism)
                                                      .Where(agent => agent.Fear.Value >= minimumAgentFear)
                                                      .ToList();
             
             if (environment.TimeInTicks >= minimumTicks
-                && agentsWithPerquisitions.Any()
+                && eligibleAgents.Any()
                 && environment.Agents.Count() >= minimumAgents)
             {
                 eventChainContext.Quadrant = QuadrantId.Center;
                 
-                context.Agent = agentsWithPerquisitions.TakeRandomOne();
+                context.Agent = eligibleAgents.TakeRandomOne();
                 
                 return true;
             }
