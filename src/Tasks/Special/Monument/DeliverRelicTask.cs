@@ -323,7 +323,7 @@ public static class DeliverRelicTask
                                 context.Environment.Monument.GetIrrelevantResources(context).
                                     Where(irrelevantResource => irrelevantResource != ResourceType.Food).
                                     ForEach(irrelevantResource => 
-                                        ((IResourceStorage)building.Account).
+                                        building.Account.
                                         Add(irrelevantResource, 
                                             context.Subject.Bag.RemoveAll(irrelevantResource)));
                             }

@@ -137,19 +137,19 @@ namespace RALVALOR.Core.Models.BuildingUpgrades
         }
 
         public IEnumerable<Modification> CostsModifications =>
-            ((IModifications)_modifiers.BuildingUpgrades.UpgradeCostsMultiplierModifications).FindAll(true);
+            _modifiers.BuildingUpgrades.UpgradeCostsMultiplierModifications.FindAll(true);
 
         public IEnumerable<Modification> CopperCostModifications =>
-            ((IModifications)_modifiers.BuildingUpgrades.CopperCostsMultiplierModifications).FindAll(true);
+            _modifiers.BuildingUpgrades.CopperCostsMultiplierModifications.FindAll(true);
 
         public IEnumerable<Modification> ResearchPointsCostModifications =>
-            ((IModifications)_modifiers.BuildingUpgrades.ResearchPointsCostsMultiplierModifications).FindAll(true);
+            _modifiers.BuildingUpgrades.ResearchPointsCostsMultiplierModifications.FindAll(true);
 
         public IEnumerable<Modification> UpgradeCostsPerUnlockedCategoryModifications =>
-            ((IModifications)_modifiers.BuildingUpgrades.UpgradeCostsMultiplierPerUnlockedCategoryModifications).FindAll(true);
+            _modifiers.BuildingUpgrades.UpgradeCostsMultiplierPerUnlockedCategoryModifications.FindAll(true);
 
         public IEnumerable<Modification> UpgradeCostsPerUnlockedTierModifications =>
-            ((IModifications)_modifiers.BuildingUpgrades.UpgradeCostsMultiplierPerUnlockedTierModifications).FindAll(true);
+            _modifiers.BuildingUpgrades.UpgradeCostsMultiplierPerUnlockedTierModifications.FindAll(true);
 
         public int UnlockedCategoryCount => _fullyUpgradedCategoriesCountFunc.Invoke();
         public int UnlockedTierCount => _fullyUpgradedTiersCountFunc.Invoke();

@@ -124,7 +124,7 @@ namespace RALVALOR.Core.Models.Messages
 
         public void AddAmountToStorage(ResourceType type, int amount)
         {
-            ((IResourceStorage)_resourceAccountService.Center).Add(type, amount);
+            _resourceAccountService.Center.Add(type, amount);
         }
 
         public void RemoveAmountFromStorage(ResourceType type, int amount)

@@ -14,7 +14,7 @@ namespace RALVALOR.Core.Models.Buildings.Types
         public override void Tick(Tick tick)
         {
             base.Tick(tick);
-            ((ITickable)Light).Tick(tick);
+            Light.Tick(tick);
         }
 
         public OutpostFireDto ToDto()

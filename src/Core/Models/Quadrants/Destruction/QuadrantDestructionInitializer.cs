@@ -79,7 +79,7 @@ namespace RALVALOR.Core.Models.Quadrants.Destruction
                 .Where(agent => agent.CurrentBehaviour != BehaviourType.TradePost)
                 .ToList();
 
-            var resourceStorage = (IResourceStorage)_resourceAccountService.GetAccount(quadrant.Id);
+            var resourceStorage = _resourceAccountService.GetAccount(quadrant.Id);
             var remainingResources = resourceStorage.ToResources();
             resourceStorage.Remove(remainingResources);
 

@@ -53,7 +53,7 @@ namespace RALVALOR.Core.Models.Light
            : 0;
 
     public IEnumerable<Modification> LightIntensityModifications
-      => TimeOfDay.HasLightIntensity() ? ((IModifications)_modifiers.Light.SunlightOffsetModifications).FindAll(true) : Enumerable.Empty<Modification>();
+      => TimeOfDay.HasLightIntensity() ? _modifiers.Light.SunlightOffsetModifications.FindAll(true) : Enumerable.Empty<Modification>();
 
     public float SunAngleY => Mathf.Clamp((CurrentTick.RoundWithFraction % 480 - 100) / 360, 0, 1f);
     public float SunAngleX
