@@ -48,8 +48,8 @@ namespace RALVALOR.Core.Tasks.Buildings
                         bool hasEnoughMeat = huntersHall.MeatStorage.Has(ResourceType.Meat, amountOfMeat);
                         if (hasEnoughMeat)
                         {
-                            huntersHall.MeatStorage.Remove(ResourceType.Meat, (float)amountOfMeat);
-                            huntersHall.Butchery.Add(ResourceType.Meat, (float)amountOfMeat);
+                            huntersHall.MeatStorage.Remove(ResourceType.Meat, amountOfMeat);
+                            huntersHall.Butchery.Add(ResourceType.Meat, amountOfMeat);
                         }
                         return hasEnoughMeat;
                     })
@@ -100,7 +100,7 @@ namespace RALVALOR.Core.Tasks.Buildings
                             if (context.Environment.Animals.IsOn<IAnimal>(animal => animal.Meat.IsHarvestedBy(context.Subject.Id)))
                             {
                                 context.Environment.Animals.DoOn<IAnimal>(animal => animal.Meat.IsHarvestedBy(context.Subject.Id),
-                                    animal => context.Subject.Bag.Add(ResourceType.Meat, (float)animal.Meat.EndHarvesting(context.Subject.Id)));
+                                    animal => context.Subject.Bag.Add(ResourceType.Meat, animal.Meat.EndHarvesting(context.Subject.Id)));
                             }
                             return Status.Success;
                         })

@@ -46,8 +46,8 @@ namespace RALVALOR.Core.Models.Buildings.Types
             Modifications.ModificationsContext modificationsContext)
         {
             base.Initialize(balancing, modifiers, allBuildingsModifiers, modificationsContext);
-            _balancing = (ExcavationBalancings.ExcavationBalancing)(object)balancing;
-            _modifiers = (ExcavationBalancings.ExcavationModifiers)(object)modifiers;
+            _balancing = (ExcavationBalancings.ExcavationBalancing)balancing;
+            _modifiers = (ExcavationBalancings.ExcavationModifiers)modifiers;
         }
 
         public bool AddProgress(float progress, bool updatesResourceProductionModifiers)
