@@ -3,6 +3,7 @@ namespace RALVALOR.Core.Localization
     using System;
     using System.Text;
     using RALVALOR.Core.Models.Light;
+    using RALVALOR.Core.Time;
     using UnityEngine;
 
     public static class TimeLocalisationExtensions
@@ -14,8 +15,8 @@ namespace RALVALOR.Core.Localization
         {
             return ticks switch
             {
-                20 => HourLocaKey.Localize(),
-                480 => DayLocaKey.Localize(),
+                Tick.TicksPerHour => HourLocaKey.Localize(),
+                Tick.TicksPerDay => DayLocaKey.Localize(),
                 _ => ticks.LocalizeTimespan(),
             };
         }
@@ -25,15 +26,15 @@ namespace RALVALOR.Core.Localization
             var sb = new StringBuilder();
 
             var days = 0;
-            if (ticks >= 480)
+            if (ticks >= Tick.TicksPerDay)
             {
-                days = Mathf.FloorToInt( ticks / 480f );
-                ticks -= days * 480;
+                days = Mathf.FloorToInt( ticks / (float) Tick.TicksPerDay );
+                ticks -= days * Tick.TicksPerDay;
 
                 sb.Append($"{localizationMode.ToDayTimeLocaKey().Format( new { days } )} ");
             }
 
-            var hours = Mathf.CeilToInt( ticks / 20f );
+            var hours = Mathf.CeilToInt( ticks / (float) Tick.TicksPerHour );
             if (hours >= 24)
             {
                 days++;

@@ -66,7 +66,7 @@ namespace RALVALOR.Core.Time
 
         public bool IsPaused { get; private set; }
 
-        public float TickTime => 0.5f / Speed;
+        public float TickTime => StandardTickTime / Speed;
 
         public float TimeScale => Speed;
 
@@ -232,12 +232,12 @@ namespace RALVALOR.Core.Time
 
         private static int ToMinute(int round)
         {
-            return (int) Mathf.Floor((float) (round % TicksPerHour * 3));
+            return (int) Mathf.Floor((float) (round % TicksPerHour * MinutesPerTick));
         }
 
         private static int ToHour(int round)
         {
-            return (int) Mathf.Floor(round % TicksPerDay / 20f);
+            return (int) Mathf.Floor(round % TicksPerDay / (float) TicksPerHour);
         }
 
         public TickDto ToDto()

@@ -60,7 +60,7 @@ namespace RALVALOR.Core.Models.ResourceStorages
                 return 0;
             }
 
-            var dailyHistory = _history[type].FindAll(t => t.Item1 >= _tickFunc() - 480);
+            var dailyHistory = _history[type].FindAll(t => t.Item1 >= _tickFunc() - Time.Tick.TicksPerDay);
             float dailyProduction = 0;
             foreach (var production in dailyHistory)
             {
@@ -209,9 +209,9 @@ namespace RALVALOR.Core.Models.ResourceStorages
 
         public void Tick(Tick tick)
         {
-            if (_tickFunc() % 20 == 0) OnProductionStatsChanged?.Invoke();
+            if (_tickFunc() % Time.Tick.TicksPerHour == 0) OnProductionStatsChanged?.Invoke();
 
-            if (tick.IsNthRound(480)) ClearOldHistory();
+            if (tick.IsNthRound(Time.Tick.TicksPerDay)) ClearOldHistory();
         }
     }
 }

@@ -1,5 +1,6 @@
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceStorages;
+using RALVALOR.Core.Time;
 
 namespace RALVALOR.Core.Models.ResourceDeduction
 {
@@ -32,7 +33,7 @@ namespace RALVALOR.Core.Models.ResourceDeduction
         public QuadrantId QuadrantId { get; }
         public ResourceType ResourceType { get; }
         public float TotalDeduction { get; }
-        public float DeductionPerHour => (TotalDeduction * 20) / _deductionTimeInTicks;
+        public float DeductionPerHour => (TotalDeduction * Tick.TicksPerHour) / _deductionTimeInTicks;
         public float DeductionPerTick => TotalDeduction / _deductionTimeInTicks;
 
         public bool ShouldDeduct(int round)

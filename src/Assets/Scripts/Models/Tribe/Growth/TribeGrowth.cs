@@ -59,8 +59,8 @@ namespace RALVALOR.Core.Models.Tribe.Growth
 
         private bool ShouldCharge => AgentCount < AgentCapacity;
 
-        private float PerTickGrowthOffset => (_growthOffsetPerFireRadiusAboveOne + _modifiers.GrowthOffset) / 20f;
-        private float PerTickGrowthBaseValue => _balancing.HourlyGrowthBaseValue / 20f;
+        private float PerTickGrowthOffset => (_growthOffsetPerFireRadiusAboveOne + _modifiers.GrowthOffset) / Time.Tick.TicksPerHour;
+        private float PerTickGrowthBaseValue => _balancing.HourlyGrowthBaseValue / Time.Tick.TicksPerHour;
 
         public IDisposable InitializeDependencies(
             IObservable<int> agentCount,

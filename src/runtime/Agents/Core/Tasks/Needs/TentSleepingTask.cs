@@ -4,6 +4,7 @@ using RALVALOR.Core.Environments;
 using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.Buildings;
 using RALVALOR.Core.Models.Buildings.Types;
+using RALVALOR.Core.Time;
 
 namespace RALVALOR.Core.Tasks.Needs
 {
@@ -61,7 +62,7 @@ namespace RALVALOR.Core.Tasks.Needs
                     {
                         var fearGain = context.Balancing.Buildings.Tent.SleepingTask.SleepingTicks
                                        * context.Modifiers.Buildings.Tent.SleepingTask.SleepingTimeMultiplier
-                                       / 20f
+                                       / Tick.TicksPerHour
                                        * context.Modifiers.Buildings.Tent.FearGainPerHourOfSleep;
                         context.Subject.Fear.ChangeValue(fearGain);
                     }
