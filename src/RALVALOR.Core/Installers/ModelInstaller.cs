@@ -283,7 +283,7 @@ namespace RALVALOR.Core.Installers
 
             Container.BindInterfacesAndSelfTo<WorldSaveGameService>().AsSingle();
             Container.BindInterfacesAndSelfTo<SaveGamePersistenceService>().AsSingle();
-            Container.BindInterfacesAndSelfTo<SaveGameSaveGamePersistenceStatusService>().AsSingle();
+            Container.BindInterfacesAndSelfTo<SaveGamePersistenceStatusService>().AsSingle();
 
             Container.BindInterfacesAndSelfTo<MessageEnvironment>().AsSingle();
             Container.BindInterfacesAndSelfTo<EventEffects>().AsSingle();

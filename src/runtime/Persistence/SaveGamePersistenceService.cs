@@ -14,7 +14,7 @@ namespace RALVALOR.Core.Persistence
         private readonly IList<IPersistenceService> _persistenceServices;
         private readonly IList<IPersistenceObserver> _persistenceObservers;
         private readonly IList<IRepository> _repositories;
-        private readonly SaveGameSaveGamePersistenceStatusService _saveGamePersistenceStatusService;
+        private readonly SaveGamePersistenceStatusService _saveGamePersistenceStatusService;
 
         [Inject]
         public SaveGamePersistenceService(
@@ -22,7 +22,7 @@ namespace RALVALOR.Core.Persistence
             IList<IPersistenceService> persistenceServices,
             IList<IPersistenceObserver> persistenceObservers,
             IList<IRepository> repositories,
-            SaveGameSaveGamePersistenceStatusService saveGamePersistenceStatusService
+            SaveGamePersistenceStatusService saveGamePersistenceStatusService
         )
         {
             _saveGameService = saveGameService;

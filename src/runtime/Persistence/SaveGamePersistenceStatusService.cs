@@ -3,7 +3,7 @@ using System;
 // ReSharper disable once CheckNamespace
 namespace RALVALOR.Core.Persistence
 {
-    public class SaveGameSaveGamePersistenceStatusService : ISaveGamePersistenceStatusService
+    public class SaveGamePersistenceStatusService : ISaveGamePersistenceStatusService
     {
         public SaveGamePersistenceStatus Status { get; private set; } = SaveGamePersistenceStatus.Done;
 
