@@ -6,6 +6,11 @@ using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.BuildingUpgrades;
 using RALVALOR.Core.Models.BuildingUpgrades.Definitions;
 using RALVALOR.Core.Models.Buildings;
+using RALVALOR.Core.Models.EclipseRituals;
+using RALVALOR.Core.Models.Medicine.Distribution;
+using RALVALOR.Core.Models.Medicine.Effects;
+using RALVALOR.Core.Models.Perks.Definitions;
+using RALVALOR.Core.Models.Perks.Services;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.Tribe.Stability;
 using RALVALOR.Core.Models.Tribe.Tolerance;
@@ -101,6 +106,33 @@ namespace RALVALOR.Core.Tests
             Assert.Equal(0, continued.Resolve<IStabilityService>().Stability.BaseValue);
             Assert.Equal(0, continued.Resolve<IToleranceService>().Tolerance.BaseValue);
         }
+
+        [Fact]
+        public void TheContinuedRunHoldsTheMedicineDistributionsOfTheSaveOnceAndItsEclipseRitualAddsItsPerk()
+        {
+            var player = Boot();
+            player.Tick.Pause();
+            var distributions = player.Resolve<IMedicineDistributionService>().Distributions.Count;
+            var greenModifications = GreenMedicineModifications(player);
+            player.Save();
+
+            var continued = Boot(continueRun: true);
+
+            Assert.Equal(distributions, continued.Resolve<IMedicineDistributionService>().Distributions.Count);
+            Assert.Equal(greenModifications, GreenMedicineModifications(continued));
+            var eclipseRituals = continued.Resolve<IEclipseRitualService>();
+            continued.Resolve<IResourceAccountService>().Center.Add(ResourceType.Influence, eclipseRituals.EclipseRitual.CostsInInfluence);
+            eclipseRituals.StartEclipseRitual();
+            for (var i = 0; i < 200 && eclipseRituals.EclipseRitual.Status != EclipseRitualStatus.Ending; i++)
+            {
+                continued.RunTicks(1);
+            }
+            Assert.Equal(EclipseRitualStatus.Ending, eclipseRituals.EclipseRitual.Status);
+            Assert.NotEmpty(continued.Resolve<IPerkService>().FindAllByType(PerkType.EclipseRitualConcluded));
+        }
+
+        private static int GreenMedicineModifications(GamePlayer player) => player.Resolve<Modifiers>().Agent.Fear
+            .FearOffsetModifications.FindAllById(MedicineConsumptionType.Green, mustHaveEffect: false).Count();
 
         [Theory]
         [InlineData(false)]

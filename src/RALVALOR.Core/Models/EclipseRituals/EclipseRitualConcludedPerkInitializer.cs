@@ -1,5 +1,6 @@
 using RALVALOR.Core.Models.Perks.Definitions;
 using RALVALOR.Core.Models.Perks.Services;
+using RALVALOR.Core.Persistence;
 using RALVALOR.Core.Util.Logging;
 using RALVALOR.Core.Util.UniRx;
 using UniRx;
@@ -7,7 +8,7 @@ using Zenject;
 
 namespace RALVALOR.Core.Models.EclipseRituals
 {
-    public class EclipseRitualConcludedPerkInitializer : IInitializable
+    public class EclipseRitualConcludedPerkInitializer : IInitializable, IPersistenceObserver
     {
         private const PerkType PerkToAdd = PerkType.EclipseRitualConcluded;
         private static readonly Logger Logger = LoggerFactory.GetLogger(typeof(EclipseRitualConcludedPerkInitializer));
@@ -34,5 +35,7 @@ namespace RALVALOR.Core.Models.EclipseRituals
                 })
                 .AddToScene();
         }
+
+        public void OnLoaded() => Initialize();
     }
 }

@@ -93,6 +93,12 @@ namespace RALVALOR.Core.Models.Medicine.Distribution
 
         public void Load()
         {
+            foreach (var definition in new IMedicineConsumptionEffectDefinition[] { _definitions.Green, _definitions.Yellow, _definitions.Red })
+            {
+                definition.GetModifications(_modifiers).ForEach(modifications => modifications.Remove(definition.Type));
+            }
+            Distributions.Clear();
+
             foreach (var medicineEffectsDto in _repository.FindAll())
             {
                 var greenDistribution = Create(MedicineType.Green, _definitions.Green,
