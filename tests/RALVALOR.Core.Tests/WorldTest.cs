@@ -15,6 +15,9 @@ using RALVALOR.Core.Models.Animals;
 using RALVALOR.Core.Models.Disasters;
 using RALVALOR.Core.Models.Disasters.Definitions;
 using RALVALOR.Core.Models.Disasters.Definitions.Flood;
+using RALVALOR.Core.Models.Disasters.Definitions.Flood.Stages;
+using RALVALOR.Core.Models.Disasters.Definitions.Locust;
+using RALVALOR.Core.Models.Disasters.Definitions.Plague;
 using RALVALOR.Core.Models.GlobalFireControl;
 using RALVALOR.Core.Models.GlobalShouldKillLocustHivesControl;
 using RALVALOR.Core.Models.Light;
@@ -140,6 +143,25 @@ namespace RALVALOR.Core.Tests
             PlayFrom(16319, 1);
             Assert.False(disasters.CurrentDisaster.IsPresent);
             Assert.DoesNotContain(Get<IAgentService>().AliveAgents, agent => perks.AgentHasPerk(agent.Id, PerkType.Sick));
+        }
+
+        [Fact]
+        public void AStageWithoutDurationIsHandledInTheTickOfTheStageAfterIt()
+        {
+            Boot();
+            var flood = new FloodDisasterScheduleEntry(120, 3720);
+            flood.Stages[0] = new RaiseWaterLevelsFloodDisasterStageDefinition(1, 0, 0.25f);
+            flood.Stages[1] = new RaiseWaterLevelsFloodDisasterStageDefinition(2, 1920, 0.2f);
+            var disasters = new DisasterService(new DisasterDefinitions(new List<DisasterScheduleEntry> { flood }), Get<ITickService>(),
+                Get<IFloodDisasterService>(), Get<ILocustDisasterService>(), Get<IPlagueDisasterService>());
+            var stages = new List<int>();
+            disasters.OnDisasterStageChangedHandler += stage => stages.Add(stage.Definition.Stage);
+
+            disasters.Initialize();
+            disasters.Tick(new Tick(120));
+
+            Assert.Equal(new[] { 1, 2 }, stages);
+            Assert.Equal(2, disasters.CurrentStage.Value.Definition.Stage);
         }
 
         [Fact]

@@ -31,7 +31,7 @@ namespace RALVALOR.Core.Models.Disasters
         private readonly IDictionary<int, Disaster> _disastersGroupedByEndValue = new Dictionary<int, Disaster>();
         private readonly IDictionary<int, DisasterType> _disastersGroupedByRound = new Dictionary<int, DisasterType>();
 
-        private readonly IDictionary<int, IDisasterStageDefinition> _stages = new Dictionary<int, IDisasterStageDefinition>();
+        private readonly IList<KeyValuePair<int, IDisasterStageDefinition>> _stages = new List<KeyValuePair<int, IDisasterStageDefinition>>();
         private readonly IDictionary<int, Action> _weatherSchedule = new Dictionary<int, Action>();
 
         private DisasterStage _currentDisasterStage;
@@ -253,7 +253,7 @@ namespace RALVALOR.Core.Models.Disasters
             var currentRound = startAtTick;
             foreach (var stage in stages)
             {
-                _stages.Add(currentRound, stage);
+                _stages.Add(new KeyValuePair<int, IDisasterStageDefinition>(currentRound, stage));
                 currentRound += stage.Duration;
             }
         }
@@ -293,7 +293,7 @@ namespace RALVALOR.Core.Models.Disasters
                 _currentDisasterStage = null;
             }
 
-            if (_stages.TryGetValue(tick.Round, out var stageDefinition))
+            foreach (var stageDefinition in _stages.Where(pair => pair.Key == tick.Round).Select(pair => pair.Value))
             {
                 switch (stageDefinition)
                 {
