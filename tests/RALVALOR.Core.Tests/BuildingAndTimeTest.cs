@@ -4,6 +4,7 @@ using System.Linq;
 using Newtonsoft.Json.Linq;
 using RALVALOR.Core.Balancings;
 using RALVALOR.Core.Models;
+using RALVALOR.Core.Models.Agents;
 using RALVALOR.Core.Models.BuildingUpgrades;
 using RALVALOR.Core.Models.BuildingUpgrades.Definitions;
 using RALVALOR.Core.Models.Buildings;
@@ -12,10 +13,12 @@ using RALVALOR.Core.Models.Buildings.BuildingsToPlace;
 using RALVALOR.Core.Models.Buildings.Types;
 using RALVALOR.Core.Models.Messages.Events;
 using RALVALOR.Core.Models.Messages.Events.Definitions;
+using RALVALOR.Core.Models.NightHorn;
 using RALVALOR.Core.Models.Quadrants;
 using RALVALOR.Core.Models.ResourceDeduction;
 using RALVALOR.Core.Models.ResourceStorages;
 using RALVALOR.Core.Models.Tiers;
+using RALVALOR.Core.Models.Tiles;
 using RALVALOR.Core.Time;
 using UniRx;
 using UnityEngine;
@@ -293,6 +296,32 @@ namespace RALVALOR.Core.Tests
 
             lumberCamp.Active = true;
             Assert.Equal(1, lumberCamp.Workers.Count);
+        }
+
+        [Fact]
+        public void Workers_OfACopperOreMineFreeTheOreTheyBeganToMineWhenTheMineIsDeactivated()
+        {
+            var player = Boot();
+            // a worker on the ore (the way there may be blocked on some maps), out of the night horn's call to the light
+            var copperTile = Resolve<ITileService>().GetTilesOfType<CopperOreTile>().First(tile => tile.QuadrantId == QuadrantId.Center);
+            Resolve<INightHornService>().Toggle(NightHornMode.Manual);
+            var mine = Resolve<IBuildingService>().PlaceBuildingUnconditionally<CopperOreMine>(
+                copperTile.NeighbouringTilesExclusive.First(tile => !(tile is CopperOreTile)).Position);
+            var worker = Resolve<IAgentService>().SpawnAgent(copperTile.Position);
+            worker.Needs.Food.Set(3);
+            worker.Needs.Sleep.Set(3);
+            worker.AssignAndReplaceBuilding(mine, mine.Workers.Registrants.Single(), AgentBuildingAssignmentType.Normal);
+            var ore = copperTile.Resources.CopperOre;
+            for (var i = 0; i < 20 && !ore.IsHarvestedBy(worker.Id); i++)
+            {
+                player.RunTicks(1);
+            }
+            Assert.True(ore.IsHarvestedBy(worker.Id), "the worker began to mine no ore");
+
+            mine.Active = false;
+            player.RunTicks(1);
+
+            Assert.False(ore.IsHarvestedBy(worker.Id));
         }
 
         // Building upgrades

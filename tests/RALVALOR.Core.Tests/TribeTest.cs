@@ -501,6 +501,35 @@ namespace RALVALOR.Core.Tests
         }
 
         [Fact]
+        public void AHunterFreesTheMeatThatHeBeganToCutWhenHisHallIsDeactivated()
+        {
+            var player = BootInDaylight();
+            var animals = player.Resolve<IAnimalService>();
+            var buildings = player.Resolve<IBuildingService>();
+            RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
+            var huntersHall = buildings.GetBuildingsOfType<HuntersHall>().First();
+            var hunter = huntersHall.Workers.Registrants.First();
+            hunter.Needs.Food.Set(3);
+            hunter.Needs.Sleep.Set(3);
+            // a dead antelope where the fire's light reaches, as above
+            var tiles = player.Resolve<ITileService>();
+            var center = player.Resolve<ITheFireService>().TheFire.Center.AtDistance(3).First(position =>
+                position.WithinDistance(3).All(tile => tiles.Exists(tile) && tiles.Get(tile).Lightable.FireLightIntensity > 0));
+            var prey = animals.SpawnAntelopeHerd(center, new HerdSize(10, 1, 3)).Members[0];
+            while (!prey.IsDead)
+            {
+                prey.Hunt(1);
+            }
+            bool Cutting() => animals.Animals.Any(animal => animal.Meat.IsHarvestedBy(hunter.Id));
+            RunUntil(Cutting, 120);
+
+            huntersHall.Active = false;
+            player.RunTicks(1);
+
+            Assert.False(Cutting());
+        }
+
+        [Fact]
         public void AHerdGrowsByItsBalancingUpToItsCapacityAndFleesFromAKill()
         {
             var player = Boot();

@@ -105,6 +105,14 @@ namespace RALVALOR.Core.Tasks.Buildings
                             return Status.Success;
                         })
                     .AndPerform(AgentAnimation.GroundWork)
+                    .OnAbort(context =>
+                        {
+                            if (context.Environment.Animals.IsOn<IAnimal>(animal => animal.Meat.IsHarvestedBy(context.Subject.Id)))
+                            {
+                                context.Environment.Animals.DoOn<IAnimal>(animal => animal.Meat.IsHarvestedBy(context.Subject.Id),
+                                    animal => animal.Meat.AbortHarvesting(context.Subject.Id));
+                            }
+                        })
                     .End()
                 .Condition("Is on injured Herbivore", context => context.Environment.Animals.IsOn<IHerbivore>(animal => animal.IsInjured))
                     .Do(BehaviourStep.HuntersHall_Hunting, context =>

@@ -95,6 +95,10 @@ namespace RALVALOR.Core.Tasks.Buildings
                             return Status.Success;
                         })
                         .AndPerform(AgentAnimation.Mining, RightHandEquipment.Pickaxe)
+                        .OnAbort(context =>
+                        {
+                            context.Environment.CopperOre.DoOn<ICopperOre>(copper => copper.AbortHarvesting(context.Subject.Id));
+                        })
                         .End()
                 .Condition("Can see Copper Ore to mine", context => context.Environment.CopperOre.IsInSight<ICopperOre>(copperOre => copperOre.HasAnyResourceToHarvest))
                     .GoTo(3, step: BehaviourStep.CopperOreMine_MiningOre,
