@@ -459,17 +459,8 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void AnAntelopeHerdSpawnsGrowsMovesAndIsHuntedForMeat()
         {
-            var player = BootInDaylight();
+            var (player, huntersHall, hunter, center) = BootWithAHunterAndALitHerdCenter();
             var animals = player.Resolve<IAnimalService>();
-            var buildings = player.Resolve<IBuildingService>();
-            RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
-            var huntersHall = buildings.GetBuildingsOfType<HuntersHall>().First();
-            var hunter = huntersHall.Workers.Registrants.First();
-            // The night horn is on from the start: the tribe, the hunter too, stays in the light, so the hunter reaches
-            // only the animals there. The herd grazes by the fire, where all of its radius is lit.
-            var tiles = player.Resolve<ITileService>();
-            var center = player.Resolve<ITheFireService>().TheFire.Center.AtDistance(3).First(position =>
-                position.WithinDistance(3).All(tile => tiles.Exists(tile) && tiles.Get(tile).Lightable.FireLightIntensity > 0));
 
             var herd = animals.SpawnAntelopeHerd(center, new HerdSize(10, 5, 3));
 
@@ -503,18 +494,10 @@ namespace RALVALOR.Core.Tests
         [Fact]
         public void AHunterFreesTheMeatThatHeBeganToCutWhenHisHallIsDeactivated()
         {
-            var player = BootInDaylight();
+            var (player, huntersHall, hunter, center) = BootWithAHunterAndALitHerdCenter();
             var animals = player.Resolve<IAnimalService>();
-            var buildings = player.Resolve<IBuildingService>();
-            RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
-            var huntersHall = buildings.GetBuildingsOfType<HuntersHall>().First();
-            var hunter = huntersHall.Workers.Registrants.First();
             hunter.Needs.Food.Set(3);
             hunter.Needs.Sleep.Set(3);
-            // a dead antelope where the fire's light reaches, as above
-            var tiles = player.Resolve<ITileService>();
-            var center = player.Resolve<ITheFireService>().TheFire.Center.AtDistance(3).First(position =>
-                position.WithinDistance(3).All(tile => tiles.Exists(tile) && tiles.Get(tile).Lightable.FireLightIntensity > 0));
             var prey = animals.SpawnAntelopeHerd(center, new HerdSize(10, 1, 3)).Members[0];
             while (!prey.IsDead)
             {
@@ -527,6 +510,20 @@ namespace RALVALOR.Core.Tests
             player.RunTicks(1);
 
             Assert.False(Cutting());
+        }
+
+        // The night horn is on from the start: the tribe, the hunter too, stays in the light, so the hunter reaches only
+        // the animals there. The herd centre is by the fire, where all of a herd's radius is lit.
+        private (GamePlayer, HuntersHall, Agent, Position) BootWithAHunterAndALitHerdCenter()
+        {
+            var player = BootInDaylight();
+            var buildings = player.Resolve<IBuildingService>();
+            RunUntil(() => buildings.GetBuildingsOfType<HuntersHall>().Any(hall => hall.Workers.Count > 0), 60);
+            var huntersHall = buildings.GetBuildingsOfType<HuntersHall>().First();
+            var tiles = player.Resolve<ITileService>();
+            var center = player.Resolve<ITheFireService>().TheFire.Center.AtDistance(3).First(position =>
+                position.WithinDistance(3).All(tile => tiles.Exists(tile) && tiles.Get(tile).Lightable.FireLightIntensity > 0));
+            return (player, huntersHall, huntersHall.Workers.Registrants.First(), center);
         }
 
         [Fact]
